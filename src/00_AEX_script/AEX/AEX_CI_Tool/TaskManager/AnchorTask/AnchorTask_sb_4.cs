@@ -1,0 +1,58 @@
+using PogoTools;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+    public class AnchorTask_sb_4 : AnchorTaskBase
+    {
+        public AnchorTask_sb_4(string task_id)
+        {
+            TaskId = task_id;
+        }
+
+        public override int GetMaxStep()
+        {
+            return 1;
+        }
+
+        public override void InStep(int step)
+        {
+            base.InStep(step);
+            PRDebug.TagLog(TaskManager.lT, TaskManager.lC, $"{TaskId}, InStep: {CurrentStep}/{GetMaxStep()}");
+
+            CenterScreenViewModel centerScreenViewModel;
+            switch (step)
+            {
+                case 1:
+                    centerScreenViewModel = MenuService.Instance.GetMenuScreenViewModel(typeof(CenterScreenViewModel)) as CenterScreenViewModel;
+                    centerScreenViewModel.IsActive = true;
+                    centerScreenViewModel.ExecuteChangeCurrentScreenType(typeof(RoleScreenViewModel));
+                    MenuService.Instance.Publish(new RequestCharacterInGUICommand
+                    {
+                        GUIHolderFlag = "MainScreen",
+                        AnimationSequenceFlag = "Escape"
+
+                    });
+                    break;
+            }
+        }
+
+        public override void OutStep(int step)
+        {
+            base.OutStep(step);
+            PRDebug.TagLog(TaskManager.lT, TaskManager.lC, $"{TaskId}, OutStep: {CurrentStep}/{GetMaxStep()}");
+
+            switch (step)
+            {
+                case 1:
+
+                    break;
+            }
+        }
+
+        public override void Skip()
+        {
+            PRDebug.TagLog(TaskManager.lT, TaskManager.lC, $"{TaskId}, Skip: {CurrentStep}/{GetMaxStep()}");
+        }
+    }
+}

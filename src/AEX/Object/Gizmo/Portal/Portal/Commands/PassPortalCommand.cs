@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UniRx;
+using ES2Types;
+using Kernel;
+using uFrame.Kernel;
+using Stable;
+using RenleDor.AEX;
+
+namespace RenleDor.AEX {
+    public class PassPortalCommand : uFrame.MVVM.ViewModelCommand {
+        private GizmoPortalViewModel _Argument;
+
+        public GizmoPortalViewModel Argument {
+            get {
+                return this._Argument;
+            }
+            set {
+                this._Argument = value;
+            }
+        }
+    }
+}

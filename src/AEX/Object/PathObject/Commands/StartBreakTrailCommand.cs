@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UniRx;
+using ES2Types;
+using Kernel;
+using uFrame.Kernel;
+using Stable;
+using RenleDor.AEX;
+
+namespace RenleDor.AEX {
+    public class StartBreakTrailCommand : uFrame.MVVM.ViewModelCommand {
+        private Vector3 _Argument;
+
+        public Vector3 Argument {
+            get {
+                return this._Argument;
+            }
+            set {
+                this._Argument = value;
+            }
+        }
+    }
+}

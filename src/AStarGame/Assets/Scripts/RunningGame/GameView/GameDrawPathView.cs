@@ -1,0 +1,22 @@
+using UnityEngine;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using GameFramework.Kernel;
+using uFrame.ECS;
+using System.Xml.Serialization;
+
+namespace RenleDor.AEX
+{
+    public class GameDrawPathView : GameDrawPathViewBase
+    {        
+         protected override void InitializeViewModel(ViewModel model)
+         {
+             base.InitializeViewModel(model);
+         }
+
+         public override void Bind()
+         {
+            base.Bind();
+         }
+    }
+}

@@ -1,0 +1,9 @@
+using uFrame.Attributes;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+    public class TII_ProcFailBase 
+    {
+    }
+}

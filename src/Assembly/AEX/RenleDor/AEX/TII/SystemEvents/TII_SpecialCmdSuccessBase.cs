@@ -1,0 +1,22 @@
+using uFrame.Attributes;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+    public class TII_SpecialCmdSuccessBase 
+    {
+        private string _tsn_id;
+
+        public string tsn_id
+        {
+            get
+            {
+                return _tsn_id;
+            }
+            set
+            {
+                _tsn_id = value;
+            }
+        }
+    }
+}

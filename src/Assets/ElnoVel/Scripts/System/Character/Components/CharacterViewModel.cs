@@ -1,0 +1,10 @@
+using UnityEngine;
+namespace RenleDor.AEX {
+    public class SkeletonCharacterViewModel : SkeletonCharacterViewModelBase
+    {
+		public bool NeedPlayChangeSkinAnim;
+        public SkeletonCharacterViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

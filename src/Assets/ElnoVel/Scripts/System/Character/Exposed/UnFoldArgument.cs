@@ -1,0 +1,9 @@
+using RenleDor.AEX;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+	public class UnFoldArgument : UnFoldArgumentBase
+	{
+	}
+}

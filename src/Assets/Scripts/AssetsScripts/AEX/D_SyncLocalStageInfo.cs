@@ -1,0 +1,46 @@
+using BestHTTP;
+using Invert.uFrame;
+using Invert.uFrame.NET;
+using Newtonsoft.Json;
+using System;
+using UnityEngine;
+
+namespace RenleDor.AEX {
+    public class D_SyncLocalStageInfoBase {
+        private string _StageId;
+
+        private Action<string> _SuccessCallback;
+
+        private Action<string> _FailureCallback;
+
+        public string StageId {
+            get {
+                return this._StageId;
+            }
+            set {
+                this._StageId = value;
+            }
+        }
+
+        public Action<string> SuccessCallback {
+            get {
+                return this._SuccessCallback;
+            }
+            set {
+                this._SuccessCallback = value;
+            }
+        }
+
+        public Action<string> FailureCallback {
+            get {
+                return this._FailureCallback;
+            }
+            set {
+                this._FailureCallback = value;
+            }
+        }
+    }
+
+    public class D_SyncLocalStageInfo : D_SyncLocalStageInfoBase {
+    }
+}

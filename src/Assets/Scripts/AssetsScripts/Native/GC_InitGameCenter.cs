@@ -1,0 +1,10 @@
+using Invert.uFrame;
+using UnityEngine;
+
+namespace RenleDor.AEX {
+    public class GC_InitGameCenterBase {
+    }
+
+    public class GC_InitGameCenter : GC_InitGameCenterBase {
+    }
+}

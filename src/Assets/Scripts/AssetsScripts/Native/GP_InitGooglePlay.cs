@@ -1,0 +1,10 @@
+using Invert.uFrame;
+using UnityEngine;
+
+namespace RenleDor.AEX {
+    public class GP_InitGooglePlayBase {
+    }
+
+    public class GP_InitGooglePlay : GP_InitGooglePlayBase {
+    }
+}

@@ -1,0 +1,4 @@
+namespace RenleDor.AEX {
+    public class Noti_PostNotification : Noti_PostNotificationBase {
+    }
+}

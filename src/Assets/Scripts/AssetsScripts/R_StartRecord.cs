@@ -1,0 +1,8 @@
+namespace RenleDor.AEX
+{
+    using UnityEngine;
+
+    public class RP_StartRecordBase
+    {
+    }
+}

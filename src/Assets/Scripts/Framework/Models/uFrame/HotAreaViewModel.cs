@@ -1,0 +1,26 @@
+using UniRx;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.Attributes;
+using Invert.Data;
+using Invert.Common;
+using Invert.IOC;
+using Invert.Json;
+
+namespace RenleDor.AEX
+{
+    public class HotAreaViewModel : HotAreaViewModelBase
+    {
+        /// <summary>
+        /// Creates a new HotAreaViewModel instance.  Use this for all construction in order to properly initialize the instance.
+        /// </summary>
+        public HotAreaViewModel(IEventAggregator aggregator) : base (aggregator)
+        {
+        }
+
+        public override bool ComputeCoolDownComplete()
+        {
+            return CoolDownRemainSeconds <= 0;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public static class BuildNumberReader
+{
+    public static readonly string BuildNumber = "599";
+}

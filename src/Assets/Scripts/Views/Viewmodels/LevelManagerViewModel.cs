@@ -1,0 +1,18 @@
+namespace RenleDor.AEX
+{
+	using UnityEngine;
+    using RenleDor.AEX.Entities;
+    using uFrame.Attributes;
+    using uFrame.MVVM;
+    using uFrame.Kernel;
+    
+    public class LevelManagerViewModel : LevelManagerViewModelBase
+    {
+		public Vector3 BlackHoleSnailStartPosition;
+
+        public LevelManagerViewModel(IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace RenleDor.AEX
+{
+    /// <summary>
+    /// This class is for reference only. It is an automatic generated code from
+    /// uFrame 2.8.2.0. Use this class with extreme caution.
+    /// </summary>
+    public partial class TargetObjectView : TargetObjectViewBase
+    {
+        protected override void InitializeViewModel(uFrame.MVVM.ViewModel model)
+        {
+            base.InitializeViewModel(model);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using uFrame.MVVM;
+using uFrame.Attributes;
+using uFrame.Serialization;
+using uFrame.IOC;
+using uFrame.Kernel;
+namespace RenleDor.BRIREREN
+{
+    public class LoadCommand : ViewModelCommand
+    {
+
+    }
+}

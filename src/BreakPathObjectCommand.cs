@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UniRx;
+using ES2Types;
+using Kernel;
+using uFrame.Kernel;
+using Stable;
+using RenleDor.AEX;
+
+namespace RenleDor.AEX {
+    public class BreakPathObjectCommand : uFrame.MVVM.ViewModelCommand {
+        private PathObjectViewModel _OriginPathObject;
+
+        private RaycastHit2D _RaycastHit;
+
+        public PathObjectViewModel OriginPathObject {
+            get {
+                return this._OriginPathObject;
+            }
+            set {
+                this._OriginPathObject = value;
+            }
+        }
+
+        public RaycastHit2D RaycastHit {
+            get {
+                return this._RaycastHit;
+            }
+            set {
+                this._RaycastHit = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace RenleDor.AEX {
+    using uFrame.Kernel;
+    using uFrame.MVVM;
+    using uFrame.IOC;
+    using Invert.Data;
+    using System.Xml.Serialization;
+    using UnityEngine;
+    using uFrame.Graphs;
+    
+    
+    public class MathServiceBase : uFrame.Kernel.SystemServiceMonoBehavior {
+        
+        public MathServiceBase() {
+        }
+        
+        public override void Setup() {
+            base.Setup();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using uFrame.Kernel;
+using UniRx;
+
+namespace RenleDor.AEX {
+    public class DeveloperCodeServiceBase : SystemServiceMonoBehavior {
+        public override void Setup() {
+            base.Setup();
+        }
+    }
+}

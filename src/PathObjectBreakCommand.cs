@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UniRx;
+using ES2Types;
+using Kernel;
+using uFrame.Kernel;
+using Stable;
+using RenleDor.AEX;
+
+namespace RenleDor.AEX {
+    public class PathObjectBreakCommand : uFrame.MVVM.ViewModelCommand {
+        private RaycastHit2D _RaycastHit;
+
+        public RaycastHit2D RaycastHit {
+            get {
+                return this._RaycastHit;
+            }
+            set {
+                this._RaycastHit = value;
+            }
+        }
+    }
+}

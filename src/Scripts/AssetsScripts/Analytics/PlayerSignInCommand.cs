@@ -1,0 +1,22 @@
+using UnityEngine;
+using Invert.uFrame;
+
+namespace RenleDor.AEX
+{
+    public class PlayerSignInCommandBase
+    {
+        private string _playerID;
+
+        public string playerID
+        {
+            get
+            {
+                return this._playerID;
+            }
+            set
+            {
+                this._playerID = value;
+            }
+        }
+    }
+}

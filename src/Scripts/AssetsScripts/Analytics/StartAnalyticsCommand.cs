@@ -1,0 +1,9 @@
+using UnityEngine;
+using Invert.uFrame;
+
+namespace RenleDor.AEX
+{
+    public class StartAnalyticsCommandBase
+    {
+    }
+}

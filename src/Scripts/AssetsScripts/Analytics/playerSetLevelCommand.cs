@@ -1,0 +1,22 @@
+using UnityEngine;
+using Invert.uFrame;
+
+namespace RenleDor.AEX
+{
+    public class PlayerSetLevelCommandBase
+    {
+        private int _level;
+
+        public int level
+        {
+            get
+            {
+                return this._level;
+            }
+            set
+            {
+                this._level = value;
+            }
+        }
+    }
+}

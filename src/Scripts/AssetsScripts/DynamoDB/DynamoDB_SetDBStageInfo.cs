@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+using Invert.uFrame;
+using PogoTools;
+using Amazon.DynamoDBv2;
+using Amazon.CognitoIdentity;
+using Amazon.CognitoIdentity.Model;
+using Amazon.DynamoDBv2.Model;
+
+namespace RenleDor.AEX
+{
+    public class DynamoDB_SetDBStageInfoBase
+    {
+        private DBStageInfo _DBStageInfo;
+
+        private Action<string> _SuccessCallback;
+
+        private Action<string> _FailureCallback;
+
+        public DBStageInfo DBStageInfo
+        {
+            get
+            {
+                return this._DBStageInfo;
+            }
+            set
+            {
+                this._DBStageInfo = value;
+            }
+        }
+
+        public Action<string> SuccessCallback
+        {
+            get
+            {
+                return this._SuccessCallback;
+            }
+            set
+            {
+                this._SuccessCallback = value;
+            }
+        }
+
+        public Action<string> FailureCallback
+        {
+            get
+            {
+                return this._FailureCallback;
+            }
+            set
+            {
+                this._FailureCallback = value;
+            }
+        }
+    }
+
+    public class DynamoDB_SetDBStageInfo : DynamoDB_SetDBStageInfoBase
+    {
+    }
+}

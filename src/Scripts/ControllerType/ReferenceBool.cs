@@ -1,0 +1,7 @@
+namespace RenleDor.AEX
+{
+    public class ReferenceBool
+    {
+        public bool Value { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using UniRx;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.Attributes;
+using Invert.Data;
+using Invert.Common;
+using Invert.IOC;
+using Invert.Json;
+
+namespace RenleDor.AEX
+{
+    public class StageSkinItemViewModel : StageSkinItemViewModelBase
+    {
+        public int StageNum;
+        public int SkinIdNum;
+        /// <summary>
+        /// Creates a new StageSkinItemViewModel instance.  Use this for all construction in order to properly initialize the instance.
+        /// </summary>
+        public StageSkinItemViewModel(IEventAggregator aggregator) : base (aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public partial class TipScreenViewModelBase : MenuCommonScreenViewModel
+    {
+        private P<string> _DiscribeProperty;
+
+        public TipScreenViewModelBase(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+
+        public virtual P<string> DiscribeProperty
+        {
+            get { return _DiscribeProperty; }
+            set { _DiscribeProperty = value; }
+        }
+
+        public virtual string Discribe
+        {
+            get { return DiscribeProperty.Value; }
+            set { DiscribeProperty.Value = value; }
+        }
+
+        public override void Bind()
+        {
+            base.Bind();
+            _DiscribeProperty = new P<string>(this, "Discribe");
+        }
+
+        public override void Read(ISerializerStream stream)
+        {
+            base.Read(stream);
+        }
+
+        public override void Write(ISerializerStream stream)
+        {
+            base.Write(stream);
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+        }
+
+        protected override void FillProperties(List<ViewModelPropertyInfo> list)
+        {
+            base.FillProperties(list);
+            list.Add(new ViewModelPropertyInfo(_DiscribeProperty, false, false, false, false));
+        }
+    }
+	
+    public partial class TipScreenViewModel : TipScreenViewModelBase
+    {
+        public TipScreenViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

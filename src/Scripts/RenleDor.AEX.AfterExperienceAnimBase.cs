@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+	/// <summary>
+	/// Base of AfterExperienceAnim.
+	/// </summary>
+	public class AfterExperienceAnimBase
+	{
+		public AfterExperienceAnimBase ()
+		{
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+
+namespace RenleDor.AEX
+{
+	/// <summary>
+	/// Base of PF_UnlinkFacebookAccount.
+	/// </summary>
+	public class PF_UnlinkFacebookAccountBase
+	{
+		//引数付きのCallback
+
+		private Action<string> _SuccessCallback;
+		private Action<string> _FailureCallback;
+
+		public PF_UnlinkFacebookAccountBase ()
+		{
+		}
+
+		#region Callback
+
+		public Action<string> SuccessCallback {
+			get { return _SuccessCallback; }
+			set { _SuccessCallback = value; }
+		}
+
+		/// <summary>
+		/// The failure callback.
+		/// </summary>
+		public Action<string> FailureCallback {
+			get { return _FailureCallback; }
+			set { _FailureCallback = value; }
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace RenleDor.AEX
+{
+	/// <summary>
+	/// Base of RP_Like.
+	/// </summary>
+	public class RP_LikeBase
+	{
+		//引数付きのCallback
+
+		private Action<RP_CommandStatus> _Callback;
+
+		public RP_LikeBase ()
+		{
+		}
+
+		#region Callback
+
+		public Action<RP_CommandStatus> Callback {
+			get { return _Callback; }
+			set { _Callback = value; }
+		}
+
+		#endregion
+	}
+}

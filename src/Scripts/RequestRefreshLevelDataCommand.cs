@@ -1,0 +1,11 @@
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX {
+    
+    public class RequestRefreshLevelDataCommand : RequestRefreshLevelDataCommandBase {
+    }
+}

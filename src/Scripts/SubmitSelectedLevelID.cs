@@ -1,0 +1,10 @@
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX {
+    public class SubmitSelectedLevelID : SubmitSelectedLevelIDBase {
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class GizmoWoodViewModel : GizmoWoodViewModelBase {
+        
+        public GizmoWoodViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

@@ -1,0 +1,64 @@
+namespace RenleDor.AEX {
+	using Invert.StateMachine;
+	using RenleDor.AEX;
+	using RenleDor.AEX.Signals;
+	using System;
+	using System.Linq;
+	using UFPG.Game;
+	using UFPG.Game.Signals;
+	using UniRx;
+	using UnityEngine;
+	using uFrame.Kernel;
+	using uFrame.Attributes;
+	using uFrame.ECS;
+	using uFrame.Serialization;
+	using uFrame.IOC;
+	using uFrame.MVVM;
+    using uFrame.MVVM.Bindings;
+    using uFrame.MVVM.Services;
+	using RenleDor.Signals;
+	public class GizmoPortalColliderViewBase : ViewBase {
+
+		[SerializeField(), HideInInspector(), UFGroup("View Model Properties")] public GizmoPortalViewModel _ParentVM;
+
+		public override string DefaultIdentifier {
+			get {
+				return base.DefaultIdentifier;
+			}
+		}
+
+		public override Type ViewModelType {
+			get {
+				return typeof(GizmoPortalColliderViewModel);
+			}
+		}
+        
+        /// <summary>
+        /// Gets the bound GizmoPortalColliderViewModel instance.
+        /// </summary> 
+		public GizmoPortalColliderViewModel GizmoPortalCollider {
+			get {
+				return ((GizmoPortalColliderViewModel)(ViewModelObject));
+			}
+		}
+        
+        /// <summary>
+        /// Binds the properties from the serialized view to the view model instance.
+        /// </summary>
+        /// <param name="model">The view model reference whose properties will be initialized.</param>
+        protected override void InitializeViewModel(ViewModel model) {
+			base.InitializeViewModel(model);
+
+			var GizmoPortalColliderViewModel = ((GizmoPortalColliderViewModel)(model));
+			GizmoPortalColliderViewModel.ParentVM = this._ParentVM;
+		}
+        
+        /// <summary>
+        /// Binds the observables.
+        /// </summary>
+        public override void Bind() {
+			base.Bind();
+		
+		}
+	}
+}

@@ -1,0 +1,59 @@
+namespace RenleDor.AEX {
+	using Invert.StateMachine;
+	using RenleDor.AEX;
+	using RenleDor.AEX.Signals;
+	using System;
+	using System.Linq;
+	using UFPG.Game;
+	using UFPG.Game.Signals;
+	using UniRx;
+	using UnityEngine;
+	using uFrame.Kernel;
+	using uFrame.Attributes;
+	using uFrame.ECS;
+	using uFrame.Serialization;
+	using uFrame.IOC;
+	using uFrame.MVVM;
+    using uFrame.MVVM.Bindings;
+    using uFrame.MVVM.Services;
+	using RenleDor.Signals;
+	public class GizmoWoodViewBase : GizmoView {
+
+		public override string DefaultIdentifier {
+			get {
+				return base.DefaultIdentifier;
+			}
+		}
+
+		public override Type ViewModelType {
+			get {
+				return typeof(GizmoWoodViewModel);
+			}
+		}
+        
+        /// <summary>
+        /// Gets the bound GizmoWoodViewModel instance.
+        /// </summary> 
+		public GizmoWoodViewModel GizmoWood {
+			get {
+				return ((GizmoWoodViewModel)(ViewModelObject));
+			}
+		}
+        
+        /// <summary>
+        /// Binds the properties from the serialized view to the view model instance.
+        /// </summary>
+        /// <param name="model">The view model reference whose properties will be initialized.</param>
+        protected override void InitializeViewModel(ViewModel model) {
+			base.InitializeViewModel(model);
+		}
+        
+        /// <summary>
+        /// Binds the observables.
+        /// </summary>
+        public override void Bind() {
+			base.Bind();
+		
+		}
+	}
+}

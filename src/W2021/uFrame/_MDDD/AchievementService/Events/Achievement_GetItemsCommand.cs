@@ -1,0 +1,21 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using UniRx;
+namespace RenleDor.BRIREREN
+{
+    public class Achievement_GetItemsCommand : ViewModelCommand
+    {
+    
+        private string _AchievementID;
+
+		public string AchievementID
+		{
+			get { return _AchievementID; }
+			set { _AchievementID = value; }
+		}
+    }
+}

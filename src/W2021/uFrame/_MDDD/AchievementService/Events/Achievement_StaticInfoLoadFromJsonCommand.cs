@@ -1,0 +1,21 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using UniRx;
+namespace RenleDor.BRIREREN
+{
+    public class Achievement_StaticInfoLoadFromJsonCommand : ViewModelCommand
+    {
+    
+        private string _Json;
+
+		public string Json
+		{
+			get { return _Json; }
+			set { _Json = value; }
+		}
+    }
+}

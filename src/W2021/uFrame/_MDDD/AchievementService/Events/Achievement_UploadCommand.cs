@@ -1,0 +1,14 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using UniRx;
+namespace RenleDor.BRIREREN
+{
+    public class Achievement_UploadCommand : ViewModelCommand
+    {
+    
+    }
+}
