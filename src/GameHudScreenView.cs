@@ -9,7 +9,6 @@ using RenleDor.AEX;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using DG.Tweening;
-using UniRx.Toolkit;
 using I2.Loc;
 
 namespace RenleDor.AEX

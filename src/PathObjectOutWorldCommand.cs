@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using ES2Types;
-using Kernel;
 using uFrame.Kernel;
-using Stable;
 using RenleDor.AEX;
 
 namespace RenleDor.AEX {

@@ -162,7 +162,7 @@ namespace RenleDor.AEX
                     Argument = argument});
         }
         
-        public override void Read(uFrame.Serialization.ISerializerStream stream)
+        public override void Read(ISerializerStream stream)
         {
             base.Read(stream);
             this.CureentStageNumber = stream.DeserializeInt("CureentStageNumber");
@@ -174,7 +174,7 @@ namespace RenleDor.AEX
             }
         }
         
-        public override void Write(uFrame.Serialization.ISerializerStream stream)
+        public override void Write(ISerializerStream stream)
         {
             base.Write(stream);
             stream.SerializeInt("CureentStageNumber", this.CureentStageNumber);

@@ -1,6 +1,5 @@
 using System;
 using GameDataEditor;
-using ModestTree;
 using sylalia;
 using uFrame.IOC;
 using uFrame.Kernel;
@@ -10,7 +9,6 @@ using uFrame.MVVM;
 using uFrame.Attributes;
 using uFrame.MVVM.Services;
 using uFrame.Serialization;
-using uFrame.Serialization.Surrogates;
 
 
 namespace RenleDor.AEX

@@ -5,8 +5,6 @@ using uFrame.Kernel;
 using uFrame.MVVM.Services;
 using uFrame.MVVM;
 using uFrame.IOC;
-using Invert.Core.GraphDesigner;
-using Invert.uFrame.MVVM.Screens;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
 using UniRx;
@@ -14,11 +12,8 @@ using Newtonsoft.Json;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Text.RegularExpressions;
-using uFrame.MVVM.EventDispatcher;
-using sylalia.IAPWrapper;
 using PogoTools;
 using DG.Tweening;
-using Pathfinding.Serialization.JsonFx;
 using Unity.Linq;
 
 namespace RenleDor.AEX

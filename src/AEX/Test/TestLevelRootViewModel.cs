@@ -6,9 +6,7 @@ using uFrame.MVVM.Services;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM.Bindings;
-using uFrame.Windsor;
 using uFrame.Serialization;
-using uFrame.Serialization.Surrogates;
 using UnityEngine;
 
 namespace RenleDor.AEX

@@ -11,7 +11,6 @@ using uFrame.MVVM.Bindings;
 using RenleDor.AEX;
 using uFrame.MVVM.Services;
 using UniRx;
-using uFrame.AddIns.Modularity;
 namespace RenleDor.AEX {
     public class MapCommonScreenViewBase : ViewBase {
         

@@ -6,7 +6,6 @@ namespace RenleDor.AEX
 	using uFrame.IOC;
 	using uFrame.Kernel;
 
-	using Models;
 
 	public class AchievementScreenViewModel : AchievementScreenViewModelBase
 	{

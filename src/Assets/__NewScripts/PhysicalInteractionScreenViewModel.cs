@@ -5,7 +5,6 @@ namespace RenleDor.AEX
 
 	using uFrame.IOC;
 	using uFrame.Kernel;
-	using Models;
 	using Newtonsoft.Json.Linq;
 	using UnityEngine;
 	

@@ -1,14 +1,9 @@
-using strange.extensions.context.impl;
-using strange.extensions.command.impl;
-using strange.extensions.mediation.impl;
 using uFrame.Attributes;
-using uFrame.ECS;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Serialization;
 using RenleDor.AEX;
-using uFrame.Conversion;
 using UniRx;
 using UnityEngine;
 using uFrame.IOC;

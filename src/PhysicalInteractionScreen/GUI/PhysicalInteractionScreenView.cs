@@ -1,5 +1,4 @@
 using I2.Loc;
-using RenleDor.LocalNotifierSpace;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Attributes;
@@ -8,10 +7,8 @@ using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
 using uFrame.IOC;
-using Invert.Core;
 using UniRx;
 using DarkTonic.MasterAudio;
-using com.ootii.Messages;
 using DG.Tweening;
 using System;
 

@@ -4,7 +4,6 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Attributes;
-using Invert.Data;
 
 namespace RenleDor.AEX
 {

@@ -7,11 +7,9 @@ using uFrame.MVVM.Services;
 using uFrame.MVVM.Bindings;
 using uFrame.IOC;
 using uFrame.Attributes;
-using TII;
 using System;
 using System.Linq;
 using UniRx;
-using Invert.Data;
 
 namespace RenleDor.AEX
 {

@@ -5,7 +5,6 @@ using uFrame.MVVM.Services;
 using uFrame.MVVM.Bindings;
 using uFrame.IOC;
 using uFrame.Attributes;
-using Invert.Data;
 using UniRx;
 using PathologicalGames;
 

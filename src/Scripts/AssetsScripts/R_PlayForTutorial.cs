@@ -1,9 +1,7 @@
-using Invert.uFrame;
 using System;
 using UnityEngine;
 
 namespace RenleDor.AEX {
-    using PlayFab.Json;
 
     public class RP_PlayForTutorialBase {
         private string _StageId;

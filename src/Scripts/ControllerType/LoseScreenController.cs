@@ -1,10 +1,6 @@
 namespace RenleDor.AEX
 {
     using RenleDor.AEX;
-    using Invert.uFrame;
-    using Invert.uFrame.MVVM;
-    using Invert.uFrame.MVVM.Unity;
-    using Invert.IOC;
     using System;
     using System.Linq;
     using UniRx;

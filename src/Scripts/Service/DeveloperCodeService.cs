@@ -1,4 +1,3 @@
-using RenleDor.UI;
 using UnityEngine;
 using uFrame.Kernel ;
 using System;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections;
 using uFrame.IOC;
 using System.Linq;
-using Invert.Common.UI;
 using DG.Tweening;
 using UnityEngine.UI;
 using sylalia;

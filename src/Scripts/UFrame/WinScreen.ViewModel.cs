@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using uFrame.Attributes;
-using uFrame.Core;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
 using UnityEngine;
-using uFrame.Components.UI;
 using UniRx;
 
 namespace RenleDor.AEX {

@@ -1,7 +1,6 @@
 namespace RenleDor.AEX
 {
     using System;
-    using RenleDor.AEX.Entities;
     using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
     using uFrame.Attributes;

@@ -1,6 +1,5 @@
 namespace RenleDor.AEX
 {
-    using RenleDor.AEX.Entities;
     using uFrame.Attributes;
     using uFrame.MVVM;
     using uFrame.Kernel;

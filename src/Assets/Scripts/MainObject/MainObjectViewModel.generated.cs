@@ -6,7 +6,6 @@ using Invert.StateMachine;
 using UnityEngine;
 using uFrame.MVVM;
 using UniRx;
-using uFrame;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using RenleDor.AEX;

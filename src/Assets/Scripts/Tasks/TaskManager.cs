@@ -5,13 +5,10 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using DG.Tweening;
 using System.Linq;
-using RenleDor.Serialize;
 using UniRx;
 using sylalia;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UniRx.Operators;
-using AEXGame;
 
 namespace RenleDor.AEX
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using Newtonsoft.Json;
-using sylalia.ext;
 
 namespace sylalia
 {

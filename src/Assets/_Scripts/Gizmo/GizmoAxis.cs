@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using RenleDor.AEX;
-using sylalia.ext;
 using Newtonsoft.Json;
 
 namespace sylalia {

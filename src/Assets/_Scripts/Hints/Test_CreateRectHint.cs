@@ -1,6 +1,5 @@
 using UnityEngine;
 using HedgehogTeam.EasyTouch;
-using HedgehogTeam.EasyTouch.Ex;
 
 namespace sylalia {
 	public class Test_CreateRectHint : MonoBehaviour {

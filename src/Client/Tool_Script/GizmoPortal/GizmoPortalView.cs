@@ -7,7 +7,6 @@ namespace RenleDor.AEX
     using uFrame.MVVM.Bindings;
     using uFrame.MVVM.Services;
     using Invert.StateMachine;
-    using sylalia.pulsar;
     using UnityEngine;
     using UnityEngine.SceneManagement;
     

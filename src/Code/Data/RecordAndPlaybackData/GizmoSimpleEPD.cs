@@ -1,4 +1,3 @@
-using DestMath;
 
 namespace RenleDor.AEX
 {

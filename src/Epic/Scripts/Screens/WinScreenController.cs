@@ -4,7 +4,6 @@ using uFrame.IOC;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Facebook.Unity;
 using UniRx;
 using Newtonsoft.Json.Linq;
 

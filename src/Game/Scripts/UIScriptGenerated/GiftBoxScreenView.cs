@@ -1,11 +1,4 @@
 namespace RenleDor.AEX {
-    using Game.Scripts;
-    using Invert.Common;
-    using Invert.Core.GraphDesigner;
-    using Invert.IOC;
-    using Invert.Json;
-    using Invert.MVVM;
-    using Invert.uFrame.MVVM;
     using UnityEngine;
     using UnityEngine.UI;
     using uFrame.Attributes;

@@ -1,7 +1,6 @@
 namespace RenleDor.AEX {
     using UnityEngine;
     using Newtonsoft.Json;
-    using uFrame.Graphs;
     using GameDataEditor;
     
     

@@ -3,11 +3,9 @@ namespace RenleDor.AEX {
     using uFrame.MVVM;
     using uFrame.IOC;
     using System;
-    using Invert.Data;
     using System.Xml.Serialization;
     using UnityEngine;
     using UniRx;
-    using uFrame.Graphs;
     
     
     public class RequestPauseGameCommandBase {

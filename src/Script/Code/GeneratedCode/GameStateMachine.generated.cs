@@ -2,10 +2,8 @@ namespace RenleDor.AEX {
     using uFrame.Kernel;
     using uFrame.MVVM;
     using uFrame.IOC;
-    using Invert.Data;
     using UnityEngine;
     using Invert.StateMachine;
-    using uFrame.Graphs;
     
     
     public class GainObject_FlyToTarget : State {

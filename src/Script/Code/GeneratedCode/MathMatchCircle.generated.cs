@@ -2,11 +2,9 @@ namespace RenleDor.AEX {
     using uFrame.Kernel;
     using uFrame.MVVM;
     using uFrame.IOC;
-    using Invert.Data;
     using System.Xml.Serialization;
     using UnityEngine;
     using UniRx;
-    using uFrame.Graphs;
     
     
     public class MathMatchCircleBase {

@@ -2,10 +2,8 @@ namespace RenleDor.AEX {
     using uFrame.Kernel;
     using uFrame.MVVM;
     using uFrame.IOC;
-    using Invert.Data;
     using System.Xml.Serialization;
     using UnityEngine;
-    using uFrame.Graphs;
     
     
     public class StageElementHelperBase : uFrame.Kernel.SystemServiceMonoBehavior {

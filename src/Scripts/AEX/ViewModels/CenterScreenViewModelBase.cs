@@ -6,7 +6,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Kernel;
 using UniRx;
-using UniRx.Triggers;
 
 
 namespace RenleDor.AEX {

@@ -5,7 +5,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Kernel;
 using UniRx;
-using UniRx.Triggers;
 
 
 namespace RenleDor.AEX {

@@ -1,5 +1,3 @@
-using Facebook.Unity;
-using Invert.uFrame;
 using System;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using DarkTonic.MasterAudio;
 using I2.Loc;
-using Pek.Unity;
 using RenleDor.AEX;
 using PogoTools;
 using UniRx;

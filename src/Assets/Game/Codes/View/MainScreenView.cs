@@ -6,13 +6,11 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using uFrame.EventSystems;
 using System.Threading;
 using RenleDor.AEX;
 using PogoTools;
 using UnityEngine.EventSystems;
 using DarkTonic.MasterAudio;
-using GameAnalyticsSDK;
 using I2.Loc;
 namespace RenleDor.AEX
 {

@@ -7,7 +7,6 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using I2.Loc;
 using System.Linq;
-using Facebook.Unity;
 using DG.Tweening;
 using Newtonsoft.Json.Linq;
 using UnityEngine.SceneManagement;

@@ -1,6 +1,3 @@
-using BestHTTP;
-using Invert.uFrame;
-using Invert.uFrame.NET;
 using Newtonsoft.Json;
 using System;
 using UnityEngine;

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Invert.uFrame;
-using BestHTTP;
-using LitJson;
 
 namespace RenleDor.AEX
 {

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
-using Invert.uFrame;
 using PogoTools;
 using Amazon.DynamoDBv2;
 using Amazon.CognitoIdentity;
-using Amazon.CognitoIdentity.Model;
 using Amazon.DynamoDBv2.Model;
 
 namespace RenleDor.AEX {

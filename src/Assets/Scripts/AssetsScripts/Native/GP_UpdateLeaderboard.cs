@@ -1,4 +1,3 @@
-using Invert.uFrame;
 using UnityEngine;
 
 namespace RenleDor.AEX {

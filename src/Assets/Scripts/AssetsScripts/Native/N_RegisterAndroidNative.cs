@@ -1,6 +1,5 @@
 namespace RenleDor.AEX
 {
-    using Invert.uFrame;
     using UnityEngine;
 
     public class N_RegisterAndroidNativeBase

@@ -1,8 +1,5 @@
-using Facebook.Unity;
-using Invert.uFrame;
 using PlayFab;
 using PlayFab.ClientModels;
-using PlayFab.Json;
 using System;
 using UnityEngine;
 

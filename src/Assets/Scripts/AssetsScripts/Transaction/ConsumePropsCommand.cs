@@ -1,5 +1,4 @@
 using UnityEngine;
-using Invert.uFrame;
 
 namespace RenleDor.AEX
 {

@@ -899,7 +899,7 @@ namespace RenleDor.AEX
             this.LeaderboardToPlayRecord.OnNext(argument);
         }
 
-        public override void Read(uFrame.Serialization.ISerializerStream stream)
+        public override void Read(ISerializerStream stream)
         {
             base.Read(stream);
             this.LevelStarCount = stream.DeserializeInt("LevelStarCount");
@@ -924,7 +924,7 @@ namespace RenleDor.AEX
             this.SuccessLinkFacebook = stream.DeserializeBool("SuccessLinkFacebook");
         }
 
-        public override void Write(uFrame.Serialization.ISerializerStream stream)
+        public override void Write(ISerializerStream stream)
         {
             base.Write(stream);
             stream.SerializeInt("LevelStarCount", this.LevelStarCount);

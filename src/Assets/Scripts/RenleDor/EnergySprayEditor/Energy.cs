@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Converters.Unity;
 
 using PogoTools;

@@ -1,7 +1,6 @@
 namespace RenleDor.AEX
 {
 	using UnityEngine;
-    using RenleDor.AEX.Entities;
     using uFrame.Attributes;
     using uFrame.MVVM;
     using uFrame.Kernel;

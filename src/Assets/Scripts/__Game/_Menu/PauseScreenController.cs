@@ -1,5 +1,4 @@
 using System;
-using ES2Internal;
 using UniRx;
 using uFrame.IOC;
 using UnityEngine;

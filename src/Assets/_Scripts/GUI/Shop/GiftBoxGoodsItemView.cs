@@ -4,7 +4,6 @@ using System.Linq;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using I2.Loc;
-using Invert.Json;
 using Newtonsoft.Json.Linq;
 using RenleDor.AEX;
 using UnityEngine;

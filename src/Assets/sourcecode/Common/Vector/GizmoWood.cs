@@ -6,7 +6,6 @@ namespace sylalia
     using Dest.Math;
     using Dest.Math.Ex;
     using Newtonsoft.Json;
-    using sylalia.ext;
     using RenleDor.AEX;
     using UnityEngine;
 

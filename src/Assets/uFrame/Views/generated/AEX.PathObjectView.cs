@@ -9,7 +9,6 @@ namespace RenleDor.AEX {
     using UnityEngine;
     using UnityEngine.UI;
     using uFrame.Attributes;
-    using uFrame.Injection;
     using uFrame.Serialization;
     using uFrame.MVVM;
     
@@ -239,7 +238,7 @@ namespace RenleDor.AEX {
             return 0;
         }
 
-        protected virtual UniRx.IObservable<float> GetPathObjectLengthObservable()
+        protected virtual IObservable<float> GetPathObjectLengthObservable()
         {             
             return this.UpdateAsObservable().Select(p => CalculatePathObjectLength());          
         }

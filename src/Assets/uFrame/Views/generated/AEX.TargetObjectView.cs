@@ -8,7 +8,6 @@ namespace RenleDor.AEX {
     using UnityEngine;
     using UnityEngine.UI;
     using uFrame.Attributes;
-    using uFrame.Injection;
     using uFrame.Serialization;
     using uFrame.MVVM;
     

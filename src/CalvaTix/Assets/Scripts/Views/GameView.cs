@@ -5,7 +5,6 @@ using uFrame.Kernel;
 using UniRx;
 using DG.Tweening;
 using Invert.StateMachine;
-using RenleDor.Service;
 using UnityEngine.UI;
 using Action = System.Action;
 using UnityEngine;
@@ -20,13 +19,11 @@ namespace RenleDor.AEX
     using DarkTonic.MasterAudio;
 
     using HedgehogTeam.EasyTouch;
-    using HedgehogTeam.EasyTouch.Ex;
 
     using System.Collections.Generic;
     using System.Linq;
     using Unity.Linq;
 
-    using sylalia.ext;
 
     using EventSystem = UnityEngine.EventSystems.EventSystem;
 

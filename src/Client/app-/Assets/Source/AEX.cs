@@ -1,6 +1,5 @@
 using UnityEngine;
 using PogoTools;
-using DM;
 
 namespace RenleDor.AEX {
 	//Data/ValueColorPair/ValueColorPair.cs

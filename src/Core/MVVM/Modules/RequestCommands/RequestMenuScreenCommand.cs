@@ -1,4 +1,3 @@
-using PlayerScriptableData;
 using RenleDor.AEX;
 using uFrame.Attributes;
 using uFrame.MVVM;

@@ -2,7 +2,6 @@ using System;
 using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using ES2Types;
 using uFrame.Kernel;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using uFrame.MVVM.Bindings;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Facebook.Unity;
 
 namespace RenleDor.AEX {
     public class PhysicalInteractionScreenViewBase : MenuCommonScreenView {

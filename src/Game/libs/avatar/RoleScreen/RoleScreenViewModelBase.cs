@@ -976,7 +976,7 @@ namespace RenleDor.AEX
             this.ShowUseTowerEffect.OnNext(new ShowUseTowerEffectCommand());
         }
         
-        public override void Read(uFrame.Serialization.ISerializerStream stream)
+        public override void Read(ISerializerStream stream)
         {
             base.Read(stream);
             this.IsCompounding = stream.DeserializeBool("IsCompounding");
@@ -1024,7 +1024,7 @@ namespace RenleDor.AEX
             }
         }
         
-        public override void Write(uFrame.Serialization.ISerializerStream stream)
+        public override void Write(ISerializerStream stream)
         {
             base.Write(stream);
             stream.SerializeBool("IsCompounding", this.IsCompounding);

@@ -1,5 +1,4 @@
 using System;
-using ES2Internal;
 using RenleDor.AEX;
 using UniRx;
 using UnityEngine;

@@ -4,14 +4,10 @@ namespace RenleDor.AEX
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using DartUnityBox.Scripts.UnityEngine.UI;
     using DarkTonic.MasterAudio;
     using DG.Tweening;
     using I2.Loc;
-    using Invert.Common.UI;
     using Newtonsoft.Json.Linq;
-    using PogoTools.Utiltiy;
-    using PogoTools.Utiltiy.Tools;
     using UniRx;
     using UnityEngine;
     using uFrame.Kernel;

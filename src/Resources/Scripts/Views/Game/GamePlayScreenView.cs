@@ -7,7 +7,6 @@ using UnityEngine;
 using Unity.Linq;
 using UnityEngine.UI;
 using uFrame.MVVM;
-using DG.Tweening.Plugins.Options;
 
 namespace RenleDor.AEX
 {

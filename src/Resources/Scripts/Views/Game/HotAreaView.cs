@@ -5,16 +5,10 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using UnityEngine;
 using uFrame.IOC;
-using RenleDor.AEX.SceneTransitions;
 using uFrame.Serialization;
 using uFrame.Attributes;
-using uFrame.Specials.InfinityScroller;
-using Invert.Data;
 using uFrame.MVVM.Bindings;
-using Invert.Json;
-using RenleDor.AEX.Services;
 using Invert.StateMachine;
-using ICKit.FSM;
 using Quaternion = UnityEngine.Quaternion;
 using Vector3 = UnityEngine.Vector3;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using I2.Loc;
-using Invert.Data;
-using Invert.MVVM;
 using UniRx;
 using uFrame.IOC;
 using UnityEngine;

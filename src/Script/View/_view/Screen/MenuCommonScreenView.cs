@@ -1,6 +1,5 @@
 using System;
 using PogoTools;
-using PogoTools.Extensions;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using UniRx;

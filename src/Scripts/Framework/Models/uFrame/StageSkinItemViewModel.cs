@@ -2,10 +2,6 @@ using UniRx;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.Attributes;
-using Invert.Data;
-using Invert.Common;
-using Invert.IOC;
-using Invert.Json;
 
 namespace RenleDor.AEX
 {

@@ -1,22 +1,17 @@
 namespace RenleDor.AEX {
 	using Invert.StateMachine;
 	using RenleDor.AEX;
-	using RenleDor.AEX.Signals;
 	using System;
 	using System.Linq;
-	using UFPG.Game;
-	using UFPG.Game.Signals;
 	using UniRx;
 	using UnityEngine;
 	using uFrame.Kernel;
 	using uFrame.Attributes;
-	using uFrame.ECS;
 	using uFrame.Serialization;
 	using uFrame.IOC;
 	using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
     using uFrame.MVVM.Services;
-	using RenleDor.Signals;
 	public class MainObject_SkillStarMagnetViewBase : MainObjectView {
 
 		[SerializeField()] private StarMagnetVC _StarMagnetVC;

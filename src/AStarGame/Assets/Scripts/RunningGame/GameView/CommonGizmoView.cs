@@ -3,8 +3,6 @@ using System.Collections;
 using uFrame.MVVM;
 using System.Collections.Generic;
 using uFrame.MVVM.Services;
-using GameFramework.Kernel;
-using uFrame.ECS;
 using System.Xml.Serialization;
 using DarkTonic.MasterAudio;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using uFrame.MVVM;
-using GameFramework.Kernel;
-using uFrame.ECS;
 using System.Xml.Serialization;
 
 namespace RenleDor.AEX

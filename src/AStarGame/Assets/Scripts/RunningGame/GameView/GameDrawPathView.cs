@@ -1,8 +1,6 @@
 using UnityEngine;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using GameFramework.Kernel;
-using uFrame.ECS;
 using System.Xml.Serialization;
 
 namespace RenleDor.AEX

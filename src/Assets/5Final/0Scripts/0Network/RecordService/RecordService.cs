@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UniRx;
-using RenleDor.Tools;
 using Newtonsoft.Json;
 
 namespace RenleDor.AEX

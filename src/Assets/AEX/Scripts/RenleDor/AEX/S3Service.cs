@@ -4,15 +4,11 @@ namespace RenleDor.AEX
 	using Amazon.CognitoIdentity;
 	using Amazon.Runtime;
 	using Amazon.S3;
-	using Amazon.S3.IO;
 	using Amazon.S3.Model;
-	using Amazon.S3.Transfer;
 	using Amazon.DynamoDBv2;
 	using Amazon.DynamoDBv2.Model;
-	using Amazon.DynamoDBv2.DocumentModel;
 	using Amazon.DynamoDBv2.DataModel;
 	using sylalia;
-	using pr;
 	using UnityEngine;
 	using System.IO;
 	using System.Collections.Generic;
@@ -26,7 +22,6 @@ namespace RenleDor.AEX
 	using uFrame.IOC;
 	using UniRx;
 	using Debug = UnityEngine.Debug;
-	using RenleDor.AEX.FGui;
 
 	public class S3Service : S3ServiceBase
 	{

@@ -1,12 +1,9 @@
 namespace RenleDor.AEX {
     using System.Collections.Generic;
-    using uFrame;
     using uFrame.Kernel;
     using uFrame.Attributes;
     using uFrame.MVVM;
-    using uFrame.ECS;
     using uFrame.Serialization;
-    using Invert.Core;
     
     
     public class MainScreenViewModelBase : MenuCommonScreenViewModel {

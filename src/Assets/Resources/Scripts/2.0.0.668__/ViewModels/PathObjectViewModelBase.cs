@@ -2,12 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using Invert.Data;
-using Invert.MVVM;
 using UnityEngine;
-using UnityEngine.Assertions;
 using uFrame.IOC;
-using uFrame.ECS;
 using uFrame.Kernel.Serialization;
 
 using uFrame.Kernel;

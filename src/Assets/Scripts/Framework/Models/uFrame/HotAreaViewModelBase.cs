@@ -5,11 +5,7 @@ using System.Collections;
 using UniRx;
 using uFrame.Kernel;
 using uFrame.MVVM;
-using Invert.Data;
-using Invert.IOC;
-using Invert.Common;
 using uFrame.Attributes;
-using Invert.Json;
 
 namespace RenleDor.AEX
 {

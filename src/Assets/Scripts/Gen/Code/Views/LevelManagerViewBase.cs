@@ -1,4 +1,3 @@
-using Roboprogs;
 using System;
 using UnityEngine.EventSystems;
 using uFrame.Attributes;

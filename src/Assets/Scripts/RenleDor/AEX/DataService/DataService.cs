@@ -1,7 +1,6 @@
 using DarkTonic.MasterAudio;
 using UnityEngine;
 using uFrame.IOC;
-using uFrame.Kernel.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using RenleDor.AEX.Utils;
 using System;
 using System.Linq;
 using UniRx;

@@ -1,4 +1,3 @@
-using RenleDor.AEX.Utils;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;

@@ -1,5 +1,4 @@
 using uFrame.Kernel;
-using uFrame.Kernel.UI;
 
 namespace RenleDor.AEX {
     public class InGameIncubatorSystemLoader : InGameIncubatorSystemLoaderBase {

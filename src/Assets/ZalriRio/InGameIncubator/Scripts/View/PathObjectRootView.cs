@@ -1,4 +1,3 @@
-using RenleDor.AEX.Utils;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;

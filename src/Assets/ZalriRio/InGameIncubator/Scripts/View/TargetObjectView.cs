@@ -3,7 +3,6 @@ using DG.Tweening;
 using UnityEngine;
 using sylalia;
 using System.Collections;
-using RenleDor.AEX.Utils;
 using UniRx;
 using uFrame.MVVM.Bindings;
 

@@ -8,7 +8,6 @@ namespace RenleDor.AEX
     using uFrame.MVVM.Bindings;
     using UnityEngine;
     using UnityEngine.UI;
-    using Invert.Core.GraphDesigner;
     using uFrame.MVVM.Services;
     using UnityEngine.Serialization;
     using Object = UnityEngine.Object;

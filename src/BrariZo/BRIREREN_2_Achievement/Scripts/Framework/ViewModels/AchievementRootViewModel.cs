@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
-using uFrame;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.IOC;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using uFrame;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.MVVM;

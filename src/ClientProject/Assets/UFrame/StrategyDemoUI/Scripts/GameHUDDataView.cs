@@ -1,11 +1,9 @@
-using PogoTools.StateMachine;
 using System;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM.Services;
-using UniRx.Triggers;
 using uFrame.MVVM;
 
 

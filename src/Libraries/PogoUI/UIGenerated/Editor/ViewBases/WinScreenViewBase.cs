@@ -6,8 +6,6 @@ using uFrame.Kernel;
 using uFrame.MVVM.Services;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
-using Invert.Json;
-using Invert.Common;
 using System.Linq;
 using Invert.StateMachine;
 namespace RenleDor.AEX

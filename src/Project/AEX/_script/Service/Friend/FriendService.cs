@@ -7,7 +7,6 @@ using RenleDor.AEX;
 using UnityEngine;
 using Newtonsoft.Json;
 using uFrame.IOC;
-using PlayFab.SharedModels;
 
 namespace RenleDor.AEX
 {

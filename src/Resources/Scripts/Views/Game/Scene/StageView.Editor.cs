@@ -1,4 +1,3 @@
-using Invert.Core.GraphDesigner;
 using UniRx;
 using uFrame.MVVM;
 using uFrame.Kernel;
@@ -6,11 +5,7 @@ using UnityEngine;
 using uFrame.IOC;
 using uFrame.Serialization;
 using uFrame.Attributes;
-using uFrame.Specials.InfinityScroller;
-using Invert.Data;
 using uFrame.MVVM.Bindings;
-using Invert.Json;
-using RenleDor.AEX.Services;
 using Invert.StateMachine;
 
 namespace RenleDor.AEX

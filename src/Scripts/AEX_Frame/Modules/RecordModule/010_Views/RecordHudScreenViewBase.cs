@@ -10,15 +10,9 @@ namespace RenleDor.AEX
     using uFrame.Kernel;
     using UnityEngine.UI;
     using System;
-    using uFrame.Logging;
-    using ES2Internal;
-    using SmartLocalization;
     using RenleDor.AEX;
     using DG.Tweening;
-    using SimpleJSON;
     using System.Xml.Serialization;
-    using RenleDor.Classes;
-    using RenleDor.AEX.Classes;
     
     
     public partial class RecordHudScreenViewBase : MenuCommonScreenView

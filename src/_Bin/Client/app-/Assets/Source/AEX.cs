@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using PogoTools;
-using DM;
 
 namespace RenleDor.AEX {
 	//Color/Color.cs

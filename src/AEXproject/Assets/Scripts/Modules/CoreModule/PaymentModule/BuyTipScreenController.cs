@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using RenleDor.Util;
 using uFrame.MVVM.Services;
 
 namespace RenleDor.AEX

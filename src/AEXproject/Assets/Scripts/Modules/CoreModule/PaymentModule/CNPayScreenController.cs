@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using RenleDor.Util;
 using UniRx;
 
 namespace RenleDor.AEX

@@ -1,9 +1,6 @@
 using UnityEngine;
-using RenleDor.Util;
-using uFrame.Logic.InBuilt;
 using UniRx;
 using uFrame.IOC;
-using RenleDor.TinyUGUI;
 
 namespace RenleDor.AEX
 {

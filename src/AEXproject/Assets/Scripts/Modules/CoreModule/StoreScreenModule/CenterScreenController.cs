@@ -1,11 +1,8 @@
 using System;
-using uFrame.Core;
 using uFrame.MVVM;
 using UnityEngine;
-using RenleDor.Util;
 using System.Linq;
 using UniRx;
-using UniRx.Triggers;
 using uFrame.MVVM.Services;
 using uFrame.IOC;
 using Newtonsoft.Json.Linq;

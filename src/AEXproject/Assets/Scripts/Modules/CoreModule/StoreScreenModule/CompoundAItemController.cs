@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UniRx;
-using UniRx.Triggers;
-using RenleDor.Util;
 using System.Collections.Generic;
 using uFrame.MVVM;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UniRx;
-using UniRx.Triggers;
-using RenleDor.Util;
 using System.Collections.Generic;
 using uFrame.MVVM;
 using Newtonsoft.Json.Linq;

@@ -1,13 +1,10 @@
 using System;
 using UnityEngine;
 using UniRx;
-using UniRx.Triggers;
-using RenleDor.Util;
 using uFrame.MVVM;
 using Newtonsoft.Json.Linq;
 using uFrame.MVVM.Services;
 using uFrame.IOC;
-using RenleDor.TinyUGUI;
 
 namespace RenleDor.AEX
 {

@@ -6,7 +6,6 @@ using uFrame.Attributes;
 using UnityEngine;
 using Invert.StateMachine;
 using UniRx;
-using Invert.Data;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;

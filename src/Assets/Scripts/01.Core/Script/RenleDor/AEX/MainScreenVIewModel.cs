@@ -1,18 +1,13 @@
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.ViewModels;
 using uFrame.Attributes;
-using Invert.Common.UI;
 using UniRx;
-using UniRx.Diagnostics;
 using uFrame.Kernel.Serialization;
 using uFrame.Serialization;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;
 
-using Invert.Core.GraphDesigner;
-using uFrame.Kernel.UniqueIdentifiers;
 using Newtonsoft.Json.Linq;
 
 namespace RenleDor.AEX

@@ -1,5 +1,4 @@
 using uFrame.Kernel;
-using uFrame.Kernel.UI;
 using uFrame.MVVM;
 
 

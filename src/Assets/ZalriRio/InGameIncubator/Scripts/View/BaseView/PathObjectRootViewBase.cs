@@ -2,7 +2,6 @@ using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.Kernel;
 using uFrame.Serialization;
-using uFrame.Localization;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using uFrame;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.MVVM;

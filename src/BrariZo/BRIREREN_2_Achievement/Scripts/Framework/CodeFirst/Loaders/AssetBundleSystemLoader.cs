@@ -1,5 +1,4 @@
 using UnityEngine;
-using uFrame;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.MVVM;

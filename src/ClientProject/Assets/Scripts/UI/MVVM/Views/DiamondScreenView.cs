@@ -1,11 +1,9 @@
-using PogoTools.StateMachine;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.Services;
 
 namespace RenleDor.AEX

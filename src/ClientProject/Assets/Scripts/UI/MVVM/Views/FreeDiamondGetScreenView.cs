@@ -1,4 +1,3 @@
-using PogoTools.StateMachine;
 using System;
 using UniRx;
 using UnityEngine;
@@ -6,7 +5,6 @@ using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.Services;
 
 

@@ -2,7 +2,6 @@ namespace RenleDor.AEX
 {
     using System;
     using System.Collections.Generic;
-    using uFrame.ECS;
     using uFrame.IOC;
     using uFrame.Kernel;
     using UniRx;

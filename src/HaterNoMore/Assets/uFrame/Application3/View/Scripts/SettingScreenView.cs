@@ -6,7 +6,6 @@ using uFrame.MVVM;
 using uFrame.Kernel;
 using UniRx;
 using System.Collections.Generic;
-using RenleDor.Tutorial;
 using System.Linq;
 using DG.Tweening;
 using DarkTonic.MasterAudio;
@@ -14,16 +13,6 @@ using I2.Loc;
 using PogoTools;
 using System;
 using DG.Tweening.Core;
-using DG.Tweening.Core.Easing;
-using DG.Tweening.Core.Enums;
-using DG.Tweening.Plugins;
-using DG.Tweening.Plugins.Core;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Core.Debugging;
-using uFrame.ECS;
-using PogoTools.DynamoDB;
-using ArabicSupport;
 namespace RenleDor.BRIREREN
 {
     public class SettingScreenView : SettingScreenViewBase

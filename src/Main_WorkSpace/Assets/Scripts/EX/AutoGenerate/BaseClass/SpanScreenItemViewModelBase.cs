@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
-using ES2;
 using UnityEngine;
-using ArabicSupport;
 using DG.Tweening;
 using uFrame.MVVM;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.Serialization;
 namespace RenleDor.AEX

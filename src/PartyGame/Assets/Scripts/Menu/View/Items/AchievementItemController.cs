@@ -5,7 +5,6 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.Attributes;
 using uFrame.IOC;
-using ElnoVel.Views.Common;
 
 namespace  RenleDor.BRIREREN
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PogoLocUnity;
 using PogoTools;
 using UnityEngine;
 using uFrame.MVVM;

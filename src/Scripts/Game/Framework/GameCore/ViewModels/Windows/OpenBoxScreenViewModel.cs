@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using PogoLocUnity;
 using PogoTools;
-using UI;
 using UniRx;
 using UnityEngine;
 using uFrame.MVVM;

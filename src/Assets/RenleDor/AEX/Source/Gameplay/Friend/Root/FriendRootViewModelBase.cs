@@ -7,7 +7,6 @@ using uFrame.MVVM.Services;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using uFrame.Serialization;
-using com.ootii.Messages;
 using RenleDor.AEX;
 
 namespace RenleDor.AEX {

@@ -9,7 +9,6 @@ using uFrame.IOC;
 using uFrame.MVVM;
 using UniRx;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using PlayFab;
 using PlayFab.ClientModels;
 using Newtonsoft.Json.Linq;

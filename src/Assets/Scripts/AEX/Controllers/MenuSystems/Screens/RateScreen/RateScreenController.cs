@@ -1,7 +1,6 @@
 using UnityEngine;
 using uFrame.IOC;
 using Newtonsoft.Json.Linq;
-using UnityEngine.SocialPlatforms;
 
 namespace RenleDor.AEX
 {    

@@ -1,7 +1,5 @@
-using RenleDor.UI;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.ViewModels;
 using UnityEngine.UI;
 using uFrame.MVVM.Services;
 using uFrame.Attributes;

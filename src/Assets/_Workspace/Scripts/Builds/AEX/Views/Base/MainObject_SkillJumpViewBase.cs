@@ -1,15 +1,12 @@
 namespace RenleDor.AEX
 {
-    using ES2;
     using System;
     using uFrame.Attributes;
     using uFrame.IOC;
     using uFrame.Kernel;
     using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
-    using uFrame.MVVM.Commands;
     using uFrame.MVVM.Services;
-    using uFrame.MVVM.ViewModels;
     using uFrame.Serialization;
     using UnityEngine;
     using UnityEngine.EventSystems;

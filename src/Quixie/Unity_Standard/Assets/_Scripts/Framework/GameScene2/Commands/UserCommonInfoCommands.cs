@@ -10,7 +10,6 @@ using Amazon.S3.Model;
 using RenleDor.AEX;
 using PogoTools;
 
-using Facebook.Unity;
 
 namespace RenleDor.AEX
 {

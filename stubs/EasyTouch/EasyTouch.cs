@@ -1,0 +1,53 @@
+// Stand-in for EasyTouch (HedgehogTeam): the gesture events and Gesture fields; no input arrives, so no event is raised.
+using System;
+using UnityEngine;
+
+namespace HedgehogTeam.EasyTouch
+{
+    public class Gesture
+    {
+        public int fingerIndex;
+        public int touchCount;
+        public Vector2 startPosition;
+        public Vector2 position;
+        public Vector2 deltaPosition;
+        public float actionTime;
+        public Vector2 swipeVector;
+        public float twoFingerDistance;
+
+        public Vector3 GetTouchToWorldPoint(float z)
+        {
+            Camera cam = Camera.main;
+            Vector3 screen = new Vector3(position.x, position.y, z);
+            return cam != null ? cam.ScreenToWorldPoint(screen) : screen;
+        }
+    }
+
+    public class EasyTouch
+    {
+        public static event Action<Gesture> On_TouchStart;
+        public static event Action<Gesture> On_TouchDown;
+        public static event Action<Gesture> On_TouchUp;
+        public static event Action<Gesture> On_DoubleTap;
+        public static event Action<Gesture> On_TouchStart2Fingers;
+        public static event Action<Gesture> On_TouchDown2Fingers;
+    }
+
+    // The per-finger two-finger events and the finger positions.
+    public class EasyTouchEx
+    {
+        public static readonly EasyTouchEx instance = new EasyTouchEx();
+
+        public static event Action<Gesture> On_TouchStartSingle2Fingers;
+        public static event Action<Gesture> On_TouchDownSingle2Fingers;
+        public static event Action<Gesture> On_TouchUpFirst2Fingers;
+        public static event Action<Gesture> On_TouchUpSecond2Fingers;
+
+        public Vector2[] fingerPositions = new Vector2[2];
+
+        public Vector2[] GetTwoFingerPositions() { return (Vector2[])fingerPositions.Clone(); }
+    }
+
+    // Named by a using alias in the game; no member is used.
+    public class Touch { }
+}

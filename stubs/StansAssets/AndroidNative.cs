@@ -1,0 +1,63 @@
+// Stand-in for Stan's Assets Android Native: permissions, local notifications (recorded, never shown) and Google Play (never signed in).
+using System.Collections.Generic;
+using SA.Android.Manifest;
+using SA.Common.Pattern;
+using UnityEngine;
+
+namespace SA.Android.Manifest
+{
+    public enum AN_Permission { }
+}
+
+// No device here: a request grants nothing and answers nothing.
+public class PermissionsManager : Singleton<PermissionsManager>
+{
+    public void RequestPermissions(params AN_Permission[] permissions) { }
+}
+
+public class AndroidNotificationBuilder
+{
+    public AndroidNotificationBuilder(int id, string title, string message, int time)
+    {
+        Id = id;
+        Title = title;
+        Message = message;
+        Time = time;
+    }
+
+    // Stand-in only: what was built, for tests to read.
+    public int Id { get; private set; }
+    public string Title { get; private set; }
+    public string Message { get; private set; }
+    public int Time { get; private set; }
+    public string SoundName { get; private set; }
+    public string IconName { get; private set; }
+    public string LargeIcon { get; private set; }
+
+    public void SetSoundName(string soundName) { SoundName = soundName; }
+    public void SetIconName(string iconName) { IconName = iconName; }
+    public void SetLargeIcon(string largeIcon) { LargeIcon = largeIcon; }
+}
+
+public class AndroidNotificationManager : Singleton<AndroidNotificationManager>
+{
+    readonly List<AndroidNotificationBuilder> scheduled = new List<AndroidNotificationBuilder>();
+
+    // Stand-in only: the notifications scheduled in this run, for tests to read. None is ever shown.
+    public IList<AndroidNotificationBuilder> Scheduled { get { return scheduled.AsReadOnly(); } }
+
+    public void ScheduleLocalNotification(AndroidNotificationBuilder builder)
+    {
+        scheduled.Add(builder);
+        Debug.Log("Local notification scheduled, not shown: " + builder.Title + " (in " + builder.Time + " s)");
+    }
+}
+
+public class GooglePlayManager : Singleton<GooglePlayManager>
+{
+    // No player is ever signed in to Google Play, so there is no token to load.
+    public void LoadToken()
+    {
+        Debug.Log("Google Play: not signed in, no token.");
+    }
+}
