@@ -89,8 +89,16 @@ namespace UnityEngine
                 return new Vector3(s.x * localScl.x, s.y * localScl.y, s.z * localScl.z);
             }
         }
-        public Vector3 right { get { return TMath.Rotate(rotation, new Vector3(1f, 0f, 0f)); } }
-        public Vector3 up { get { return TMath.Rotate(rotation, new Vector3(0f, 1f, 0f)); } }
+        public Vector3 right
+        {
+            get { return TMath.Rotate(rotation, new Vector3(1f, 0f, 0f)); }
+            set { rotation = Quaternion.FromToRotation(new Vector3(1f, 0f, 0f), value); }
+        }
+        public Vector3 up
+        {
+            get { return TMath.Rotate(rotation, new Vector3(0f, 1f, 0f)); }
+            set { rotation = Quaternion.FromToRotation(new Vector3(0f, 1f, 0f), value); }
+        }
         public Matrix4x4 worldToLocalMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale).inverse; } }
 
         public void Rotate(Vector3 eulers) { localRotation = TMath.Mul(localRot, TMath.FromEuler(eulers)); }

@@ -46,6 +46,7 @@ namespace UnityEngine
         public bool GetBool(int id) { return parameters.TryGetValue(id, out object v) && v is bool b && b; }
         public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
         public void SetTrigger(int id) { parameters[id] = true; }
+        public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
 
         public void Play(string stateName) { this.stateName = stateName; stateHash = StringToHash(stateName); }
 

@@ -124,6 +124,12 @@ namespace Invert.StateMachine
             if (value && StateMachine != null) StateMachine.Trigger(this);
         }
 
+        // A computed bool that fires the trigger each time it turns true.
+        public void AddComputer(P<bool> computer)
+        {
+            computer.Subscribe(this);
+        }
+
         public void OnError(Exception error) { }
         public void OnCompleted() { }
     }

@@ -2699,7 +2699,7 @@ namespace RenleDor.AEX
 
         public void LinkFacebook()
         {
-            PRDebug.Log("连接facebook");
+            PogoTools.PRDebug.Log("连接facebook");
 
             D_LinkFacebook dLinkFacebook = new D_LinkFacebook();
             dLinkFacebook.SuccessCallback = delegate(string s)
@@ -2723,7 +2723,7 @@ namespace RenleDor.AEX
 
         public void UnlinkFacebook()
         {
-            PRDebug.Log("与facebook解除连接");
+            PogoTools.PRDebug.Log("与facebook解除连接");
 
             D_UnlinkFacebook dUnlinkFacebook = new D_UnlinkFacebook();
             dUnlinkFacebook.SuccessCallback = delegate(string s)
@@ -2746,7 +2746,7 @@ namespace RenleDor.AEX
 
         public void UpdateDisplayName(string displayName)
         {
-            PRDebug.Log("更新用户显示名称");
+            PogoTools.PRDebug.Log("更新用户显示名称");
 
             D_UpdateDisplayName dn = new D_UpdateDisplayName();
             dn.DisplayName = displayName;

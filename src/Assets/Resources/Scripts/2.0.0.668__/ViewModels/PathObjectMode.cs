@@ -1,0 +1,14 @@
+namespace RenleDor.AEX {
+    
+    
+    public enum PathObjectMode {
+        
+        NormalMode,
+        
+        CreateMode,
+        
+        BreakMode,
+        
+        BreakSolidMode,
+    }
+}

@@ -1,0 +1,12 @@
+namespace RenleDor.AEX {
+    
+    
+    public enum PathObjectType {
+        
+        Nothing,
+        
+        Line,
+        
+        Solid,
+    }
+}

@@ -1,0 +1,76 @@
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace RenleDor.AEX
+{
+    public static class UIExpandTool
+    {
+        // SetActive only when the GameObject's own active flag differs.
+        public static void SetActiveDetectSelf(this GameObject go, bool active)
+        {
+            if (go != null && go.activeSelf != active)
+            {
+                go.SetActive(active);
+            }
+        }
+
+        public static void SetAnimatorBoolWithEnable(this Animator animator, string name, bool value, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            animator.SetBool(name, value);
+        }
+
+        // Sets the bool only when it differs from the animator's current value.
+        public static void SetAnimatorBoolWithEnableAndValue(this Animator animator, string name, bool value, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            if (animator.GetBool(name) != value)
+            {
+                animator.SetBool(name, value);
+            }
+        }
+
+        public static void SetAnimatorFloatWithEnable(this Animator animator, string name, float value, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            animator.SetFloat(name, value);
+        }
+
+        public static void SetAnimatorTriggerWithEnable(this Animator animator, string name, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            animator.SetTrigger(name);
+        }
+
+        // The bool's value while the animator can play (enabled on an active GameObject); false otherwise.
+        public static bool GetAnimatorBoolWithPlayable(this Animator animator, string name)
+        {
+            if (animator == null || !animator.isActiveAndEnabled) return false;
+            return animator.GetBool(name);
+        }
+
+        // Every Text under the component (itself included) localized by the term it shows.
+        public static void AddLocalize(this Component root)
+        {
+            if (root == null) return;
+            foreach (var text in root.GetComponentsInChildren<Text>(true))
+            {
+                AddLocalize(text, text.text);
+            }
+        }
+
+        public static void AddLocalize(this Text text, string term)
+        {
+            if (text == null) return;
+            var localize = text.GetComponent<Localize>() ?? text.gameObject.AddComponent<Localize>();
+            if (string.IsNullOrEmpty(term)) return;
+            localize.SetTerm(term);
+            text.text = ScriptLocalization.Get(term);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace RenleDor.AEX {
+    public class HotArea_StartGameCommand : uFrame.MVVM.ViewModelCommand {
+    }
+}

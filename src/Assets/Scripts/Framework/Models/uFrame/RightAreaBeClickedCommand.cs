@@ -1,0 +1,4 @@
+namespace RenleDor.AEX {
+    public class RightAreaBeClickedCommand : uFrame.MVVM.ViewModelCommand {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX {
+    public enum DrawTipMode {
+        Init,
+        Out,
+        Pause,
+        Resume,
+        Disable,
+    }
+}

@@ -1,0 +1,8 @@
+namespace sylalia
+{
+    public class PrivateConfig
+    {
+        public string PlayFabUserName;
+        public string PlayFabPassword;
+    }
+}

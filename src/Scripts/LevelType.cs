@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public enum LevelType
+    {
+        Standard,
+        Tutorial,
+        Normal = Standard,
+    }
+}

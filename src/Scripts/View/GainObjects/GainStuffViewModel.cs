@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class GainStuffViewModel : GainStuffViewModelBase {
+        
+        public GainStuffViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}
