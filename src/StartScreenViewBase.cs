@@ -8,7 +8,7 @@ using UnityEngine.Serialization;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using UniRx;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
 	public class StartScreenViewBase : LeaderboardRightScreenView {
 

@@ -2,7 +2,6 @@
 using System.Linq;
 using AEX.Host;
 using RenleDor.AEX;
-using RenleDor.BRIREREN;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using UniRx;

@@ -286,12 +286,12 @@ namespace RenleDor.AEX
                 if (i == 0)
                 {
                     viewModel.gameStatistics = gameStatistics;
-                    PRDebug.TagLog("GameStatistics", Color.yellow, JsonConvert.SerializeObject(gameStatistics, Formatting.Indented));
+                    PogoTools.PRDebug.TagLog("GameStatistics", Color.yellow, JsonConvert.SerializeObject(gameStatistics, Formatting.Indented));
                 }
                 else
                 {
                     viewModel.gameMaxStatistics = gameStatistics;
-                    PRDebug.TagLog("GameStatistics(Max)", Color.yellow, JsonConvert.SerializeObject(gameStatistics, Formatting.Indented));
+                    PogoTools.PRDebug.TagLog("GameStatistics(Max)", Color.yellow, JsonConvert.SerializeObject(gameStatistics, Formatting.Indented));
                 }
             }
 
@@ -497,7 +497,7 @@ namespace RenleDor.AEX
                 combo_interval = time_interval_list
             };
             RenleDor.AEX.DataService.instance.stat_history = stat_history;
-            PRDebug.TagLog("DBUserStatHistory", Color.yellow, JsonConvert.SerializeObject(stat_history));
+            PogoTools.PRDebug.TagLog("DBUserStatHistory", Color.yellow, JsonConvert.SerializeObject(stat_history));
             S3Service.Instance.DynamoDB_SetDBUserStatHistory(RenleDor.AEX.DataService.instance.stat_history);
 
             if (viewModel.CurrentStar == 3)

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace PlayFab.ClientModels
 {
     // Sign-in
-    public class LoginWithCustomIDRequest { public string TitleId; public string CustomId; }
+    public class LoginWithCustomIDRequest { public string TitleId; public string CustomId; public bool? CreateAccount; }
     public class LoginWithFacebookRequest { public string TitleId; public string AccessToken; public bool? CreateAccount; }
     public class LoginWithPlayFabRequest { public string TitleId; public string Username; public string Password; }
     public class RegisterPlayFabUserRequest { public string TitleId; public string Username; public string Password; public bool? RequireBothUsernameAndEmail; public string DisplayName; }

@@ -9,7 +9,7 @@ namespace PlayFab
     {
         public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithCustomId(request.CustomId));
+            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithCustomId(request.CustomId, request.CreateAccount != false));
         }
 
         public static void LoginWithPlayFab(LoginWithPlayFabRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)

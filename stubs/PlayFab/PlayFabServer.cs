@@ -56,11 +56,12 @@ namespace PlayFab
 
         // Sign-in
 
-        internal static LoginResult LoginWithCustomId(string customId)
+        internal static LoginResult LoginWithCustomId(string customId, bool createAccount)
         {
             if (string.IsNullOrEmpty(customId)) throw new Refusal(PlayFabErrorCode.InvalidParams, "CustomId is required.");
             var player = players.FirstOrDefault(p => p.CustomIds.Contains(customId));
             bool created = player == null;
+            if (created && !createAccount) throw new Refusal(PlayFabErrorCode.AccountNotFound, "User not found.");
             if (created)
             {
                 player = Create();

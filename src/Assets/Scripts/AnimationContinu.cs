@@ -17,7 +17,7 @@ public class AnimationContinu:MonoBehaviour
 		return Instance;
 	}
 
-	public void AddAction (Action action, float time, bool timeContral, string AnimActionQueueId = "default")
+	public void AddAction (Action action, float time = 0f, bool timeContral = true, string AnimActionQueueId = "default")
 	{
 
 		if (!AnimActionQueueControllerDic.ContainsKey (AnimActionQueueId)) {

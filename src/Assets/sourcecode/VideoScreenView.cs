@@ -1,5 +1,6 @@
 using UnityEngine;
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
 using UnityEngine.UI;
 using I2.Loc;
 using DG.Tweening;

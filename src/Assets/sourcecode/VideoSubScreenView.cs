@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
 using System.Linq;
 using System;
 using UnityEngine.UI;

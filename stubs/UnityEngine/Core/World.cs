@@ -94,12 +94,39 @@ namespace UnityEngine
 
         internal static Component NewComponent(Type type)
         {
+            Component c;
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                return (Component)Activator.CreateInstance(type, true);
-            var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-            c.NewIdentity();
-            if (c is Behaviour b) b.enabledFlag = true;
+                c = (Component)Activator.CreateInstance(type, true);
+            else
+            {
+                c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                c.NewIdentity();
+                if (c is Behaviour b) b.enabledFlag = true;
+            }
+            FillSerializedFields(c, 0);
             return c;
+        }
+
+        // As the serializer does for a component in a scene: a public (or [SerializeField]) field of a [Serializable]
+        // class or a List<T> that is left null gets a new empty value.
+        private static void FillSerializedFields(object owner, int depth)
+        {
+            if (depth > 6) return;
+            foreach (var f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (f.IsInitOnly || f.GetValue(owner) != null) continue;
+                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                var ft = f.FieldType;
+                if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                    f.SetValue(owner, Activator.CreateInstance(ft));
+                else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft)
+                    && !(ft.Namespace ?? "").StartsWith("System") && ft.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    var value = Activator.CreateInstance(ft);
+                    f.SetValue(owner, value);
+                    FillSerializedFields(value, depth + 1);
+                }
+            }
         }
 
         internal static void Attach(GameObject go, Component c)

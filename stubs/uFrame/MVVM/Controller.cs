@@ -63,6 +63,11 @@ namespace uFrame.MVVM
 
         public virtual ViewModel CreateEmpty() { return null; }
 
+        public TViewModel CreateViewModel<TViewModel>(string identifier = null) where TViewModel : ViewModel
+        {
+            return MVVMKernelExtensions.CreateViewModel<TViewModel>(identifier);
+        }
+
         public ViewModel Create(string identifier = null)
         {
             return MVVMKernelExtensions.Create(ViewModelType, identifier, this);

@@ -91,6 +91,10 @@ namespace uFrame.MVVM
 
         public IDisposable Subscribe(IObserver<NotifyCollectionChangedEventArgs> observer) { return observers.Add(observer); }
 
+        // A filter that fits the items is taken over the items, as Unity's compiler took it; one that fits only the
+        // change notices (a => a.Action == ...) goes on to the reactive Where.
+        public IEnumerable<T> Where(Func<T, bool> predicate) { return System.Linq.Enumerable.Where(this, predicate); }
+
         public IDisposable SubscribeChanges(Action<object> handler)
         {
             return observers.Add(new ActionObserver<NotifyCollectionChangedEventArgs>(_ => handler(this)));

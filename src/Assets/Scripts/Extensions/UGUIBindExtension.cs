@@ -23,6 +23,11 @@ namespace RenleDor.AEX
             return Disposable.Create(() => button.onClick.RemoveListener(click));
         }
 
+        public static IDisposable BindToggleToHandler(this Toggle toggle, ViewBase view, Action<bool> handler)
+        {
+            return UGUIExtensions.BindToggleToHandler(view, toggle, handler);
+        }
+
         public static IDisposable BindTextToProperty<T>(this Text text, ViewBase view, P<T> property)
         {
             return UGUIExtensions.BindTextToProperty(view, text, property);

@@ -22,6 +22,13 @@ namespace RenleDor.AEX
             animator.SetBool(name, value);
         }
 
+        public static void SetAnimatorBoolWithEnable(this Animator animator, int id, bool value, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            animator.SetBool(id, value);
+        }
+
         // Sets the bool only when it differs from the animator's current value.
         public static void SetAnimatorBoolWithEnableAndValue(this Animator animator, string name, bool value, bool enable = false)
         {
@@ -30,6 +37,16 @@ namespace RenleDor.AEX
             if (animator.GetBool(name) != value)
             {
                 animator.SetBool(name, value);
+            }
+        }
+
+        public static void SetAnimatorBoolWithEnableAndValue(this Animator animator, int id, bool value, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            if (animator.GetBool(id) != value)
+            {
+                animator.SetBool(id, value);
             }
         }
 
@@ -47,11 +64,24 @@ namespace RenleDor.AEX
             animator.SetTrigger(name);
         }
 
+        public static void SetAnimatorTriggerWithEnable(this Animator animator, int id, bool enable = false)
+        {
+            if (animator == null) return;
+            if (enable) animator.enabled = true;
+            animator.SetTrigger(id);
+        }
+
         // The bool's value while the animator can play (enabled on an active GameObject); false otherwise.
         public static bool GetAnimatorBoolWithPlayable(this Animator animator, string name)
         {
             if (animator == null || !animator.isActiveAndEnabled) return false;
             return animator.GetBool(name);
+        }
+
+        public static bool GetAnimatorBoolWithPlayable(this Animator animator, int id)
+        {
+            if (animator == null || !animator.isActiveAndEnabled) return false;
+            return animator.GetBool(id);
         }
 
         // Every Text under the component (itself included) localized by the term it shows.

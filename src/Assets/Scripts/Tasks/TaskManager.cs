@@ -805,9 +805,9 @@ namespace RenleDor.AEX
             data.treasureChestsItems.Remove(GetTC(id));
         }
 
-        public List<Treasure> GetTreasuresTC(string id)
+        public List<Treasure> GetTreasuresTC(string tcId)
         {
-            TreasureChests t = GetTC(id);
+            TreasureChests t = GetTC(tcId);
             List<Treasure> ret = new List<Treasure>();
 
             if (string.IsNullOrEmpty(t.specialId))
@@ -1228,6 +1228,8 @@ namespace RenleDor.AEX
 
         public static string sAnchorTask = "锚点任务";
         public static Color cAnchorTask = new Color(1f, 0.6f, 3f);
+        public static string lT = sAnchorTask;
+        public static Color lC = cAnchorTask;
 
         public bool IsAnchorTask(string taskInd)
         {

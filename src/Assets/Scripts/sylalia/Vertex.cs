@@ -4,10 +4,10 @@ namespace sylalia
 {
     public class Vertex : VertexBase
     {
-        public float X;
-        public float Y;
+        public double X;
+        public double Y;
 
-        public Vertex(float x, float y)
+        public Vertex(double x, double y)
         {
             X = x;
             Y = y;
@@ -15,7 +15,7 @@ namespace sylalia
 
         public override Vector2 ToPoint()
         {
-            return new Vector2(X, Y);
+            return new Vector2((float)X, (float)Y);
         }
     }
 }

@@ -36,4 +36,7 @@ namespace RenleDor.AEX {
             }
         }
     }
+
+    public class R_FixUpload : R_FixUploadBase {
+    }
 }

@@ -18,4 +18,8 @@ namespace RenleDor.AEX
             }
         }
     }
+
+    public class PlayerSignInCommand : PlayerSignInCommandBase
+    {
+    }
 }

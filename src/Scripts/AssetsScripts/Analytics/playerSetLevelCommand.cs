@@ -18,4 +18,8 @@ namespace RenleDor.AEX
             }
         }
     }
+
+    public class PlayerSetLevelCommand : PlayerSetLevelCommandBase
+    {
+    }
 }

@@ -6,7 +6,7 @@ using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using UniRx;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AchievementServiceBase : SystemServiceMonoBehavior
     {

@@ -28,6 +28,13 @@ namespace uFrame.MVVM.Bindings
             return view.AddBinding(new ActionDisposable(() => toggle.onValueChanged.RemoveListener(change)));
         }
 
+        public static IDisposable BindSliderToHandler(this ViewBase view, Slider slider, Action<float> handler)
+        {
+            UnityAction<float> change = value => handler(value);
+            slider.onValueChanged.AddListener(change);
+            return view.AddBinding(new ActionDisposable(() => slider.onValueChanged.RemoveListener(change)));
+        }
+
         public static IDisposable BindTextToProperty<T>(this ViewBase view, Text text, P<T> property)
         {
             return view.BindProperty(property, value => text.text = value == null ? "" : value.ToString());

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
 using uFrame.Kernel;
 using DG.Tweening;
 using UnityEngine;

@@ -61,4 +61,8 @@ namespace RenleDor.AEX
             }
         }
     }
+
+    public class R_LoadFromResource : R_LoadFromResourceBase
+    {
+    }
 }

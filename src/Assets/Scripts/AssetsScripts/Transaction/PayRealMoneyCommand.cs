@@ -46,4 +46,8 @@ namespace RenleDor.AEX
             }
         }
     }
+
+    public class PayRealMoneyCommand : PayRealMoneyCommandBase
+    {
+    }
 }

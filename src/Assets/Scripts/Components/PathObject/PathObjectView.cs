@@ -19,7 +19,7 @@ using UnityEngine;
 
 namespace RenleDor.AEX
 {
-    public class PathObjectView : PathObjectViewBase
+    public partial class PathObjectView : PathObjectViewBase
     {
         public string groundLayerName = "Water";
         public string playerLayerName = "Default";

@@ -1,5 +1,5 @@
 using uFrame.MVVM;
-namespace RenleDor.BRIREREN {
+namespace RenleDor.AEX {
     
     
     /// <summary>

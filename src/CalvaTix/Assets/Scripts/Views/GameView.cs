@@ -1,4 +1,5 @@
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
 using uFrame.IOC;
 
 using uFrame.Kernel;

@@ -92,7 +92,7 @@ namespace RenleDor.AEX
         {
             base.Setup();
             this.MenuRoot.CurrentScreenTypeProperty.Subscribe<System.Type>(new Action<System.Type>(this.CurrentScreenChanged));
-            this.MenuRoot.Screens.Where<NotifyCollectionChangedEventArgs>(a => (a.Action == System.Collections.ObjectModel.NotifyCollectionChangedAction.Add)).Select<NotifyCollectionChangedEventArgs, MenuCommonScreenViewModel>(a => (a.NewItems[0] as MenuCommonScreenViewModel)).Subscribe<MenuCommonScreenViewModel>(new Action<MenuCommonScreenViewModel>(this.ScreenAdded));
+            this.MenuRoot.Screens.Where<NotifyCollectionChangedEventArgs>(a => (a.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add)).Select<NotifyCollectionChangedEventArgs, MenuCommonScreenViewModel>(a => (a.NewItems[0] as MenuCommonScreenViewModel)).Subscribe<MenuCommonScreenViewModel>(new Action<MenuCommonScreenViewModel>(this.ScreenAdded));
             this.InitMenuService();
             instence = this;
             this.InitLocalSaveVariable();
@@ -1466,7 +1466,7 @@ namespace RenleDor.AEX
             }
         }
 
-        public void RefreshMainScreenDataAndPlayAnim(FlyObjectType type, double waitTime, bool needAnim = true)
+        public void RefreshMainScreenDataAndPlayAnim(FlyObjectType type, double waitTime = 0, bool needAnim = true)
         {
             MainScreenViewModel MainScreen = (MainScreenViewModel)GetMenuScreenViewModel(typeof(MainScreenViewModel));
             switch (type)

@@ -13,7 +13,6 @@ namespace RenleDor.AEX
     using uFrame.Kernel;
     using uFrame.MVVM.Bindings;
     using UnityEngine.UI;
-    using global::DartUnityBox.Scripts.UnityEngine.UI;
     using global::RenleDor.AEX;
     using UE = UnityEngine;
     public class OpenBoxScreenView : OpenBoxScreenViewBase

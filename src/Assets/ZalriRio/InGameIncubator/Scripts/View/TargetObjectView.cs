@@ -99,7 +99,7 @@ namespace RenleDor.AEX
             GameObject hono = GameObject.Find("Ball(Clone)");
             for (int i = 0; i < count; i++)
             {
-                var gameView = GameObject.Find("LevelContainer").GetComponentInChildren<global::GameView>();
+                var gameView = GameObject.Find("LevelContainer").GetComponentInChildren<GameView>();
                 Transform sprayContainer = gameView.transform.Find("CollectingGameContainer");
                 if (sprayContainer == null)
                 {

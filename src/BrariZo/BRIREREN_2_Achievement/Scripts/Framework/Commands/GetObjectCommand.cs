@@ -3,7 +3,7 @@ using uFrame.Attributes;
 using uFrame.Serialization;
 using uFrame.IOC;
 using uFrame.Kernel;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class GetObjectCommand : ViewModelCommand
     {

@@ -5,7 +5,7 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.Serialization;
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AchievementRootViewBase : ViewBase
     {

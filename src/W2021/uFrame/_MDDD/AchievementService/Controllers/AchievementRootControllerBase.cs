@@ -10,7 +10,7 @@ using uFrame.MVVM.Services;
 using UniRx;
 
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AchievementRootControllerBase : Controller
     {

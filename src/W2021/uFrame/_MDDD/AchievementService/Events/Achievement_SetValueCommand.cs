@@ -5,7 +5,7 @@ using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using UniRx;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class Achievement_SetValueCommand : ViewModelCommand
     {

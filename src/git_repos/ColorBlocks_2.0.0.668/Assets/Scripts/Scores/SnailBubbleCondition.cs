@@ -3,7 +3,7 @@ using PogoTools;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public static class SnailBubbleCondition
     {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class SnailBubbleManager : Singleton<SnailBubbleManager>
     {

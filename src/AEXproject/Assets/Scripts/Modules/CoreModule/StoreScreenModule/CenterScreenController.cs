@@ -22,7 +22,7 @@ namespace RenleDor.AEX
             base.InitializeCenterScreen(viewModel);
 
             viewModel.CenterScreens.Where((a) => {
-                return a.Action == System.Collections.ObjectModel.NotifyCollectionChangedAction.Add;
+                return a.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add;
             }).Select((a) => {
                 return  a.NewItems[0] as CenterCommonScreenViewModel;
             });

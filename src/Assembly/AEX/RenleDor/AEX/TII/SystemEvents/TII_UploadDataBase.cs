@@ -5,5 +5,6 @@ namespace RenleDor.AEX
 {
     public class TII_UploadDataBase 
     {
+        public bool UploadImmediately;
     }
 }

@@ -1,6 +1,7 @@
 namespace RenleDor.AEX {
     public enum DrawTipMode {
         Init,
+        In,
         Out,
         Pause,
         Resume,

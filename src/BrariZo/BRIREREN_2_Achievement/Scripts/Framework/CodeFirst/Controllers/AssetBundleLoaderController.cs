@@ -9,7 +9,7 @@ using uFrame.MVVM;
 using uFrame.Serialization;
 using uFrame.IOC;
 using UniRx;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AssetBundleLoaderControllerBase : Controller
     {

@@ -7,7 +7,7 @@ using uFrame.IOC;
 using UniRx;
 
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AssetBundleSystemLoaderBase : SystemLoader
     {

@@ -5,7 +5,7 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.IOC;
 using uFrame.Serialization;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class AssetBundleLoaderViewModelBase : ViewModel
     {

@@ -13,7 +13,7 @@ using I2.Loc;
 using PogoTools;
 using System;
 using DG.Tweening.Core;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class SettingScreenView : SettingScreenViewBase
     {

@@ -6,7 +6,7 @@ using uFrame.MVVM;
 using uFrame.Attributes;
 using uFrame.IOC;
 
-namespace  RenleDor.BRIREREN
+namespace  RenleDor.AEX
 {
     public class AchievementItemController : AchievementItemControllerBase
     {

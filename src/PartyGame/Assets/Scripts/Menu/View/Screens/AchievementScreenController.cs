@@ -6,7 +6,7 @@ using uFrame.Attributes;
 using uFrame.IOC;
 using System.Diagnostics;
 
-namespace  RenleDor.BRIREREN
+namespace  RenleDor.AEX
 {
     public class AchievementScreenController : AchievementScreenControllerBase
     {

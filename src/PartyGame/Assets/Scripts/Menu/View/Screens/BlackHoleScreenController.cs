@@ -5,7 +5,7 @@ using uFrame.MVVM;
 using uFrame.Attributes;
 using uFrame.IOC;
 
-namespace  RenleDor.BRIREREN
+namespace  RenleDor.AEX
 {
     public class BlackHoleScreenController : BlackHoleScreenControllerBase
     {

@@ -6,7 +6,7 @@ using uFrame.Attributes;
 using uFrame.IOC;
 using System.Linq;
 
-namespace  RenleDor.BRIREREN
+namespace  RenleDor.AEX
 {
     public class BoxTipScreenController : BoxTipScreenControllerBase
     {

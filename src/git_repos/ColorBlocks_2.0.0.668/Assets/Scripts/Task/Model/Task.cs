@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
 	[Serializable]
 	public class TaskItem

@@ -17,7 +17,6 @@ using PathologicalGames;
 
 using DG.Tweening;
 using UniRx;
-using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using DarkTonic.MasterAudio;
 using I2.Loc;

@@ -8,7 +8,7 @@ using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     public class RateScreenControllerBase : MenuCommonScreenController
     {

@@ -1,7 +1,6 @@
-namespace RenleDor.BRIREREN
+namespace RenleDor.AEX
 {
     using Newtonsoft.Json;
-    using RenleDor.BRIREREN;
     using UnityEngine;
     using uFrame.IOC;
     using uFrame.MVVM;

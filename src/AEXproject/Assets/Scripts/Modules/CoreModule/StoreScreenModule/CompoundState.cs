@@ -1,0 +1,10 @@
+namespace RenleDor.AEX
+{
+    public enum CompoundState
+    {
+        Disable,
+        NotStart,
+        Progress,
+        Complete
+    }
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+    public class TIISettings
+    {
+        private static TIISettings _instance;
+
+        public static TIISettings Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = Load();
+                }
+                return _instance;
+            }
+        }
+
+        // The level from which each TII key (operation or section) opens.
+        public Dictionary<string, int> level_limit = new Dictionary<string, int>();
+
+        // The TII keys a developer build starts with.
+        public Dictionary<string, bool> custom_data = new Dictionary<string, bool>();
+
+        private static TIISettings Load()
+        {
+            TextAsset asset = Resources.Load<TextAsset>("TIISettings");
+            TIISettings settings = null;
+            if (asset != null && !string.IsNullOrEmpty(asset.text))
+            {
+                settings = JsonConvert.DeserializeObject<TIISettings>(asset.text);
+            }
+            return settings ?? new TIISettings();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace RenleDor.AEX {
+
+    public class TiiStandby : Invert.StateMachine.State {
+
+        public override string Name {
+            get {
+                return "TiiStandby";
+            }
+        }
+    }
+}

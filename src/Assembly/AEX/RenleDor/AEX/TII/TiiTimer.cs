@@ -1,0 +1,11 @@
+namespace RenleDor.AEX {
+
+    public class TiiTimer : Invert.StateMachine.State {
+
+        public override string Name {
+            get {
+                return "TiiTimer";
+            }
+        }
+    }
+}

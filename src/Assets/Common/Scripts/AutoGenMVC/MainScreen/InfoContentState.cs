@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public enum InfoContentState
+    {
+        Hide,
+        ShowHaveTime,
+        ShowNoRemainTime
+    }
+}

@@ -1,0 +1,16 @@
+using RenleDor.AEX;
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+	public class RequestChangeMapCharacterSkinCommand : uFrame.MVVM.ViewModelCommand
+	{
+		private int _SkinId;
+		
+		public int SkinId
+		{
+			get { return _SkinId; }
+			set { _SkinId = value; }
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class TIINicknamePanelController : TIINicknamePanelControllerBase
+    {
+        public TIINicknamePanelController()
+        {
+        }
+    }
+}

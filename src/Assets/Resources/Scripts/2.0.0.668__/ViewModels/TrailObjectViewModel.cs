@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class TrailObjectViewModel : TrailObjectViewModelBase {
+        
+        public TrailObjectViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class WorldEdgeViewModel : WorldEdgeViewModelBase {
+        
+        public WorldEdgeViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using PlayFab.ClientModels;
+
+namespace RenleDor.AEX
+{
+    public class GetFriendLeaderboardRequestResultPair
+    {
+        public GetFriendLeaderboardRequest request;
+        public GetLeaderboardResult result;
+    }
+}

@@ -1,0 +1,4 @@
+namespace RenleDor.AEX {
+    public class SFS_SetStandaloneMode : SFS_SetStandaloneModeBase {
+    }
+}

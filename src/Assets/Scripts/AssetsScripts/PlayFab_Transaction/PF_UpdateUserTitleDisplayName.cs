@@ -1,0 +1,4 @@
+namespace RenleDor.AEX {
+    public class PF_UpdateUserTitleDisplayName : PF_UpdateUserTitleDisplayNameBase {
+    }
+}

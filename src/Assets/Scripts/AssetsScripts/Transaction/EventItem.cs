@@ -1,0 +1,30 @@
+namespace RenleDor.AEX
+{
+    public enum EventItem
+    {
+        OnBuyExtraStep,
+        OnGiveupBuyExtraStep,
+        OnWillBuyDiamonds,
+        OnGiveupIAP,
+        OnFreeDiamondsAds,
+        OnFreeLifeAds,
+        OnDoubleBoxBonusAds,
+        OnGiveupBox,
+        OnClaimTicket,
+        OnSpeedupTicket,
+        OnClaimUnlimitedLives,
+        OnSpeedupUnlimitedLives,
+        OnClaimLighthouse,
+        OnSpeedupLighthouse,
+        OnWillWatchPlayerSolution,
+        OnGiveupWatchPlayerSolution,
+        OnGiveupWatchOfficialSolution,
+        OnStartGameReplayWithTicket,
+        OnStartGameReplayAds,
+        OnFinishGameReplayAds,
+        OnUnlockGameReplayAds,
+        OnWillShareVideo,
+        OnShareVideoSuccess,
+        OnCancelShareVideo
+    }
+}

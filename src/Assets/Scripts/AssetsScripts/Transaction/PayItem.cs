@@ -1,0 +1,7 @@
+namespace RenleDor.AEX
+{
+    public enum PayItem
+    {
+        MaxLivesLimition
+    }
+}

@@ -1,0 +1,11 @@
+namespace RenleDor.AEX
+{
+    public enum SourceItem
+    {
+        Achievement,
+        Ads,
+        Box,
+        LittleGame,
+        NewbieGiftPack
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX
+{
+    public enum ShopGType
+    {
+        Diamond,
+        Dollar,
+        CN,
+        Ads
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace RenleDor.AEX{
+	public interface IDataServiceHelper{
+
+		List<UserStageStatInfo> MakeFakeUserStageInfoForTest ();
+
+		List<StageInfo> MakeStageInfoFromAsset ();
+	}
+}

@@ -1,0 +1,9 @@
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class SelectLevelCommand : ViewModelCommand
+    {
+        public StageInfo Argument { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace RenleDor.AEX
+{
+    public class MovieEffect : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using RenleDor.AEX;
+using UnityEngine;
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.Serialization;
+
+namespace RenleDor.AEX
+{
+    public class MenuRootViewModel : MenuRootViewModelBase
+    {
+        public MenuRootViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class RotateGizmoViewModel : RotateGizmoViewModelBase {
+        
+        public RotateGizmoViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

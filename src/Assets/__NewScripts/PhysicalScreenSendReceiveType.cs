@@ -1,0 +1,8 @@
+namespace RenleDor.AEX
+{
+    public enum PhysicalScreenSendReceiveType
+    {
+        Send,
+        Receive
+    }
+}

@@ -1,0 +1,5 @@
+namespace RenleDor.AEX{
+	public class CloseMaskCommand
+	{
+	}
+}

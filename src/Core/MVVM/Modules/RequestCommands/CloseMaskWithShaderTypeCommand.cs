@@ -1,0 +1,6 @@
+namespace RenleDor.AEX{
+	public class CloseMaskWithShaderTypeCommand
+	{
+		public MaskShaderType Argument { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace RenleDor.AEX{
+	public enum MaskShaderType
+	{
+		Wind,
+	}
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX{
+	public enum RefreshMainScreenType
+	{
+		CD,
+		CG,
+		CP,
+		XP
+	}
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX
+{
+	public enum TaskState
+	{
+		TaskSystemOff,
+		WaitNextTask,
+		CurrentTaskNotComplete,
+		TaskComplete
+	}
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public enum RecordType
+    {
+        Free,
+        TutorialNotFree,
+        OtherPlayer
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class BubbleUISceneController : BubbleUISceneControllerBase
+    {
+        public BubbleUISceneController()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class UsePropCmdCommand : ViewModelCommand
+    {
+        public int Argument { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+public enum PropState
+{
+    CanNotUsing,
+    UnLockNotEnough,
+    CanButNotUsing,
+    IsUsing,
+}

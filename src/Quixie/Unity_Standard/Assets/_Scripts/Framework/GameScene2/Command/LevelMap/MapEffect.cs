@@ -1,0 +1,6 @@
+public enum MapEffect
+{
+    Close,
+    Gray,
+    Wind
+}

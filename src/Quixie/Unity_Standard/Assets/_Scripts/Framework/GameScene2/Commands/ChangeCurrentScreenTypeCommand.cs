@@ -1,0 +1,10 @@
+using System;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class ChangeCurrentScreenTypeCommand : ViewModelCommand
+    {
+        public Type Argument { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class UpdateLevelUpScreenCmdCommand : ViewModelCommand
+    {
+    }
+}

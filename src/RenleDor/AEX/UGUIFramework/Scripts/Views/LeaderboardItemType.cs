@@ -1,0 +1,8 @@
+namespace RenleDor.AEX
+{
+    public enum LeaderboardItemType
+    {
+        Around,
+        Friend
+    }
+}

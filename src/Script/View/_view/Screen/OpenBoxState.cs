@@ -1,0 +1,11 @@
+namespace RenleDor.AEX
+{
+    public enum OpenBoxState
+    {
+        NoneBox,
+        CanNotOpen,
+        HaveBoxNotOpen,
+        OpenNotComplete,
+        OpenComplete
+    }
+}

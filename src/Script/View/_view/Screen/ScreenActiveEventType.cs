@@ -1,0 +1,10 @@
+namespace RenleDor.AEX
+{
+    public enum ScreenActiveEventType
+    {
+        PreOpen,
+        AfterOpen,
+        PreClose,
+        AfterClose
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class CanLoadingDownAndUpInfo
+    {
+        public bool CanLoadingDown;
+
+        public bool CanLoadingUp;
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class RP_PlayForTutorial : RP_PlayForTutorialBase
+    {
+        public RP_PlayForTutorial()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class CollectableObjectController : CollectableObjectControllerBase
+    {
+    }
+}

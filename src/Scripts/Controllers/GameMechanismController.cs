@@ -1,0 +1,29 @@
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class GameMechanismController : GameMechanismControllerBase
+    {
+        public override void Mechanism_Init(GameMechanismViewModel viewModel)
+        {
+            base.Mechanism_Init(viewModel);
+
+            // The props and the skill the player took into this level (GameService.SetPropsWhenStartGameHandler).
+            var gameService = GameService.Instance;
+            if (gameService != null)
+            {
+                viewModel.PropA = gameService.PropA;
+                viewModel.PropB = gameService.PropB;
+                viewModel.PropC = gameService.PropC;
+                viewModel.MainObjectSkillType = gameService.SkillType;
+            }
+
+            // Jump, MoveForward and Drop are used by tapping the hot areas; the other skills work by themselves.
+            viewModel.IsActiveSkill = viewModel.MainObjectSkillType == MainObjectSkillType.Jump
+                || viewModel.MainObjectSkillType == MainObjectSkillType.MoveForward
+                || viewModel.MainObjectSkillType == MainObjectSkillType.Drop;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+public enum FlyObjectType
+{
+	CD,
+	CP,
+	XP,
+	Ticket,
+	HeartProp,
+	Tower
+}

@@ -1,0 +1,8 @@
+namespace RenleDor.AEX
+{
+    public enum BuyTipState
+    {
+        BuyDiamond,
+        BuyRecord
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+	public class R_Load : R_LoadBase
+	{
+		public R_Load ()
+		{
+		}
+	}
+}

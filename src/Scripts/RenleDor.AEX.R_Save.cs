@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+	public class R_Save : R_SaveBase
+	{
+		public R_Save ()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+	public class S3_UploadRecFile : S3_UploadRecFileBase
+	{
+		public S3_UploadRecFile ()
+		{
+		}
+	}
+}

@@ -1,0 +1,56 @@
+namespace RenleDor.AEX {
+
+    public class TFS_GameStart_s2 : Invert.StateMachine.State {
+
+        private Invert.StateMachine.StateTransition _TFST_ResetStage;
+
+        private Invert.StateMachine.StateTransition _TFST_DrawSth;
+
+        private Invert.StateMachine.StateTransition _TFST_WinGame;
+
+        public Invert.StateMachine.StateTransition TFST_ResetStage {
+            get {
+                return _TFST_ResetStage;
+            }
+            set {
+                _TFST_ResetStage = value;
+            }
+        }
+
+        public Invert.StateMachine.StateTransition TFST_DrawSth {
+            get {
+                return _TFST_DrawSth;
+            }
+            set {
+                _TFST_DrawSth = value;
+            }
+        }
+
+        public Invert.StateMachine.StateTransition TFST_WinGame {
+            get {
+                return _TFST_WinGame;
+            }
+            set {
+                _TFST_WinGame = value;
+            }
+        }
+
+        public override string Name {
+            get {
+                return "TFS_GameStart_s2";
+            }
+        }
+
+        public virtual void TFST_ResetStageTransition() {
+            Transition(TFST_ResetStage);
+        }
+
+        public virtual void TFST_DrawSthTransition() {
+            Transition(TFST_DrawSth);
+        }
+
+        public virtual void TFST_WinGameTransition() {
+            Transition(TFST_WinGame);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class ConveyingBeltGizmoViewModel : ConveyingBeltGizmoViewModelBase {
+        
+        public ConveyingBeltGizmoViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

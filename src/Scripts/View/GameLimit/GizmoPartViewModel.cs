@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class GizmoPartViewModel : GizmoPartViewModelBase {
+        
+        public GizmoPartViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class GizmoViewModel : GizmoViewModelBase {
+        
+        public GizmoViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

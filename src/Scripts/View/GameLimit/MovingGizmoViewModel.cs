@@ -1,0 +1,10 @@
+namespace RenleDor.AEX {
+    
+    
+    public class MovingGizmoViewModel : MovingGizmoViewModelBase {
+        
+        public MovingGizmoViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

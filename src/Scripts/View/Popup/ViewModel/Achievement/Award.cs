@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class Award
+    {
+        public string key;
+
+        public int value;
+    }
+}

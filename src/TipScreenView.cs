@@ -1,0 +1,18 @@
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class TipScreenView : TipScreenViewBase
+    {
+
+        protected override void InitializeViewModel(ViewModel model)
+        {
+            base.InitializeViewModel(model);
+        }
+
+        public override void Bind()
+        {
+            base.Bind();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using UniRx;
+namespace RenleDor.AEX
+{
+    public class Achievement_Clear : ViewModelCommand
+    {
+    
+        private string _AchievementID;
+
+		public string AchievementID
+		{
+			get { return _AchievementID; }
+			set { _AchievementID = value; }
+		}
+    }
+}

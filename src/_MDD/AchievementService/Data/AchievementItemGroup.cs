@@ -1,0 +1,13 @@
+using RenleDor.AEX;
+
+namespace RenleDor.AEX
+{
+    public class AchievementItemGroup
+    {
+        public AchievementStaticItem StaticItem;
+
+        public AchievementDynamicItem DynamicItem;
+
+        public AchievementComputeItem ComputeItem;
+    }
+}

@@ -1,0 +1,11 @@
+namespace RenleDor.AEX
+{
+    public enum RecordProgressState
+    {
+        Other,
+        Self,
+        Shared,
+        Tutorial,
+        NotSupport,
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public enum RecordSource
+    {
+        IsMe,
+        Friend,
+        Global,
+    }
+}

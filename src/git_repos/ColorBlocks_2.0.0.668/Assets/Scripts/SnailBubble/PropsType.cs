@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public enum PropsType
+    {
+        MOVIE_TICKET,
+        INFINITE_HEARTS,
+        EXPLORER_TOOLS
+    }
+}

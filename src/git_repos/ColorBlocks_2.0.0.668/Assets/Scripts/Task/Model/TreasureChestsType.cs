@@ -1,0 +1,8 @@
+namespace RenleDor.AEX
+{
+	public enum TreasureChestsType
+	{
+		FROM_TASK,
+		FROM_STATE
+	}
+}

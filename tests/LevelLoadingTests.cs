@@ -1,0 +1,107 @@
+// The level system from the start: the level-design data loads once the kernel has loaded, a level is selected and loaded.
+using System.IO;
+using RenleDor.AEX;
+using Xunit;
+
+namespace AEX.Tests
+{
+    public class LevelLoadingTests
+    {
+        private static LevelLoaderService BootAndLoadLevelData()
+        {
+            GameWorld.Boot();
+            GameWorld.Step(3);
+            return GameWorld.Resolve<LevelLoaderService>();
+        }
+
+        [Fact]
+        public void At_start_the_level_design_data_loads_every_level_of_the_data_file()
+        {
+            var loader = BootAndLoadLevelData();
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+
+            Assert.True(loader.initGDE_finished.Value);
+            Assert.Equal("Server Level Loaded", root.ServerLevelLoadStatus);
+            Assert.Equal(new[] { "Level_001", "Level_002", "Level_003" }, loader.Levels.ConvertAll(level => level.LevelScene));
+            Assert.Equal(new[] { 0, 1, 2 }, loader.Levels.ConvertAll(level => level.Id));
+        }
+
+        [Fact]
+        public void Submitting_a_selected_level_sets_its_id_and_type()
+        {
+            var loader = BootAndLoadLevelData();
+
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 2, SelectedLevelType = LevelType.Tutorial });
+
+            Assert.Equal(2, loader.SelectedLevelID);
+            Assert.Equal(LevelType.Tutorial, loader.SelectedLevelType);
+        }
+
+        [Fact]
+        public void Loading_the_current_level_sets_the_level_managers_current_level_from_the_data()
+        {
+            BootAndLoadLevelData();
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 1, SelectedLevelType = LevelType.Standard });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+
+            Assert.Equal(1, root.CurrentLevel.Id);
+            Assert.Equal("Level_002", root.CurrentLevel.LevelScene);
+            Assert.False(root.CurrentLevel.IsTutorial);
+        }
+
+        [Fact]
+        public void A_tutorial_level_is_made_from_the_selected_id_not_read_from_the_data()
+        {
+            BootAndLoadLevelData();
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 7, SelectedLevelType = LevelType.Tutorial });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+
+            Assert.Equal(7, root.CurrentLevel.Id);
+            Assert.True(root.CurrentLevel.IsTutorial);
+            Assert.Null(root.CurrentLevel.LevelScene);
+        }
+
+        [Fact]
+        public void Loading_the_next_level_moves_to_the_next_id_and_past_the_last_level_finds_none()
+        {
+            var loader = BootAndLoadLevelData();
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 1, SelectedLevelType = LevelType.Standard });
+
+            GameWorld.Publish(new RequestLoadNextLevelCommand());
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            Assert.Equal(2, loader.SelectedLevelID);
+            Assert.Equal("Level_003", root.CurrentLevel.LevelScene);
+
+            GameWorld.Publish(new RequestLoadNextLevelCommand());
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            Assert.Equal(3, loader.SelectedLevelID);
+            Assert.Null(root.CurrentLevel);
+        }
+
+        [Fact]
+        public void A_broken_level_data_file_leaves_no_levels_and_says_so()
+        {
+            var dataFile = Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "GameData"), "LevelDesignData.json", SearchOption.AllDirectories)[0];
+            var kept = File.ReadAllText(dataFile);
+            try
+            {
+                File.WriteAllText(dataFile, "{ not json");
+                var loader = BootAndLoadLevelData();
+                var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+
+                Assert.Equal("Error Initializing!", root.ServerLevelLoadStatus);
+                Assert.Empty(loader.Levels);
+                Assert.True(loader.initGDE_finished.Value);
+            }
+            finally
+            {
+                File.WriteAllText(dataFile, kept);
+            }
+        }
+    }
+}
