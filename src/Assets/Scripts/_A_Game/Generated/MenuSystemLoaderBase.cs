@@ -11,125 +11,125 @@ namespace RenleDor.AEX {
     /// </remarks>
     public class MenuSystemLoaderBase : uFrame.Kernel.SystemLoader {
         
-        private global::MenuRootViewModel _MenuRoot;
+        private MenuRootViewModel _MenuRoot;
         
-        private global::LevelManagerController _LevelManagerController;
+        private LevelManagerController _LevelManagerController;
         
-        private global::GameController _GameController;
+        private GameController _GameController;
         
-        private global::ShopGoodsItemRootController _ShopGoodsItemRootController;
+        private ShopGoodsItemRootController _ShopGoodsItemRootController;
         
-        private global::MenuRootController _MenuRootController;
+        private MenuRootController _MenuRootController;
         
-        private global::MenuCommonScreenController _MenuCommonScreenController;
+        private MenuCommonScreenController _MenuCommonScreenController;
         
-        private global::MainScreenController _MainScreenController;
+        private MainScreenController _MainScreenController;
         
-        private global::LeaderboardScreenController _LeaderboardScreenController;
+        private LeaderboardScreenController _LeaderboardScreenController;
         
-        private global::GameHudScreenController _GameHudScreenController;
+        private GameHudScreenController _GameHudScreenController;
         
-        private global::PauseScreenController _PauseScreenController;
+        private PauseScreenController _PauseScreenController;
         
-        private global::WinScreenController _WinScreenController;
+        private WinScreenController _WinScreenController;
         
-        private global::LoseScreenController _LoseScreenController;
+        private LoseScreenController _LoseScreenController;
         
-        private global::RecordHudScreenController _RecordHudScreenController;
+        private RecordHudScreenController _RecordHudScreenController;
         
-        private global::StartScreenController _StartScreenController;
+        private StartScreenController _StartScreenController;
         
-        private global::SettingScreenController _SettingScreenController;
+        private SettingScreenController _SettingScreenController;
         
-        private global::CenterScreenController _CenterScreenController;
+        private CenterScreenController _CenterScreenController;
         
-        private global::LeaderboardRightScreenController _LeaderboardRightScreenController;
+        private LeaderboardRightScreenController _LeaderboardRightScreenController;
         
-        private global::RecordItemController _RecordItemController;
+        private RecordItemController _RecordItemController;
         
-        private global::RoleScreenController _RoleScreenController;
+        private RoleScreenController _RoleScreenController;
         
-        private global::VideoScreenController _VideoScreenController;
+        private VideoScreenController _VideoScreenController;
         
-        private global::RequestScreenController _RequestScreenController;
+        private RequestScreenController _RequestScreenController;
         
-        private global::CenterCommonScreenController _CenterCommonScreenController;
+        private CenterCommonScreenController _CenterCommonScreenController;
         
-        private global::StepScreenController _StepScreenController;
+        private StepScreenController _StepScreenController;
         
-        private global::ShopScreenController _ShopScreenController;
+        private ShopScreenController _ShopScreenController;
         
-        private global::DiamondScreenController _DiamondScreenController;
+        private DiamondScreenController _DiamondScreenController;
         
-        private global::SnailSkinScreenController _SnailSkinScreenController;
+        private SnailSkinScreenController _SnailSkinScreenController;
         
-        private global::CompoundItemController _CompoundItemController;
+        private CompoundItemController _CompoundItemController;
         
-        private global::CompoundAItemController _CompoundAItemController;
+        private CompoundAItemController _CompoundAItemController;
         
-        private global::CompoundBItemController _CompoundBItemController;
+        private CompoundBItemController _CompoundBItemController;
         
-        private global::CompoundCItemController _CompoundCItemController;
+        private CompoundCItemController _CompoundCItemController;
         
-        private global::ShopSubScreenController _ShopSubScreenController;
+        private ShopSubScreenController _ShopSubScreenController;
         
-        private global::SpanScreenItemController _SpanScreenItemController;
+        private SpanScreenItemController _SpanScreenItemController;
         
-        private global::SnailSkinItemController _SnailSkinItemController;
+        private SnailSkinItemController _SnailSkinItemController;
         
-        private global::PhysicalInteractionScreenController _PhysicalInteractionScreenController;
+        private PhysicalInteractionScreenController _PhysicalInteractionScreenController;
         
-        private global::AchievementScreenController _AchievementScreenController;
+        private AchievementScreenController _AchievementScreenController;
         
-        private global::AchievementItemController _AchievementItemController;
+        private AchievementItemController _AchievementItemController;
         
-        private global::PhysicalFriendItemController _PhysicalFriendItemController;
+        private PhysicalFriendItemController _PhysicalFriendItemController;
         
-        private global::SkinScreenController _SkinScreenController;
+        private SkinScreenController _SkinScreenController;
         
-        private global::VideoSubScreenController _VideoSubScreenController;
+        private VideoSubScreenController _VideoSubScreenController;
         
-        private global::LevelUpScreenController _LevelUpScreenController;
+        private LevelUpScreenController _LevelUpScreenController;
         
-        private global::BuyTipScreenController _BuyTipScreenController;
+        private BuyTipScreenController _BuyTipScreenController;
         
-        private global::RestartScreenController _RestartScreenController;
+        private RestartScreenController _RestartScreenController;
         
-        private global::OpenBoxScreenController _OpenBoxScreenController;
+        private OpenBoxScreenController _OpenBoxScreenController;
         
-        private global::GiftBoxScreenController _GiftBoxScreenController;
+        private GiftBoxScreenController _GiftBoxScreenController;
         
-        private global::TipScreenController _TipScreenController;
+        private TipScreenController _TipScreenController;
         
-        private global::EnsureScreenController _EnsureScreenController;
+        private EnsureScreenController _EnsureScreenController;
         
-        private global::DiamondBuyTipPanelController _DiamondBuyTipPanelController;
+        private DiamondBuyTipPanelController _DiamondBuyTipPanelController;
         
-        private global::OpenBoxItemController _OpenBoxItemController;
+        private OpenBoxItemController _OpenBoxItemController;
         
-        private global::BoxTipScreenController _BoxTipScreenController;
+        private BoxTipScreenController _BoxTipScreenController;
         
-        private global::GetStageSkinScreenController _GetStageSkinScreenController;
+        private GetStageSkinScreenController _GetStageSkinScreenController;
         
-        private global::TaskInfoController _TaskInfoController;
+        private TaskInfoController _TaskInfoController;
         
-        private global::BlackHoleScreenController _BlackHoleScreenController;
+        private BlackHoleScreenController _BlackHoleScreenController;
         
-        private global::RateScreenController _RateScreenController;
+        private RateScreenController _RateScreenController;
         
-        private global::CNPayScreenController _CNPayScreenController;
+        private CNPayScreenController _CNPayScreenController;
         
-        private global::FreeDiamondGetScreenController _FreeDiamondGetScreenController;
+        private FreeDiamondGetScreenController _FreeDiamondGetScreenController;
 
         /// <summary>
         /// This is not required, but if you plan on using uFrame's communication features (subscribing to commands/events) it is best to update this property before Initialization is called.
         /// </summary>
         /// <remarks>This will be automatically assigned when resolving it via the property injected into your controllers or providing the property with a [Inject] attribute</remarks>
         [global::uFrame.IOC.Inject("MenuRoot")]
-        public virtual global::MenuRootViewModel MenuRoot {
+        public virtual MenuRootViewModel MenuRoot {
             get {
                 if ((this._MenuRoot == null)) {
-                    this._MenuRoot = this.CreateViewModel<global::MenuRootViewModel>("MenuRoot");
+                    this._MenuRoot = this.CreateViewModel<MenuRootViewModel>("MenuRoot");
                 }
                 return this._MenuRoot;
             }
@@ -143,10 +143,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::LevelManagerController LevelManagerController {
+        public virtual LevelManagerController LevelManagerController {
             get {
                 if ((this._LevelManagerController == null)) {
-                    this._LevelManagerController = this.Container.CreateInstance(typeof(global::LevelManagerController)) as global::LevelManagerController;
+                    this._LevelManagerController = this.Container.CreateInstance(typeof(LevelManagerController)) as LevelManagerController;
                 }
                 return this._LevelManagerController;
             }
@@ -161,10 +161,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::GameController GameController {
+        public virtual GameController GameController {
             get {
                 if ((this._GameController == null)) {
-                    this._GameController = this.Container.CreateInstance(typeof(global::GameController)) as global::GameController;
+                    this._GameController = this.Container.CreateInstance(typeof(GameController)) as GameController;
                 }
                 return this._GameController;
             }
@@ -179,10 +179,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::ShopGoodsItemRootController ShopGoodsItemRootController {
+        public virtual ShopGoodsItemRootController ShopGoodsItemRootController {
             get {
                 if ((this._ShopGoodsItemRootController == null)) {
-                    this._ShopGoodsItemRootController = this.Container.CreateInstance(typeof(global::ShopGoodsItemRootController)) as global::ShopGoodsItemRootController;
+                    this._ShopGoodsItemRootController = this.Container.CreateInstance(typeof(ShopGoodsItemRootController)) as ShopGoodsItemRootController;
                 }
                 return this._ShopGoodsItemRootController;
             }
@@ -197,10 +197,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::MenuRootController MenuRootController {
+        public virtual MenuRootController MenuRootController {
             get {
                 if ((this._MenuRootController == null)) {
-                    this._MenuRootController = this.Container.CreateInstance(typeof(global::MenuRootController)) as global::MenuRootController;
+                    this._MenuRootController = this.Container.CreateInstance(typeof(MenuRootController)) as MenuRootController;
                 }
                 return this._MenuRootController;
             }
@@ -215,10 +215,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::MenuCommonScreenController MenuCommonScreenController {
+        public virtual MenuCommonScreenController MenuCommonScreenController {
             get {
                 if ((this._MenuCommonScreenController == null)) {
-                    this._MenuCommonScreenController = this.Container.CreateInstance(typeof(global::MenuCommonScreenController)) as global::MenuCommonScreenController;
+                    this._MenuCommonScreenController = this.Container.CreateInstance(typeof(MenuCommonScreenController)) as MenuCommonScreenController;
                 }
                 return this._MenuCommonScreenController;
             }
@@ -233,10 +233,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::MainScreenController MainScreenController {
+        public virtual MainScreenController MainScreenController {
             get {
                 if ((this._MainScreenController == null)) {
-                    this._MainScreenController = this.Container.CreateInstance(typeof(global::MainScreenController)) as global::MainScreenController;
+                    this._MainScreenController = this.Container.CreateInstance(typeof(MainScreenController)) as MainScreenController;
                 }
                 return this._MainScreenController;
             }
@@ -251,10 +251,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::LeaderboardScreenController LeaderboardScreenController {
+        public virtual LeaderboardScreenController LeaderboardScreenController {
             get {
                 if ((this._LeaderboardScreenController == null)) {
-                    this._LeaderboardScreenController = this.Container.CreateInstance(typeof(global::LeaderboardScreenController)) as global::LeaderboardScreenController;
+                    this._LeaderboardScreenController = this.Container.CreateInstance(typeof(LeaderboardScreenController)) as LeaderboardScreenController;
                 }
                 return this._LeaderboardScreenController;
             }
@@ -269,10 +269,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::GameHudScreenController GameHudScreenController {
+        public virtual GameHudScreenController GameHudScreenController {
             get {
                 if ((this._GameHudScreenController == null)) {
-                    this._GameHudScreenController = this.Container.CreateInstance(typeof(global::GameHudScreenController)) as global::GameHudScreenController;
+                    this._GameHudScreenController = this.Container.CreateInstance(typeof(GameHudScreenController)) as GameHudScreenController;
                 }
                 return this._GameHudScreenController;
             }
@@ -287,10 +287,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::PauseScreenController PauseScreenController {
+        public virtual PauseScreenController PauseScreenController {
             get {
                 if ((this._PauseScreenController == null)) {
-                    this._PauseScreenController = this.Container.CreateInstance(typeof(global::PauseScreenController)) as global::PauseScreenController;
+                    this._PauseScreenController = this.Container.CreateInstance(typeof(PauseScreenController)) as PauseScreenController;
                 }
                 return this._PauseScreenController;
             }
@@ -305,10 +305,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::WinScreenController WinScreenController {
+        public virtual WinScreenController WinScreenController {
             get {
                 if ((this._WinScreenController == null)) {
-                    this._WinScreenController = this.Container.CreateInstance(typeof(global::WinScreenController)) as global::WinScreenController;
+                    this._WinScreenController = this.Container.CreateInstance(typeof(WinScreenController)) as WinScreenController;
                 }
                 return this._WinScreenController;
             }
@@ -323,10 +323,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::LoseScreenController LoseScreenController {
+        public virtual LoseScreenController LoseScreenController {
             get {
                 if ((this._LoseScreenController == null)) {
-                    this._LoseScreenController = this.Container.CreateInstance(typeof(global::LoseScreenController)) as global::LoseScreenController;
+                    this._LoseScreenController = this.Container.CreateInstance(typeof(LoseScreenController)) as LoseScreenController;
                 }
                 return this._LoseScreenController;
             }
@@ -341,10 +341,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RecordHudScreenController RecordHudScreenController {
+        public virtual RecordHudScreenController RecordHudScreenController {
             get {
                 if ((this._RecordHudScreenController == null)) {
-                    this._RecordHudScreenController = this.Container.CreateInstance(typeof(global::RecordHudScreenController)) as global::RecordHudScreenController;
+                    this._RecordHudScreenController = this.Container.CreateInstance(typeof(RecordHudScreenController)) as RecordHudScreenController;
                 }
                 return this._RecordHudScreenController;
             }
@@ -359,10 +359,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::StartScreenController StartScreenController {
+        public virtual StartScreenController StartScreenController {
             get {
                 if ((this._StartScreenController == null)) {
-                    this._StartScreenController = this.Container.CreateInstance(typeof(global::StartScreenController)) as global::StartScreenController;
+                    this._StartScreenController = this.Container.CreateInstance(typeof(StartScreenController)) as StartScreenController;
                 }
                 return this._StartScreenController;
             }
@@ -377,10 +377,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::SettingScreenController SettingScreenController {
+        public virtual SettingScreenController SettingScreenController {
             get {
                 if ((this._SettingScreenController == null)) {
-                    this._SettingScreenController = this.Container.CreateInstance(typeof(global::SettingScreenController)) as global::SettingScreenController;
+                    this._SettingScreenController = this.Container.CreateInstance(typeof(SettingScreenController)) as SettingScreenController;
                 }
                 return this._SettingScreenController;
             }
@@ -395,10 +395,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CenterScreenController CenterScreenController {
+        public virtual CenterScreenController CenterScreenController {
             get {
                 if ((this._CenterScreenController == null)) {
-                    this._CenterScreenController = this.Container.CreateInstance(typeof(global::CenterScreenController)) as global::CenterScreenController;
+                    this._CenterScreenController = this.Container.CreateInstance(typeof(CenterScreenController)) as CenterScreenController;
                 }
                 return this._CenterScreenController;
             }
@@ -413,10 +413,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::LeaderboardRightScreenController LeaderboardRightScreenController {
+        public virtual LeaderboardRightScreenController LeaderboardRightScreenController {
             get {
                 if ((this._LeaderboardRightScreenController == null)) {
-                    this._LeaderboardRightScreenController = this.Container.CreateInstance(typeof(global::LeaderboardRightScreenController)) as global::LeaderboardRightScreenController;
+                    this._LeaderboardRightScreenController = this.Container.CreateInstance(typeof(LeaderboardRightScreenController)) as LeaderboardRightScreenController;
                 }
                 return this._LeaderboardRightScreenController;
             }
@@ -431,10 +431,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RecordItemController RecordItemController {
+        public virtual RecordItemController RecordItemController {
             get {
                 if ((this._RecordItemController == null)) {
-                    this._RecordItemController = this.Container.CreateInstance(typeof(global::RecordItemController)) as global::RecordItemController;
+                    this._RecordItemController = this.Container.CreateInstance(typeof(RecordItemController)) as RecordItemController;
                 }
                 return this._RecordItemController;
             }
@@ -449,10 +449,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RoleScreenController RoleScreenController {
+        public virtual RoleScreenController RoleScreenController {
             get {
                 if ((this._RoleScreenController == null)) {
-                    this._RoleScreenController = this.Container.CreateInstance(typeof(global::RoleScreenController)) as global::RoleScreenController;
+                    this._RoleScreenController = this.Container.CreateInstance(typeof(RoleScreenController)) as RoleScreenController;
                 }
                 return this._RoleScreenController;
             }
@@ -467,10 +467,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::VideoScreenController VideoScreenController {
+        public virtual VideoScreenController VideoScreenController {
             get {
                 if ((this._VideoScreenController == null)) {
-                    this._VideoScreenController = this.Container.CreateInstance(typeof(global::VideoScreenController)) as global::VideoScreenController;
+                    this._VideoScreenController = this.Container.CreateInstance(typeof(VideoScreenController)) as VideoScreenController;
                 }
                 return this._VideoScreenController;
             }
@@ -485,10 +485,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RequestScreenController RequestScreenController {
+        public virtual RequestScreenController RequestScreenController {
             get {
                 if ((this._RequestScreenController == null)) {
-                    this._RequestScreenController = this.Container.CreateInstance(typeof(global::RequestScreenController)) as global::RequestScreenController;
+                    this._RequestScreenController = this.Container.CreateInstance(typeof(RequestScreenController)) as RequestScreenController;
                 }
                 return this._RequestScreenController;
             }
@@ -503,10 +503,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CenterCommonScreenController CenterCommonScreenController {
+        public virtual CenterCommonScreenController CenterCommonScreenController {
             get {
                 if ((this._CenterCommonScreenController == null)) {
-                    this._CenterCommonScreenController = this.Container.CreateInstance(typeof(global::CenterCommonScreenController)) as global::CenterCommonScreenController;
+                    this._CenterCommonScreenController = this.Container.CreateInstance(typeof(CenterCommonScreenController)) as CenterCommonScreenController;
                 }
                 return this._CenterCommonScreenController;
             }
@@ -521,10 +521,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::StepScreenController StepScreenController {
+        public virtual StepScreenController StepScreenController {
             get {
                 if ((this._StepScreenController == null)) {
-                    this._StepScreenController = this.Container.CreateInstance(typeof(global::StepScreenController)) as global::StepScreenController;
+                    this._StepScreenController = this.Container.CreateInstance(typeof(StepScreenController)) as StepScreenController;
                 }
                 return this._StepScreenController;
             }
@@ -539,10 +539,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::ShopScreenController ShopScreenController {
+        public virtual ShopScreenController ShopScreenController {
             get {
                 if ((this._ShopScreenController == null)) {
-                    this._ShopScreenController = this.Container.CreateInstance(typeof(global::ShopScreenController)) as global::ShopScreenController;
+                    this._ShopScreenController = this.Container.CreateInstance(typeof(ShopScreenController)) as ShopScreenController;
                 }
                 return this._ShopScreenController;
             }
@@ -557,10 +557,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::DiamondScreenController DiamondScreenController {
+        public virtual DiamondScreenController DiamondScreenController {
             get {
                 if ((this._DiamondScreenController == null)) {
-                    this._DiamondScreenController = this.Container.CreateInstance(typeof(global::DiamondScreenController)) as global::DiamondScreenController;
+                    this._DiamondScreenController = this.Container.CreateInstance(typeof(DiamondScreenController)) as DiamondScreenController;
                 }
                 return this._DiamondScreenController;
             }
@@ -575,10 +575,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::SnailSkinScreenController SnailSkinScreenController {
+        public virtual SnailSkinScreenController SnailSkinScreenController {
             get {
                 if ((this._SnailSkinScreenController == null)) {
-                    this._SnailSkinScreenController = this.Container.CreateInstance(typeof(global::SnailSkinScreenController)) as global::SnailSkinScreenController;
+                    this._SnailSkinScreenController = this.Container.CreateInstance(typeof(SnailSkinScreenController)) as SnailSkinScreenController;
                 }
                 return this._SnailSkinScreenController;
             }
@@ -593,10 +593,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CompoundItemController CompoundItemController {
+        public virtual CompoundItemController CompoundItemController {
             get {
                 if ((this._CompoundItemController == null)) {
-                    this._CompoundItemController = this.Container.CreateInstance(typeof(global::CompoundItemController)) as global::CompoundItemController;
+                    this._CompoundItemController = this.Container.CreateInstance(typeof(CompoundItemController)) as CompoundItemController;
                 }
                 return this._CompoundItemController;
             }
@@ -611,10 +611,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CompoundAItemController CompoundAItemController {
+        public virtual CompoundAItemController CompoundAItemController {
             get {
                 if ((this._CompoundAItemController == null)) {
-                    this._CompoundAItemController = this.Container.CreateInstance(typeof(global::CompoundAItemController)) as global::CompoundAItemController;
+                    this._CompoundAItemController = this.Container.CreateInstance(typeof(CompoundAItemController)) as CompoundAItemController;
                 }
                 return this._CompoundAItemController;
             }
@@ -629,10 +629,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CompoundBItemController CompoundBItemController {
+        public virtual CompoundBItemController CompoundBItemController {
             get {
                 if ((this._CompoundBItemController == null)) {
-                    this._CompoundBItemController = this.Container.CreateInstance(typeof(global::CompoundBItemController)) as global::CompoundBItemController;
+                    this._CompoundBItemController = this.Container.CreateInstance(typeof(CompoundBItemController)) as CompoundBItemController;
                 }
                 return this._CompoundBItemController;
             }
@@ -647,10 +647,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CompoundCItemController CompoundCItemController {
+        public virtual CompoundCItemController CompoundCItemController {
             get {
                 if ((this._CompoundCItemController == null)) {
-                    this._CompoundCItemController = this.Container.CreateInstance(typeof(global::CompoundCItemController)) as global::CompoundCItemController;
+                    this._CompoundCItemController = this.Container.CreateInstance(typeof(CompoundCItemController)) as CompoundCItemController;
                 }
                 return this._CompoundCItemController;
             }
@@ -665,10 +665,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::ShopSubScreenController ShopSubScreenController {
+        public virtual ShopSubScreenController ShopSubScreenController {
             get {
                 if ((this._ShopSubScreenController == null)) {
-                    this._ShopSubScreenController = this.Container.CreateInstance(typeof(global::ShopSubScreenController)) as global::ShopSubScreenController;
+                    this._ShopSubScreenController = this.Container.CreateInstance(typeof(ShopSubScreenController)) as ShopSubScreenController;
                 }
                 return this._ShopSubScreenController;
             }
@@ -683,10 +683,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::SpanScreenItemController SpanScreenItemController {
+        public virtual SpanScreenItemController SpanScreenItemController {
             get {
                 if ((this._SpanScreenItemController == null)) {
-                    this._SpanScreenItemController = this.Container.CreateInstance(typeof(global::SpanScreenItemController)) as global::SpanScreenItemController;
+                    this._SpanScreenItemController = this.Container.CreateInstance(typeof(SpanScreenItemController)) as SpanScreenItemController;
                 }
                 return this._SpanScreenItemController;
             }
@@ -701,10 +701,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::SnailSkinItemController SnailSkinItemController {
+        public virtual SnailSkinItemController SnailSkinItemController {
             get {
                 if ((this._SnailSkinItemController == null)) {
-                    this._SnailSkinItemController = this.Container.CreateInstance(typeof(global::SnailSkinItemController)) as global::SnailSkinItemController;
+                    this._SnailSkinItemController = this.Container.CreateInstance(typeof(SnailSkinItemController)) as SnailSkinItemController;
                 }
                 return this._SnailSkinItemController;
             }
@@ -719,10 +719,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::PhysicalInteractionScreenController PhysicalInteractionScreenController {
+        public virtual PhysicalInteractionScreenController PhysicalInteractionScreenController {
             get {
                 if ((this._PhysicalInteractionScreenController == null)) {
-                    this._PhysicalInteractionScreenController = this.Container.CreateInstance(typeof(global::PhysicalInteractionScreenController)) as global::PhysicalInteractionScreenController;
+                    this._PhysicalInteractionScreenController = this.Container.CreateInstance(typeof(PhysicalInteractionScreenController)) as PhysicalInteractionScreenController;
                 }
                 return this._PhysicalInteractionScreenController;
             }
@@ -737,10 +737,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::AchievementScreenController AchievementScreenController {
+        public virtual AchievementScreenController AchievementScreenController {
             get {
                 if ((this._AchievementScreenController == null)) {
-                    this._AchievementScreenController = this.Container.CreateInstance(typeof(global::AchievementScreenController)) as global::AchievementScreenController;
+                    this._AchievementScreenController = this.Container.CreateInstance(typeof(AchievementScreenController)) as AchievementScreenController;
                 }
                 return this._AchievementScreenController;
             }
@@ -755,10 +755,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::AchievementItemController AchievementItemController {
+        public virtual AchievementItemController AchievementItemController {
             get {
                 if ((this._AchievementItemController == null)) {
-                    this._AchievementItemController = this.Container.CreateInstance(typeof(global::AchievementItemController)) as global::AchievementItemController;
+                    this._AchievementItemController = this.Container.CreateInstance(typeof(AchievementItemController)) as AchievementItemController;
                 }
                 return this._AchievementItemController;
             }
@@ -773,10 +773,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::PhysicalFriendItemController PhysicalFriendItemController {
+        public virtual PhysicalFriendItemController PhysicalFriendItemController {
             get {
                 if ((this._PhysicalFriendItemController == null)) {
-                    this._PhysicalFriendItemController = this.Container.CreateInstance(typeof(global::PhysicalFriendItemController)) as global::PhysicalFriendItemController;
+                    this._PhysicalFriendItemController = this.Container.CreateInstance(typeof(PhysicalFriendItemController)) as PhysicalFriendItemController;
                 }
                 return this._PhysicalFriendItemController;
             }
@@ -791,10 +791,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::SkinScreenController SkinScreenController {
+        public virtual SkinScreenController SkinScreenController {
             get {
                 if ((this._SkinScreenController == null)) {
-                    this._SkinScreenController = this.Container.CreateInstance(typeof(global::SkinScreenController)) as global::SkinScreenController;
+                    this._SkinScreenController = this.Container.CreateInstance(typeof(SkinScreenController)) as SkinScreenController;
                 }
                 return this._SkinScreenController;
             }
@@ -809,10 +809,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::VideoSubScreenController VideoSubScreenController {
+        public virtual VideoSubScreenController VideoSubScreenController {
             get {
                 if ((this._VideoSubScreenController == null)) {
-                    this._VideoSubScreenController = this.Container.CreateInstance(typeof(global::VideoSubScreenController)) as global::VideoSubScreenController;
+                    this._VideoSubScreenController = this.Container.CreateInstance(typeof(VideoSubScreenController)) as VideoSubScreenController;
                 }
                 return this._VideoSubScreenController;
             }
@@ -827,10 +827,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::LevelUpScreenController LevelUpScreenController {
+        public virtual LevelUpScreenController LevelUpScreenController {
             get {
                 if ((this._LevelUpScreenController == null)) {
-                    this._LevelUpScreenController = this.Container.CreateInstance(typeof(global::LevelUpScreenController)) as global::LevelUpScreenController;
+                    this._LevelUpScreenController = this.Container.CreateInstance(typeof(LevelUpScreenController)) as LevelUpScreenController;
                 }
                 return this._LevelUpScreenController;
             }
@@ -845,10 +845,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::BuyTipScreenController BuyTipScreenController {
+        public virtual BuyTipScreenController BuyTipScreenController {
             get {
                 if ((this._BuyTipScreenController == null)) {
-                    this._BuyTipScreenController = this.Container.CreateInstance(typeof(global::BuyTipScreenController)) as global::BuyTipScreenController;
+                    this._BuyTipScreenController = this.Container.CreateInstance(typeof(BuyTipScreenController)) as BuyTipScreenController;
                 }
                 return this._BuyTipScreenController;
             }
@@ -863,10 +863,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RestartScreenController RestartScreenController {
+        public virtual RestartScreenController RestartScreenController {
             get {
                 if ((this._RestartScreenController == null)) {
-                    this._RestartScreenController = this.Container.CreateInstance(typeof(global::RestartScreenController)) as global::RestartScreenController;
+                    this._RestartScreenController = this.Container.CreateInstance(typeof(RestartScreenController)) as RestartScreenController;
                 }
                 return this._RestartScreenController;
             }
@@ -881,10 +881,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::OpenBoxScreenController OpenBoxScreenController {
+        public virtual OpenBoxScreenController OpenBoxScreenController {
             get {
                 if ((this._OpenBoxScreenController == null)) {
-                    this._OpenBoxScreenController = this.Container.CreateInstance(typeof(global::OpenBoxScreenController)) as global::OpenBoxScreenController;
+                    this._OpenBoxScreenController = this.Container.CreateInstance(typeof(OpenBoxScreenController)) as OpenBoxScreenController;
                 }
                 return this._OpenBoxScreenController;
             }
@@ -899,10 +899,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::GiftBoxScreenController GiftBoxScreenController {
+        public virtual GiftBoxScreenController GiftBoxScreenController {
             get {
                 if ((this._GiftBoxScreenController == null)) {
-                    this._GiftBoxScreenController = this.Container.CreateInstance(typeof(global::GiftBoxScreenController)) as global::GiftBoxScreenController;
+                    this._GiftBoxScreenController = this.Container.CreateInstance(typeof(GiftBoxScreenController)) as GiftBoxScreenController;
                 }
                 return this._GiftBoxScreenController;
             }
@@ -917,10 +917,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::TipScreenController TipScreenController {
+        public virtual TipScreenController TipScreenController {
             get {
                 if ((this._TipScreenController == null)) {
-                    this._TipScreenController = this.Container.CreateInstance(typeof(global::TipScreenController)) as global::TipScreenController;
+                    this._TipScreenController = this.Container.CreateInstance(typeof(TipScreenController)) as TipScreenController;
                 }
                 return this._TipScreenController;
             }
@@ -935,10 +935,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::EnsureScreenController EnsureScreenController {
+        public virtual EnsureScreenController EnsureScreenController {
             get {
                 if ((this._EnsureScreenController == null)) {
-                    this._EnsureScreenController = this.Container.CreateInstance(typeof(global::EnsureScreenController)) as global::EnsureScreenController;
+                    this._EnsureScreenController = this.Container.CreateInstance(typeof(EnsureScreenController)) as EnsureScreenController;
                 }
                 return this._EnsureScreenController;
             }
@@ -953,10 +953,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::DiamondBuyTipPanelController DiamondBuyTipPanelController {
+        public virtual DiamondBuyTipPanelController DiamondBuyTipPanelController {
             get {
                 if ((this._DiamondBuyTipPanelController == null)) {
-                    this._DiamondBuyTipPanelController = this.Container.CreateInstance(typeof(global::DiamondBuyTipPanelController)) as global::DiamondBuyTipPanelController;
+                    this._DiamondBuyTipPanelController = this.Container.CreateInstance(typeof(DiamondBuyTipPanelController)) as DiamondBuyTipPanelController;
                 }
                 return this._DiamondBuyTipPanelController;
             }
@@ -971,10 +971,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::OpenBoxItemController OpenBoxItemController {
+        public virtual OpenBoxItemController OpenBoxItemController {
             get {
                 if ((this._OpenBoxItemController == null)) {
-                    this._OpenBoxItemController = this.Container.CreateInstance(typeof(global::OpenBoxItemController)) as global::OpenBoxItemController;
+                    this._OpenBoxItemController = this.Container.CreateInstance(typeof(OpenBoxItemController)) as OpenBoxItemController;
                 }
                 return this._OpenBoxItemController;
             }
@@ -989,10 +989,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::BoxTipScreenController BoxTipScreenController {
+        public virtual BoxTipScreenController BoxTipScreenController {
             get {
                 if ((this._BoxTipScreenController == null)) {
-                    this._BoxTipScreenController = this.Container.CreateInstance(typeof(global::BoxTipScreenController)) as global::BoxTipScreenController;
+                    this._BoxTipScreenController = this.Container.CreateInstance(typeof(BoxTipScreenController)) as BoxTipScreenController;
                 }
                 return this._BoxTipScreenController;
             }
@@ -1007,10 +1007,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::GetStageSkinScreenController GetStageSkinScreenController {
+        public virtual GetStageSkinScreenController GetStageSkinScreenController {
             get {
                 if ((this._GetStageSkinScreenController == null)) {
-                    this._GetStageSkinScreenController = this.Container.CreateInstance(typeof(global::GetStageSkinScreenController)) as global::GetStageSkinScreenController;
+                    this._GetStageSkinScreenController = this.Container.CreateInstance(typeof(GetStageSkinScreenController)) as GetStageSkinScreenController;
                 }
                 return this._GetStageSkinScreenController;
             }
@@ -1025,10 +1025,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::TaskInfoController TaskInfoController {
+        public virtual TaskInfoController TaskInfoController {
             get {
                 if ((this._TaskInfoController == null)) {
-                    this._TaskInfoController = this.Container.CreateInstance(typeof(global::TaskInfoController)) as global::TaskInfoController;
+                    this._TaskInfoController = this.Container.CreateInstance(typeof(TaskInfoController)) as TaskInfoController;
                 }
                 return this._TaskInfoController;
             }
@@ -1043,10 +1043,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::BlackHoleScreenController BlackHoleScreenController {
+        public virtual BlackHoleScreenController BlackHoleScreenController {
             get {
                 if ((this._BlackHoleScreenController == null)) {
-                    this._BlackHoleScreenController = this.Container.CreateInstance(typeof(global::BlackHoleScreenController)) as global::BlackHoleScreenController;
+                    this._BlackHoleScreenController = this.Container.CreateInstance(typeof(BlackHoleScreenController)) as BlackHoleScreenController;
                 }
                 return this._BlackHoleScreenController;
             }
@@ -1061,10 +1061,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::RateScreenController RateScreenController {
+        public virtual RateScreenController RateScreenController {
             get {
                 if ((this._RateScreenController == null)) {
-                    this._RateScreenController = this.Container.CreateInstance(typeof(global::RateScreenController)) as global::RateScreenController;
+                    this._RateScreenController = this.Container.CreateInstance(typeof(RateScreenController)) as RateScreenController;
                 }
                 return this._RateScreenController;
             }
@@ -1079,10 +1079,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::CNPayScreenController CNPayScreenController {
+        public virtual CNPayScreenController CNPayScreenController {
             get {
                 if ((this._CNPayScreenController == null)) {
-                    this._CNPayScreenController = this.Container.CreateInstance(typeof(global::CNPayScreenController)) as global::CNPayScreenController;
+                    this._CNPayScreenController = this.Container.CreateInstance(typeof(CNPayScreenController)) as CNPayScreenController;
                 }
                 return this._CNPayScreenController;
             }
@@ -1097,10 +1097,10 @@ namespace RenleDor.AEX {
         /// If the value is null uFrame will use IOCContainer.CreateInstance()
         /// </remarks>
         [global::uFrame.IOC.Inject()]
-        public virtual global::FreeDiamondGetScreenController FreeDiamondGetScreenController {
+        public virtual FreeDiamondGetScreenController FreeDiamondGetScreenController {
             get {
                 if ((this._FreeDiamondGetScreenController == null)) {
-                    this._FreeDiamondGetScreenController = this.Container.CreateInstance(typeof(global::FreeDiamondGetScreenController)) as global::FreeDiamondGetScreenController;
+                    this._FreeDiamondGetScreenController = this.Container.CreateInstance(typeof(FreeDiamondGetScreenController)) as FreeDiamondGetScreenController;
                 }
                 return this._FreeDiamondGetScreenController;
             }

@@ -43,14 +43,17 @@ namespace RenleDor.AEX
 
         public virtual void TS_StartDrawHandler(TS_StartDraw data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_StartDraw.OnNext(true);
         }
 
         public virtual void TS_DrawSthHandler(TS_DrawSth data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_DrawSth.OnNext(true);
         }
 
         public virtual void TS_CutSthHandler(TS_CutSth data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_CutSth.OnNext(true);
         }
 
         public virtual void TS_EmptyClickedHandler(TS_EmptyClicked data)

@@ -1,0 +1,6 @@
+namespace RenleDor.AEX
+{
+    public class TS_FinishTutorial
+    {
+    }
+}

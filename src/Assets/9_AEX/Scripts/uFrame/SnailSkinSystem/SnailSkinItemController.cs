@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class SnailSkinItemController : SnailSkinItemControllerBase
+    {
+        public SnailSkinItemController()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class FreeDiamondGetScreenController : FreeDiamondGetScreenControllerBase
+    {
+        public FreeDiamondGetScreenController()
+        {
+        }
+    }
+}

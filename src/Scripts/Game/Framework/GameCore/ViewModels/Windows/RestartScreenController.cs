@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class RestartScreenController : RestartScreenControllerBase
+    {
+        public RestartScreenController()
+        {
+        }
+    }
+}

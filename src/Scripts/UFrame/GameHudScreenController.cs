@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class GameHudScreenController : GameHudScreenControllerBase
+    {
+        public GameHudScreenController()
+        {
+        }
+    }
+}

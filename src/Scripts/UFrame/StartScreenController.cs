@@ -1,0 +1,9 @@
+namespace RenleDor.AEX
+{
+    public class StartScreenController : StartScreenControllerBase
+    {
+        public StartScreenController()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using uFrame.MVVM;
+
+namespace RenleDor.AEX
+{
+    public class EnterNameCommand : ViewModelCommand
+    {
+    }
+}
