@@ -1,6 +1,8 @@
 // The level system from the start: the level-design data loads once the kernel has loaded, a level is selected and loaded.
 using System.IO;
 using RenleDor.AEX;
+using uFrame.Kernel;
+using UniRx;
 using Xunit;
 
 namespace AEX.Tests
@@ -24,6 +26,21 @@ namespace AEX.Tests
             Assert.Equal("Server Level Loaded", root.ServerLevelLoadStatus);
             Assert.Equal(new[] { "Level_001", "Level_002", "Level_003" }, loader.Levels.ConvertAll(level => level.LevelScene));
             Assert.Equal(new[] { 0, 1, 2 }, loader.Levels.ConvertAll(level => level.Id));
+        }
+
+        [Fact]
+        public void The_scene_flow_asks_for_the_level_data_once_and_again_only_after_it_is_reset()
+        {
+            BootAndLoadLevelData();
+            var requests = 0;
+            uFrameKernel.EventAggregator.GetEvent<RequestDesignerLevelDataCommand>().Subscribe(_ => requests++);
+
+            GameWorld.Publish(new KernelLoadedEvent());
+            Assert.Equal(0, requests);
+
+            GameWorld.Resolve<SceneFlowService>().ResetSceneFlowService();
+            GameWorld.Publish(new KernelLoadedEvent());
+            Assert.Equal(1, requests);
         }
 
         [Fact]
