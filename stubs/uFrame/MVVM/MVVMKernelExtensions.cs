@@ -73,11 +73,6 @@ namespace uFrame.MVVM
             return (TViewModel)Create(typeof(TViewModel), identifier, null);
         }
 
-        public static TViewModel CreateViewModel<TViewModel>(this Controller controller, string identifier = null) where TViewModel : ViewModel
-        {
-            return (TViewModel)Create(typeof(TViewModel), identifier, null);
-        }
-
         public static ViewModel CreateViewModel(Type viewModelType, string identifier = null)
         {
             return Create(viewModelType, identifier, null);

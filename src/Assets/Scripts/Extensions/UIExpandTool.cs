@@ -17,9 +17,7 @@ namespace RenleDor.AEX
 
         public static void SetAnimatorBoolWithEnable(this Animator animator, string name, bool value, bool enable = false)
         {
-            if (animator == null) return;
-            if (enable) animator.enabled = true;
-            animator.SetBool(name, value);
+            SetAnimatorBoolWithEnable(animator, Animator.StringToHash(name), value, enable);
         }
 
         public static void SetAnimatorBoolWithEnable(this Animator animator, int id, bool value, bool enable = false)
@@ -32,12 +30,7 @@ namespace RenleDor.AEX
         // Sets the bool only when it differs from the animator's current value.
         public static void SetAnimatorBoolWithEnableAndValue(this Animator animator, string name, bool value, bool enable = false)
         {
-            if (animator == null) return;
-            if (enable) animator.enabled = true;
-            if (animator.GetBool(name) != value)
-            {
-                animator.SetBool(name, value);
-            }
+            SetAnimatorBoolWithEnableAndValue(animator, Animator.StringToHash(name), value, enable);
         }
 
         public static void SetAnimatorBoolWithEnableAndValue(this Animator animator, int id, bool value, bool enable = false)
@@ -59,9 +52,7 @@ namespace RenleDor.AEX
 
         public static void SetAnimatorTriggerWithEnable(this Animator animator, string name, bool enable = false)
         {
-            if (animator == null) return;
-            if (enable) animator.enabled = true;
-            animator.SetTrigger(name);
+            SetAnimatorTriggerWithEnable(animator, Animator.StringToHash(name), enable);
         }
 
         public static void SetAnimatorTriggerWithEnable(this Animator animator, int id, bool enable = false)
@@ -74,8 +65,7 @@ namespace RenleDor.AEX
         // The bool's value while the animator can play (enabled on an active GameObject); false otherwise.
         public static bool GetAnimatorBoolWithPlayable(this Animator animator, string name)
         {
-            if (animator == null || !animator.isActiveAndEnabled) return false;
-            return animator.GetBool(name);
+            return GetAnimatorBoolWithPlayable(animator, Animator.StringToHash(name));
         }
 
         public static bool GetAnimatorBoolWithPlayable(this Animator animator, int id)
