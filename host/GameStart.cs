@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using uFrame.Kernel;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace AEX.Host
 {
@@ -13,6 +14,9 @@ namespace AEX.Host
     {
         // The game's assembly, where the scene's loaders and services are found by type.
         public static Assembly Game { get { return Assembly.Load("AEX"); } }
+
+        // The incubator's own scene holds this loader, not the kernel scene.
+        static readonly string[] NotInKernelScene = { "InGameIncubatorSystemLoader" };
 
         public static List<Type> SystemLoaderTypes { get { return Placed(typeof(SystemLoader)); } }
 
@@ -24,26 +28,40 @@ namespace AEX.Host
                 .Where(t => kind.IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null)
                 .ToList();
             // the scene holds the concrete class, not the generated base it derives from
-            return types.Where(t => !types.Any(other => other != t && t.IsAssignableFrom(other)))
+            return types.Where(t => !types.Any(other => other != t && t.IsAssignableFrom(other)) && !NotInKernelScene.Contains(t.Name))
                 .OrderBy(t => t.FullName, StringComparer.Ordinal)
                 .ToList();
         }
 
-        // A fresh world: the kernel GameObject with the loaders and services, stepped until the kernel has loaded.
+        // A fresh world: the stand-in servers afresh, the kernel GameObject with the loaders and services, stepped until the kernel has loaded.
         // dataFolder: where the game keeps its saved data (PlayerPrefs, Easy Save); null keeps the current one.
         public static GameObject Boot(string dataFolder = null, int maxFrames = 600)
         {
             if (uFrameKernel.Instance != null) uFrameKernel.Instance.ResetKernel();
             PlayerLoop.Reset();
+            StandIns.Reset();
             if (dataFolder != null) Application.UseDataFolder(dataFolder);
+            SceneManager.sceneLoaded -= IntroSceneLoaded;
+            SceneManager.sceneLoaded += IntroSceneLoaded;
 
+            var kernel = PlaceKernel();
+            for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
+                PlayerLoop.Step();
+            return kernel;
+        }
+
+        // IntroScene holds the kernel: loaded again (the game's full restart) with no kernel standing, it places it again.
+        static void IntroSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            if (scene.name == "IntroScene" && uFrameKernel.Instance == null) PlaceKernel();
+        }
+
+        static GameObject PlaceKernel()
+        {
             var kernel = new GameObject("_Kernel");
             kernel.AddComponent<uFrameKernel>();
             foreach (var type in SystemLoaderTypes) kernel.AddComponent(type);
             foreach (var type in ServiceTypes) kernel.AddComponent(type);
-
-            for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
-                PlayerLoop.Step();
             return kernel;
         }
     }

@@ -11,13 +11,15 @@ namespace RenleDor.AEX {
     /// </summary>
     public class TimeService : TimeServiceBase {
 
-        [Inject]
         public static TimeService Instance;
 
         // 服务器时间 - 本地时间
         public TimeSpan TimeDifference = TimeSpan.Zero;
 
         public float TimerPeriod = 1f;
+
+        // the sign-in whose login time the difference was taken from
+        private DateTime differenceLoginTime;
 
         private readonly Dictionary<string, TimerAction> timerActions = new Dictionary<string, TimerAction>();
         private float elapsed;
@@ -28,14 +30,18 @@ namespace RenleDor.AEX {
         }
 
         /// <summary>
-        /// 登录后以 PlayFab 记录的登录时间 (服务器时钟) 校正本地时间
+        /// 登录后以 PlayFab 记录的登录时间 (服务器时钟) 校正本地时间; 同一次登录的数据再次读取时, 登录时间已过去, 差值不变
         /// </summary>
         public override void T_SetTimeDifferenceHandler(T_SetTimeDifference data) {
             base.T_SetTimeDifferenceHandler(data);
             DateTime serverTime = DateTime.Now;
             if (DataService.instance != null && DataService.instance.UserCommonInfo != null
                 && DataService.instance.UserCommonInfo.LastLoginTime != default(DateTime)) {
-                serverTime = DataService.instance.UserCommonInfo.LastLoginTime;
+                if (DataService.instance.UserCommonInfo.LastLoginTime == differenceLoginTime) {
+                    return;
+                }
+                differenceLoginTime = DataService.instance.UserCommonInfo.LastLoginTime;
+                serverTime = differenceLoginTime;
                 if (serverTime.Kind == DateTimeKind.Utc) {
                     serverTime = serverTime.ToLocalTime();
                 }

@@ -34,6 +34,8 @@ namespace Amazon.DynamoDBv2
     {
         static readonly Dictionary<string, List<Dictionary<string, AttributeValue>>> tables = new Dictionary<string, List<Dictionary<string, AttributeValue>>>();
 
+        internal static void Reset() { lock (tables) tables.Clear(); }
+
         static List<Dictionary<string, AttributeValue>> Table(string name)
         {
             if (string.IsNullOrEmpty(name)) throw new AmazonServiceException("ValidationException: TableName is required.");

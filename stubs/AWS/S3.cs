@@ -16,6 +16,8 @@ namespace Amazon.S3
     {
         static readonly Dictionary<string, byte[]> objects = new Dictionary<string, byte[]>();
 
+        internal static void Reset() { lock (objects) objects.Clear(); }
+
         public AmazonS3Client(AWSCredentials credentials, RegionEndpoint region) { }
 
         public void GetObjectAsync(GetObjectRequest request, AmazonServiceCallback<GetObjectRequest, GetObjectResponse> callback)

@@ -11,6 +11,8 @@ namespace sylalia
 
         public static KunpoPlugin MY { get { return my ?? (my = new KunpoPlugin()); } }
 
+        internal static void Reset() { my = null; orders = 0; }
+
         public event Action<string> OnPaySuccess;
         public event Action<string> OnPayFailure;
 

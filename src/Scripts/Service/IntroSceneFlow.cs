@@ -5,7 +5,7 @@ namespace RenleDor.AEX
     /// </summary>
     public class IntroSceneFlow
     {
-        // ask for the Android permissions again at the next intro (set from the developer codes)
-        public static bool need_check_permission;
+        // ask for the Android permissions at the next intro: the first one, and again when the developer codes set it
+        public static bool need_check_permission = true;
     }
 }

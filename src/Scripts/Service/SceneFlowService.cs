@@ -1,20 +1,50 @@
+using System.Linq;
 using UniRx;
 using UnityEngine;
+using uFrame.IOC;
 using uFrame.Kernel;
 
 namespace RenleDor.AEX
 {
     /// <summary>
-    /// The game's flow from its start: once the kernel has loaded, the level-design data is requested.
+    /// The game's flow from its start: once the kernel has loaded, the level-design data is requested, the platform
+    /// services start, the player's data loads (after Facebook's init), the server data revision is checked, and the
+    /// next scene is asked for: TutorialScene while the tutorial is not passed, else MapScene and MenuScene.
     /// </summary>
     public class SceneFlowService : SystemServiceMonoBehavior
     {
+        [Inject] public DataService DSrv;
+
+        // what the start counts down: the sign-in (2+2+2), the title data and the friends (3+3), the level data (1)
+        private const int StartLoadingOperations = 13;
+
         private bool levelDataRequested;
+        private bool nextSceneRequested;
+        // read before the data load, which keeps a switched player's value
+        private int tutorialPassed;
+
+        public int LoadingOperationsCount;
+        public int LoadingOperationsDone;
+
+        public float LoadingProgress
+        {
+            get { return LoadingOperationsCount == 0 ? 1f : Mathf.Clamp01((float)LoadingOperationsDone / LoadingOperationsCount); }
+        }
 
         public override void Setup()
         {
             base.Setup();
             this.OnEvent<KernelLoadedEvent>().Subscribe(KernelLoadedEventHandler);
+            this.OnEvent<AddLoadingOperationsCount>().Subscribe(data =>
+            {
+                LoadingOperationsCount += data.OperationsCount;
+                Publish(new LoadingProgressEvent());
+            });
+            this.OnEvent<RemoveLoadingOperationsCount>().Subscribe(data =>
+            {
+                LoadingOperationsDone += data.OperationsCount;
+                Publish(new LoadingProgressEvent());
+            });
         }
 
         public virtual void KernelLoadedEventHandler(KernelLoadedEvent data)
@@ -25,20 +55,76 @@ namespace RenleDor.AEX
             }
 
             levelDataRequested = true;
+            tutorialPassed = PlayerPrefs.GetInt("tutorial_passed", 0);
+            Publish(new AddLoadingOperationsCount { OperationsCount = StartLoadingOperations + AssetBundleSettings.Instance.resPreloadAssets.Count(r => r.enable) });
             Publish(new RequestDesignerLevelDataCommand());
+
+            if (IntroSceneFlow.need_check_permission)
+            {
+                IntroSceneFlow.need_check_permission = false;
+                Instantiate(Resources.Load<GameObject>("AndroidPermissionScreen/AndroidPermissionTip"));
+            }
+
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                Publish(new GC_InitGameCenter());
+                Publish(new N_RegisterIOSNative());
+            }
+            else
+            {
+                Publish(new GP_InitGooglePlay());
+                Publish(new N_RegisterAndroidNative());
+            }
+
+            Publish(new F_Init { OnInitComplete = DataLoad });
         }
 
         /// <summary>
-        /// Asked for again once the server data is updated; the player data load does not start from here yet.
+        /// The player's data load: at the start, and again once the server data is updated.
         /// </summary>
         public void DataLoad()
         {
-            Debug.LogWarning("SceneFlowService.DataLoad: the player data load is not started by the scene flow yet.");
+            var load = new D_Load();
+            load.SuccessCallback = s =>
+            {
+                var check = new PF_CheckAndUpdateUserDataRevision();
+                check.SuccessCallback = _ => IntroFinished();
+                // an updated revision loads the data again itself (PlayFabService)
+                check.FailureCallback = f => Debug.Log("SceneFlowService: " + f);
+                Publish(check);
+            };
+            load.FailureCallback = f => Debug.Log("SceneFlowService: the data load failed: " + f);
+            Publish(load);
+            // D_Load clears the flag that this sets, so it comes after
+            DSrv.LoadToGeneralInfoFromLocal();
+        }
+
+        private void IntroFinished()
+        {
+            if (nextSceneRequested)
+            {
+                return;
+            }
+
+            nextSceneRequested = true;
+            Publish(new IntroFinishedEvent());
+            if (tutorialPassed == 0)
+            {
+                Publish(new LoadSceneCommand { SceneName = "TutorialScene" });
+            }
+            else
+            {
+                Publish(new LoadSceneCommand { SceneName = "MapScene" });
+                Publish(new LoadSceneCommand { SceneName = "MenuScene" });
+            }
         }
 
         public void ResetSceneFlowService()
         {
             levelDataRequested = false;
+            nextSceneRequested = false;
+            LoadingOperationsCount = 0;
+            LoadingOperationsDone = 0;
         }
     }
 }

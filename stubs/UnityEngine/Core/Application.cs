@@ -37,15 +37,8 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static RuntimePlatform platform
-        {
-            get
-            {
-                if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
-                if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
-                return RuntimePlatform.LinuxPlayer;
-            }
-        }
+        // The game's phone platform: its platform checks pick the device-id login and the Android services.
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 

@@ -18,12 +18,16 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<string> loaded = new List<string>();
         static string active;
 
+        // Raised after each load, as Unity raises it once a scene has loaded.
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single) loaded.Clear();
             if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
             if (mode == LoadSceneMode.Single || active == null) active = sceneName;
+            if (sceneLoaded != null) sceneLoaded(new Scene(sceneName), mode);
         }
 
         public static bool UnloadScene(string sceneName)

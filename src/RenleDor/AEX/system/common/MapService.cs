@@ -29,6 +29,8 @@ namespace RenleDor.AEX
             base.Setup();
             instence = this;
             this.OnEvent<RequestMapScreenCommand>().Subscribe(this.RequestMapScreenCommandHandler);
+            this.OnEvent<RequestMapScreenIsActived>().Subscribe(this.RequestMapScreenIsActivedHandler);
+            this.OnEvent<RequestMapResetCommand>().Subscribe(this.RequestMapResetCommandHandler);
             this.MapRoot.CurrentScreenTypeProperty.Subscribe<System.Type>(new Action<System.Type>(this.CurrentScreenChanged));
             this.MapRoot.Screens.Where<NotifyCollectionChangedEventArgs>(a => (a.Action == System.Collections.ObjectModel.NotifyCollectionChangedAction.Add)).Select<NotifyCollectionChangedEventArgs, MapCommonScreenViewModel>(a => (a.NewItems[0] as MapCommonScreenViewModel)).Subscribe<MapCommonScreenViewModel>(new Action<MapCommonScreenViewModel>(this.ScreenAdded));
         }
@@ -36,6 +38,25 @@ namespace RenleDor.AEX
         public virtual void RequestMapScreenCommandHandler(RequestMapScreenCommand data)
         {
             this.MapRoot.CurrentScreenType = data.ScreenType;
+        }
+
+        public virtual void RequestMapScreenIsActivedHandler(RequestMapScreenIsActived data)
+        {
+            MapCommonScreenViewModel screen = this.GetMapScreenViewModel(data.ScreenType);
+            if (screen != null)
+            {
+                screen.IsActive = data.IsActive;
+            }
+        }
+
+        // the player's data loaded again: the level-select map is built again from it
+        public virtual void RequestMapResetCommandHandler(RequestMapResetCommand data)
+        {
+            LevelSelectScreenViewModel levelSelect = this.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel)) as LevelSelectScreenViewModel;
+            if (levelSelect != null)
+            {
+                levelSelect.ExecuteResetLevelSelectScreenCmd();
+            }
         }
 
         private void CurrentScreenChanged(System.Type screenType)
