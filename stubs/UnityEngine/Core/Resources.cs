@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Resources, ResourceRequest, TextAsset and ScriptableObject: assets read from the game's shipped data.
+// Stands in for UnityEngine.Resources, ResourceRequest, TextAsset and ScriptableObject: assets read from the game's shipped data, prefabs built from their descriptions (Prefabs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +35,11 @@ namespace UnityEngine
                 if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = name };
                 if (type == typeof(TextAsset)) return null;
             }
-            if (type.IsAssignableFrom(typeof(GameObject))) return new GameObject(name, false);
+            if (type.IsAssignableFrom(typeof(GameObject)))
+            {
+                string prefab = FindFile(path + ".prefab");
+                return prefab != null ? Prefabs.Build(File.ReadAllText(prefab), name) : new GameObject(name, false);
+            }
             if (typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             var blank = (Object)Activator.CreateInstance(type);
             blank.name = name;

@@ -67,7 +67,8 @@ namespace UnityEngine
 
         // ---- life ----
 
-        internal static Component AddComponent(GameObject go, Type type)
+        // fill: sets the new component's serialized fields before its Awake, as the scene's or prefab's data would.
+        internal static Component AddComponent(GameObject go, Type type, Action<Component> fill = null)
         {
             if (go == null || go.destroyed) throw new InvalidOperationException("AddComponent on a destroyed GameObject");
             if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
@@ -84,6 +85,7 @@ namespace UnityEngine
                 if (req.m_Type0 != null && go.GetComponent(req.m_Type0) == null) AddComponent(go, req.m_Type0);
             var c = NewComponent(type);
             Attach(go, c);
+            if (fill != null) fill(c);
             if (c is MonoBehaviour mb && go.inScene)
             {
                 behaviours.Add(mb);
@@ -108,7 +110,7 @@ namespace UnityEngine
         }
 
         // As the serializer does for a component in a scene: a public (or [SerializeField]) field of a [Serializable]
-        // class or a List<T> that is left null gets a new empty value.
+        // class, an array or a List<T> that is left null gets a new empty value.
         private static void FillSerializedFields(object owner, int depth)
         {
             if (depth > 6) return;
@@ -119,6 +121,7 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                     f.SetValue(owner, Activator.CreateInstance(ft));
+                else if (ft.IsArray) f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0));
                 else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft)
                     && !(ft.Namespace ?? "").StartsWith("System") && ft.GetConstructor(Type.EmptyTypes) != null)
                 {

@@ -1,6 +1,5 @@
-// Stands in for uFrame.MVVM.P<T>: a view model property that tells its subscribers when its value changes, and can be computed from others.
+// Stands in for uFrame.MVVM.P<T>: a view model property that tells its subscribers each time it is set, and can be computed from others.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using uFrame.Kernel;
 
@@ -11,7 +10,7 @@ namespace uFrame.MVVM
         object ValueAsObject { get; set; }
         string PropertyName { get; }
         ViewModel Owner { get; }
-        // Calls the handler with the new value after each change.
+        // Calls the handler with the new value after each set.
         IDisposable SubscribeChanges(Action<object> handler);
     }
 
@@ -38,7 +37,6 @@ namespace uFrame.MVVM
             get { return value; }
             set
             {
-                if (EqualityComparer<T>.Default.Equals(this.value, value)) return;
                 this.value = value;
                 observers.OnNext(value);
             }

@@ -13,7 +13,7 @@ namespace uFrame.MVVM
 {
     public class MVVMComponent : uFrameComponent
     {
-        // A view for the model from the prefab named after the model's type (less "ViewModel"), bound at once.
+        // A view for the model from the prefab named after the model's type (less "ViewModel"), bound to it at once.
         public ViewBase InstantiateView(ViewModel model)
         {
             var name = model == null ? null : MVVMKernelExtensions.ManagerName(model.GetType());
@@ -40,7 +40,8 @@ namespace uFrame.MVVM
             return InstantiateView(prefab, prefab == null ? null : prefab.name, model, identifier);
         }
 
-        // The copy goes under this component's transform; a prefab without a view gets the view made for the model's type.
+        // The copy goes under this component's transform; a prefab without a view gets the view made for the model's type,
+        // with placeholders for its references. Given a model, the view binds now; else at its Start or ViewService.FetchViewModel.
         ViewBase InstantiateView(GameObject prefab, string name, ViewModel model, string identifier)
         {
             var go = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(name ?? (model == null ? "View" : model.GetType().Name));
@@ -49,7 +50,7 @@ namespace uFrame.MVVM
             if (view == null && model != null)
             {
                 var viewType = ViewTypes.For(model.GetType());
-                if (viewType != null) view = (ViewBase)go.AddComponent(viewType);
+                if (viewType != null) view = (ViewBase)Placeholders.AddComponent(go, viewType);
             }
             if (view == null)
             {
@@ -57,8 +58,9 @@ namespace uFrame.MVVM
                 return null;
             }
             if (!string.IsNullOrEmpty(identifier)) view.Identifier = identifier;
-            if (model != null) view.SetViewModelObjectSilently(model);
-            if (view.FetchViewModel() != null) view.SetupBindings();
+            if (model == null) return view;
+            view.SetViewModelObjectSilently(model);
+            view.SetupBindings();
             return view;
         }
     }

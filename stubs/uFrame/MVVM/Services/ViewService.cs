@@ -1,4 +1,4 @@
-// Stands in for uFrame.MVVM.Services.ViewService: the view model a view holds, fetched or made on demand.
+// Stands in for uFrame.MVVM.Services.ViewService: the view model a view holds, fetched or made on demand, the view bound to it.
 using uFrame.Kernel;
 
 namespace uFrame.MVVM.Services
@@ -7,7 +7,9 @@ namespace uFrame.MVVM.Services
     {
         public static ViewModel FetchViewModel(ViewBase view)
         {
-            return view == null ? null : view.FetchViewModel();
+            var model = view == null ? null : view.FetchViewModel();
+            if (model != null && !view.IsBound) view.SetupBindings();
+            return model;
         }
     }
 }
