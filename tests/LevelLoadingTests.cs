@@ -1,5 +1,6 @@
 // The level system from the start: the level-design data loads once the kernel has loaded, a level is selected and loaded.
 using System.IO;
+using System.Linq;
 using RenleDor.AEX;
 using uFrame.Kernel;
 using UniRx;
@@ -24,8 +25,8 @@ namespace AEX.Tests
 
             Assert.True(loader.initGDE_finished.Value);
             Assert.Equal("Server Level Loaded", root.ServerLevelLoadStatus);
-            Assert.Equal(new[] { "Level_001", "Level_002", "Level_003" }, loader.Levels.ConvertAll(level => level.LevelScene));
-            Assert.Equal(new[] { 0, 1, 2 }, loader.Levels.ConvertAll(level => level.Id));
+            Assert.Equal(Enumerable.Range(1, 120).Select(n => "Level_" + n.ToString("D3")), loader.Levels.ConvertAll(level => level.LevelScene));
+            Assert.Equal(Enumerable.Range(0, 120), loader.Levels.ConvertAll(level => level.Id));
         }
 
         [Fact]
@@ -87,16 +88,16 @@ namespace AEX.Tests
         {
             var loader = BootAndLoadLevelData();
             var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
-            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 1, SelectedLevelType = LevelType.Standard });
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 118, SelectedLevelType = LevelType.Standard });
 
             GameWorld.Publish(new RequestLoadNextLevelCommand());
             GameWorld.Publish(new RequestLoadCurrentLevelCommand());
-            Assert.Equal(2, loader.SelectedLevelID);
-            Assert.Equal("Level_003", root.CurrentLevel.LevelScene);
+            Assert.Equal(119, loader.SelectedLevelID);
+            Assert.Equal("Level_120", root.CurrentLevel.LevelScene);
 
             GameWorld.Publish(new RequestLoadNextLevelCommand());
             GameWorld.Publish(new RequestLoadCurrentLevelCommand());
-            Assert.Equal(3, loader.SelectedLevelID);
+            Assert.Equal(120, loader.SelectedLevelID);
             Assert.Null(root.CurrentLevel);
         }
 
