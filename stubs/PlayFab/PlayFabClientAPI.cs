@@ -107,10 +107,9 @@ namespace PlayFab
             Answer(resultCallback, errorCallback, () => PlayFabServer.RemoveFriend(request.FriendPlayFabId));
         }
 
-        // The server holds no cloud scripts: every function answers an empty success (no FunctionResult, no Error).
         public static void ExecuteCloudScript(ExecuteCloudScriptRequest request, Action<ExecuteCloudScriptResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer(resultCallback, errorCallback, () => new ExecuteCloudScriptResult());
+            Answer(resultCallback, errorCallback, () => PlayFabServer.CloudScript(request.FunctionName, request.FunctionParameter));
         }
 
         public static void AddUserVirtualCurrency(AddUserVirtualCurrencyRequest request, Action<ModifyUserVirtualCurrencyResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)

@@ -1,30 +1,42 @@
 // Not part of the PlayFab SDK: the in-memory PlayFab server of the run that PlayFabClientAPI talks to.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using PlayFab.ClientModels;
 
 namespace PlayFab
 {
     public static class PlayFabServer
     {
-        // Stand-in only, for tests: the title data GetTitleData answers from. Empty unless a test fills it.
+        // Stand-in only: the title data GetTitleData answers from, the server's content shipped as PlayFab/PlayFabServer.json.
         public static readonly Dictionary<string, string> TitleData = new Dictionary<string, string>();
 
-        // Stand-in only, for tests: the title's virtual currencies, each with the balance a new player starts with.
+        // Stand-in only: the title's virtual currencies, each with the balance a new player starts with (same file).
         public static readonly Dictionary<string, int> VirtualCurrencies = new Dictionary<string, int>();
 
-        // Stand-in only, for tests: forgets every player, the title data and the currencies, and signs out.
+        static PlayFabServer() { Reset(); }
+
+        // Stand-in only: starts the server afresh: forgets every player and signs out; the title data and the currencies are the shipped content again.
         public static void Reset()
         {
             lock (gate)
             {
                 players.Clear();
                 current = null;
-                TitleData.Clear();
-                VirtualCurrencies.Clear();
+                likes.Clear();
+                buys.Clear();
                 nextId = 0;
                 nextStamp = 0;
+                TitleData.Clear();
+                VirtualCurrencies.Clear();
+                var content = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(PlayFabServer).Assembly.Location), "PlayFab", "PlayFabServer.json")));
+                foreach (var item in ((JObject)content["TitleData"]).Properties())
+                    TitleData[item.Name] = item.Value.Type == JTokenType.String ? (string)item.Value : item.Value.ToString(Formatting.None);
+                foreach (var item in ((JObject)content["VirtualCurrencies"]).Properties())
+                    VirtualCurrencies[item.Name] = (int)item.Value;
             }
         }
 
@@ -52,6 +64,8 @@ namespace PlayFab
         internal static readonly object gate = new object();
         static readonly List<Player> players = new List<Player>();
         static Player current;
+        // Each player's record of a stage ("playfab id/stage id"): who liked it, who bought it.
+        static readonly Dictionary<string, HashSet<string>> likes = new Dictionary<string, HashSet<string>>(), buys = new Dictionary<string, HashSet<string>>();
         static long nextId, nextStamp;
 
         // Sign-in
@@ -295,6 +309,93 @@ namespace PlayFab
             balance += subtract ? -amount : amount;
             me.Currency[code] = balance;
             return new ModifyUserVirtualCurrencyResult { VirtualCurrency = code, Balance = balance };
+        }
+
+        // Cloud script: the title's server functions the game calls, each answering what its caller reads.
+
+        internal static ExecuteCloudScriptResult CloudScript(string name, object parameter)
+        {
+            var me = Me();
+            var args = parameter as JObject ?? (parameter == null ? new JObject() : JObject.FromObject(parameter));
+            var answer = new JObject();
+            switch (name)
+            {
+                case "PrepareForNewUser": // a new player's balances are given when the account is made
+                case "SendPushHearts":
+                case "SendPushLike":
+                case "SendPushWatch": // push notifications: no device to reach
+                    break;
+                case "SendHeart":
+                {
+                    // the sender's day of sending, and a heart waiting for each friend it went to
+                    var to = args["receiver_playfab_ids"].ToObject<List<string>>();
+                    Write(me, "friend_id_already_send_today", JsonConvert.SerializeObject(ListOf(me, "friend_id_already_send_today").Union(to)));
+                    Write(me, "friend_life_send_time", args["send_time"].ToString(Formatting.None));
+                    foreach (var friend in to.Select(Find))
+                        Write(friend, "friend_heart_receive_from", JsonConvert.SerializeObject(ListOf(friend, "friend_heart_receive_from").Union(new[] { me.Id })));
+                    break;
+                }
+                case "LikeRecord":
+                {
+                    var likers = Of(likes, (string)args["playfabId"] + "/" + (string)args["stageId"]);
+                    answer["status"] = likers.Add(me.Id) ? 0 : 2;
+                    answer["like"] = likers.Count;
+                    break;
+                }
+                case "BuyRecord":
+                {
+                    // status 0: paid now, 1: balance too low, 2: bought before
+                    var buyers = Of(buys, (string)args["playfabId"] + "/" + (string)args["stageId"]);
+                    string code = (string)args["payType"];
+                    int amount = (int)args["payAmount"], balance;
+                    me.Currency.TryGetValue(code, out balance);
+                    if (buyers.Contains(me.Id)) answer["status"] = 2;
+                    else if (balance < amount) answer["status"] = 1;
+                    else
+                    {
+                        me.Currency[code] = balance - amount;
+                        buyers.Add(me.Id);
+                        answer["status"] = 0;
+                    }
+                    break;
+                }
+                case "GetRecordInfoForMe":
+                {
+                    // ss: the record's key, "user/<playfab id>/rec/<stage id>/<file>"
+                    var key = ((string)args["ss"]).Split('/');
+                    answer["is_like"] = Of(likes, key[1] + "/" + key[3]).Contains(me.Id);
+                    answer["is_buy"] = Of(buys, key[1] + "/" + key[3]).Contains(me.Id);
+                    break;
+                }
+                case "SetPlayerStatNeg":
+                {
+                    // a score with no record behind it sinks below every real one
+                    Find((string)args["PlayFabId"]).Stats[(string)args["StatisticName"]] = new Stat { Value = -1, Stamp = ++nextStamp };
+                    break;
+                }
+                default:
+                    return new ExecuteCloudScriptResult { Error = new ScriptExecutionError { Message = "No cloud script function named " + name + "." } };
+            }
+            return new ExecuteCloudScriptResult { FunctionResult = answer };
+        }
+
+        static HashSet<string> Of(Dictionary<string, HashSet<string>> records, string key)
+        {
+            HashSet<string> who;
+            if (!records.TryGetValue(key, out who)) records[key] = who = new HashSet<string>();
+            return who;
+        }
+
+        static List<string> ListOf(Player player, string key)
+        {
+            Record record;
+            return player.Data.TryGetValue(key, out record) ? JsonConvert.DeserializeObject<List<string>>(record.Value) : new List<string>();
+        }
+
+        static void Write(Player player, string key, string value)
+        {
+            player.Data[key] = new Record { Value = value, LastUpdated = DateTime.UtcNow, Permission = UserDataPermission.Private };
+            player.DataVersion++;
         }
 
         // Players
