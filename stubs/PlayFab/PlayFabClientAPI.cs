@@ -24,12 +24,12 @@ namespace PlayFab
 
         public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer<LoginResult>(resultCallback, errorCallback, () => { throw PlayFabServer.NoFacebook(); });
+            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithFacebook(request.AccessToken, request.CreateAccount != false));
         }
 
         public static void LinkFacebookAccount(LinkFacebookAccountRequest request, Action<LinkFacebookAccountResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer<LinkFacebookAccountResult>(resultCallback, errorCallback, () => { throw PlayFabServer.NoFacebook(); });
+            Answer(resultCallback, errorCallback, () => PlayFabServer.LinkFacebook(request.AccessToken));
         }
 
         public static void UnlinkFacebookAccount(UnlinkFacebookAccountRequest request, Action<UnlinkFacebookAccountResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Facebook.Unity;
 using PlayFab.ClientModels;
 
 namespace PlayFab
@@ -34,6 +35,7 @@ namespace PlayFab
         internal sealed class Player
         {
             public string Id, Username, Password, DisplayName;
+            public string FacebookId, FacebookName;
             public DateTime? LastLogin;
             public readonly List<string> CustomIds = new List<string>();
             public readonly Dictionary<string, Record> Data = new Dictionary<string, Record>();
@@ -93,10 +95,45 @@ namespace PlayFab
             return new RegisterPlayFabUserResult { PlayFabId = player.Id, Username = player.Username };
         }
 
-        // Facebook is a sign-in this run never has.
-        internal static Exception NoFacebook()
+        // Facebook: the Facebook stand-in's access token names the user.
+        static AccessToken FacebookUser(string accessToken)
         {
-            return new Refusal(PlayFabErrorCode.FacebookAPIError, "Facebook is not available: not signed in.");
+            var user = AccessToken.Of(accessToken);
+            if (user == null) throw new Refusal(PlayFabErrorCode.FacebookAPIError, "Invalid Facebook access token.");
+            return user;
+        }
+
+        internal static LoginResult LoginWithFacebook(string accessToken, bool createAccount)
+        {
+            var user = FacebookUser(accessToken);
+            var player = players.FirstOrDefault(p => p.FacebookId == user.UserId);
+            bool created = player == null;
+            if (created && !createAccount) throw new Refusal(PlayFabErrorCode.AccountNotFound, "User not found.");
+            if (created)
+            {
+                player = Create();
+                player.FacebookId = user.UserId;
+                player.FacebookName = user.UserName;
+            }
+            return SignIn(player, created);
+        }
+
+        internal static LinkFacebookAccountResult LinkFacebook(string accessToken)
+        {
+            var me = Me();
+            var user = FacebookUser(accessToken);
+            if (me.FacebookId != null && me.FacebookId != user.UserId)
+                throw new Refusal(PlayFabErrorCode.AccountAlreadyLinked, "This player is already linked to another Facebook account.");
+            if (players.Any(p => p != me && p.FacebookId == user.UserId))
+                throw new Refusal(PlayFabErrorCode.LinkedAccountAlreadyClaimed, "This Facebook account is already linked to another player.");
+            me.FacebookId = user.UserId;
+            me.FacebookName = user.UserName;
+            return new LinkFacebookAccountResult();
+        }
+
+        static UserFacebookInfo FacebookInfo(Player p)
+        {
+            return p.FacebookId == null ? null : new UserFacebookInfo { FacebookId = p.FacebookId, FullName = p.FacebookName };
         }
 
         internal static LinkCustomIDResult LinkCustomId(string customId)
@@ -111,8 +148,10 @@ namespace PlayFab
 
         internal static UnlinkFacebookAccountResult UnlinkFacebook()
         {
-            Me();
-            throw new Refusal(PlayFabErrorCode.AccountNotLinked, "No Facebook account is linked to this player.");
+            var me = Me();
+            if (me.FacebookId == null) throw new Refusal(PlayFabErrorCode.AccountNotLinked, "No Facebook account is linked to this player.");
+            me.FacebookId = me.FacebookName = null;
+            return new UnlinkFacebookAccountResult();
         }
 
         // Account
@@ -123,7 +162,7 @@ namespace PlayFab
             return new UserAccountInfo
             {
                 CustomIdInfo = me.CustomIds.Count > 0 ? new UserCustomIdInfo { CustomId = me.CustomIds[0] } : null,
-                FacebookInfo = null,
+                FacebookInfo = FacebookInfo(me),
                 TitleInfo = new UserTitleInfo { DisplayName = me.DisplayName, LastLogin = me.LastLogin }
             };
         }
@@ -263,7 +302,7 @@ namespace PlayFab
         {
             var me = Me();
             return me.Friends.Select(id => players.First(p => p.Id == id))
-                .Select(p => new FriendInfo { FriendPlayFabId = p.Id, Username = p.Username, TitleDisplayName = p.DisplayName })
+                .Select(p => new FriendInfo { FriendPlayFabId = p.Id, Username = p.Username, TitleDisplayName = p.DisplayName, FacebookInfo = FacebookInfo(p) })
                 .ToList();
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for Stan's Assets Android Native: permissions, local notifications (recorded, never shown) and Google Play (never signed in).
+// Stand-in for Stan's Assets Android Native: permissions, local notifications (recorded, never shown) and the Google Play token.
 using System.Collections.Generic;
 using SA.Android.Manifest;
 using SA.Common.Pattern;
@@ -46,8 +46,10 @@ public class AndroidNotificationManager : Singleton<AndroidNotificationManager>
     // Stand-in only: the notifications scheduled in this run, for tests to read. None is ever shown.
     public IList<AndroidNotificationBuilder> Scheduled { get { return scheduled.AsReadOnly(); } }
 
+    // A notification replaces the one scheduled with the same id, as on the device.
     public void ScheduleLocalNotification(AndroidNotificationBuilder builder)
     {
+        scheduled.RemoveAll(b => b.Id == builder.Id);
         scheduled.Add(builder);
         Debug.Log("Local notification scheduled, not shown: " + builder.Title + " (in " + builder.Time + " s)");
     }
@@ -55,9 +57,9 @@ public class AndroidNotificationManager : Singleton<AndroidNotificationManager>
 
 public class GooglePlayManager : Singleton<GooglePlayManager>
 {
-    // No player is ever signed in to Google Play, so there is no token to load.
+    // Only the player signed in through Social (Google Play on Android) has a token to load.
     public void LoadToken()
     {
-        Debug.Log("Google Play: not signed in, no token.");
+        Debug.Log(Social.localUser.authenticated ? "Google Play: token loaded for " + Social.localUser.id : "Google Play: not signed in, no token.");
     }
 }

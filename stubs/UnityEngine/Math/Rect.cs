@@ -8,6 +8,12 @@ namespace UnityEngine
         public float width { get; set; }
         public float height { get; set; }
 
+        public Rect(float x, float y, float width, float height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "(width:{0:F2}, height:{1:F2})", width, height);
