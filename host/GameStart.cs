@@ -41,8 +41,8 @@ namespace AEX.Host
             PlayerLoop.Reset();
             StandIns.Reset();
             if (dataFolder != null) Application.UseDataFolder(dataFolder);
-            SceneManager.sceneLoaded -= IntroSceneLoaded;
-            SceneManager.sceneLoaded += IntroSceneLoaded;
+            SceneManager.sceneLoaded -= SceneLoaded;
+            SceneManager.sceneLoaded += SceneLoaded;
 
             var kernel = PlaceKernel();
             for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
@@ -51,8 +51,9 @@ namespace AEX.Host
         }
 
         // IntroScene holds the kernel: loaded again (the game's full restart) with no kernel standing, it places it again.
-        static void IntroSceneLoaded(Scene scene, LoadSceneMode mode)
+        static void SceneLoaded(Scene scene, LoadSceneMode mode)
         {
+            Debug.Log("Scene loaded: " + scene.name);
             if (scene.name == "IntroScene" && uFrameKernel.Instance == null) PlaceKernel();
         }
 

@@ -63,6 +63,8 @@ namespace Facebook.Unity
         }
 
         internal static void Forget() { CurrentAccessToken = null; }
+
+        internal static void Reset() { CurrentAccessToken = null; issued.Clear(); }
     }
 
     public static class FB
@@ -71,6 +73,14 @@ namespace Facebook.Unity
         public static readonly List<Uri> SharedLinks = new List<Uri>(), Invites = new List<Uri>();
 
         public static bool IsInitialized { get; private set; }
+
+        internal static void Reset()
+        {
+            IsInitialized = false;
+            SharedLinks.Clear();
+            Invites.Clear();
+            AccessToken.Reset();
+        }
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
         // No dialog ever hides the game, so onHideUnity is not called.

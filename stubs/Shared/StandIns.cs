@@ -1,4 +1,4 @@
-// Not part of any library: starts the run's stand-in servers, the billing switch and the plug-ins' subscribers afresh for a new world.
+// Not part of any library: starts the run's stand-in servers, the sign-ins, the billing switch and the plug-ins' subscribers afresh for a new world.
 public static class StandIns
 {
     public static void Reset()
@@ -8,5 +8,7 @@ public static class StandIns
         Amazon.S3.AmazonS3Client.Reset();
         BillingTestSwitch.PaymentsSucceed = false;
         sylalia.KunpoPlugin.Reset();
+        Facebook.Unity.FB.Reset();
+        UnityEngine.Social.Reset();
     }
 }

@@ -29,6 +29,8 @@ namespace UnityEngine
             public string id { get; private set; }
             public bool authenticated { get { return id != null; } }
 
+            internal void SignOut() { id = null; }
+
             // The device's player, one id for the device.
             public void Authenticate(Action<bool> callback)
             {
@@ -53,6 +55,13 @@ namespace UnityEngine
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 
         public static ILocalUser localUser { get { return user; } }
+
+        internal static void Reset()
+        {
+            user.SignOut();
+            progress.Clear();
+            Scores.Clear();
+        }
 
         // Progress only rises, up to 100; nothing is kept for a player not signed in.
         public static void ReportProgress(string achievementID, double percent, Action<bool> callback)
