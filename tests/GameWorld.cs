@@ -1,9 +1,11 @@
 // Boots the game through the start (host/GameStart), each test in its own data folder, and steps the player loop.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using AEX.Host;
 using uFrame.Kernel;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,12 +14,35 @@ namespace AEX.Tests
 {
     public static class GameWorld
     {
-        public static string Boot()
+        // What the game logged as errors and exceptions, and the scenes it loaded, since the last boot.
+        public static readonly List<string> Errors = new List<string>();
+        public static readonly List<string> Scenes = new List<string>();
+
+        static GameWorld()
+        {
+            Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Error || type == LogType.Exception) Errors.Add(text); };
+            SceneManager.sceneLoaded += (scene, mode) => Scenes.Add(scene.name);
+        }
+
+        // prefs: PlayerPrefs the device holds before the game starts.
+        public static string Boot(Dictionary<string, int> prefs = null)
         {
             var folder = Path.Combine(Path.GetTempPath(), "aex-tests", Guid.NewGuid().ToString("N"));
+            Application.UseDataFolder(folder);
+            if (prefs != null) foreach (var pref in prefs) PlayerPrefs.SetInt(pref.Key, pref.Value);
+            PlayerPrefs.Save();
+            Errors.Clear();
+            Scenes.Clear();
             GameStart.Boot(folder);
             Assert.True(uFrameKernel.IsKernelLoaded, "the kernel did not load");
             return folder;
+        }
+
+        // Boots a player who has passed the tutorial and steps until the start has asked for the map and the menu.
+        public static void BootToMenu()
+        {
+            Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
+            StepUntil(() => Scenes.Contains("MenuScene"));
         }
 
         public static T Resolve<T>(string name = null) where T : class
@@ -33,6 +58,12 @@ namespace AEX.Tests
         public static void Step(int frames = 1)
         {
             for (int i = 0; i < frames; i++) PlayerLoop.Step();
+        }
+
+        public static void StepUntil(Func<bool> done, int maxFrames = 3000)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++) PlayerLoop.Step();
+            Assert.True(done(), "not reached in " + maxFrames + " frames; errors: " + string.Join("\n", Errors));
         }
     }
 }

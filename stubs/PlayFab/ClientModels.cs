@@ -5,6 +5,7 @@ using System.Collections.Generic;
 namespace PlayFab.ClientModels
 {
     // Sign-in
+    // CreateAccount: make an account for an unknown id; the server does not unless asked.
     public class LoginWithCustomIDRequest { public string TitleId; public string CustomId; public bool? CreateAccount; }
     public class LoginWithFacebookRequest { public string TitleId; public string AccessToken; public bool? CreateAccount; }
     public class LoginWithPlayFabRequest { public string TitleId; public string Username; public string Password; }

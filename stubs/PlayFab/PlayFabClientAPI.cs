@@ -9,7 +9,7 @@ namespace PlayFab
     {
         public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithCustomId(request.CustomId, request.CreateAccount != false));
+            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithCustomId(request.CustomId, request.CreateAccount == true));
         }
 
         public static void LoginWithPlayFab(LoginWithPlayFabRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
@@ -24,7 +24,7 @@ namespace PlayFab
 
         public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
-            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithFacebook(request.AccessToken, request.CreateAccount != false));
+            Answer(resultCallback, errorCallback, () => PlayFabServer.LoginWithFacebook(request.AccessToken, request.CreateAccount == true));
         }
 
         public static void LinkFacebookAccount(LinkFacebookAccountRequest request, Action<LinkFacebookAccountResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)

@@ -40,6 +40,13 @@ namespace UnityEngine
         // The game's phone platform: its platform checks pick the device-id login and the Android services.
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        // Raised for each message the game logs.
+        public static event LogCallback logMessageReceived;
+
+        internal static void Logged(string text, LogType type) { if (logMessageReceived != null) logMessageReceived(text, "", type); }
+
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 
         // Stand-in only: set by Quit; PlayerLoop.Run stops on it, PlayerLoop.Reset clears it.

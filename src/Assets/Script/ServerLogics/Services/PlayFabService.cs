@@ -370,6 +370,11 @@ namespace RenleDor.AEX
 			if(publicData.Count>0) {
 				count++;
 			}
+			if(count == 0) {
+				// nothing to change: done at once, as D_Save is
+				data.SuccessCallback("#update success");
+				return;
+			}
 
 			var changeGroup = new UserDataChangeGroup(this);
 			changeGroup.itemCount = count;
