@@ -60,6 +60,23 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_intro_asked_to_check_permissions_shows_the_tip_and_a_tap_asks_for_the_location()
+        {
+            IntroSceneFlow.need_check_permission = true;
+            GameWorld.Boot();
+            GameWorld.Step(2);
+            var tip = UnityEngine.Object.FindObjectOfType<AndroidPermissionTipScript>();
+            Assert.Equal("AEX asks for your location to show the players near you.", tip.text0.GetComponent<TextMesh>().text);
+            Assert.False(IntroSceneFlow.need_check_permission);
+
+            var asked = PermissionsManager.Instance.Requested.Count;
+            GameWorld.Step(61);
+            Input.PressMouseButton();
+            GameWorld.Step();
+            Assert.Equal(asked + 1, PermissionsManager.Instance.Requested.Count);
+        }
+
+        [Fact]
         public void Signing_in_loads_the_title_data_the_players_data_and_the_stage_infos()
         {
             GameWorld.BootToMenu();

@@ -6,13 +6,16 @@ using UnityEngine;
 
 namespace SA.Android.Manifest
 {
-    public enum AN_Permission { }
+    public enum AN_Permission { ACCESS_FINE_LOCATION }
 }
 
-// No device here: a request grants nothing and answers nothing.
+// No device here: a request is recorded, grants nothing and answers nothing.
 public class PermissionsManager : Singleton<PermissionsManager>
 {
-    public void RequestPermissions(params AN_Permission[] permissions) { }
+    // Stand-in only, for tests: the permissions asked for.
+    public readonly System.Collections.Generic.List<AN_Permission> Requested = new System.Collections.Generic.List<AN_Permission>();
+
+    public void RequestPermissions(params AN_Permission[] permissions) { Requested.AddRange(permissions); }
 }
 
 public class AndroidNotificationBuilder
