@@ -43,6 +43,8 @@ namespace AEX.Host
             if (dataFolder != null) Application.UseDataFolder(dataFolder);
             SceneManager.sceneLoaded -= SceneLoaded;
             SceneManager.sceneLoaded += SceneLoaded;
+            SceneManager.sceneUnloaded -= Scenes.Unloaded;
+            SceneManager.sceneUnloaded += Scenes.Unloaded;
 
             var kernel = PlaceKernel();
             for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
@@ -55,6 +57,7 @@ namespace AEX.Host
         {
             Debug.Log("Scene loaded: " + scene.name);
             if (scene.name == "IntroScene" && uFrameKernel.Instance == null) PlaceKernel();
+            Scenes.Loaded(scene.name);
         }
 
         static GameObject PlaceKernel()

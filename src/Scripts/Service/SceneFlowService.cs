@@ -114,6 +114,12 @@ namespace RenleDor.AEX
             }
             else
             {
+                // the story of the first menu start has no scene here: it counts as shown, and the menu starts (MenuRootView)
+                if (DSrv.story_showed_times == 0)
+                {
+                    DSrv.story_showed_times = 1;
+                    PlayerPrefs.SetInt("story_showed_times", 1);
+                }
                 Publish(new LoadSceneCommand { SceneName = "MapScene" });
                 Publish(new LoadSceneCommand { SceneName = "MenuScene" });
             }

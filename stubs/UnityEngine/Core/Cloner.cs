@@ -56,6 +56,7 @@ namespace UnityEngine
             var go = new GameObject(source.name, false) { layer = source.layer, tag = source.tag };
             go.inScene = inScene;
             go.activeFlag = source.activeFlag;
+            go.placeholder = source.placeholder;
             map[source] = go;
             foreach (var c in source.components)
             {

@@ -10,6 +10,9 @@ namespace UnityEngine
         internal Transform transformRef;
         internal bool activeFlag = true;
         internal bool inScene = true;
+        // a blank placeholder for the scene's art and UI (Placeholders): asked for a child or an engine component it
+        // lacks, it grows a blank one.
+        internal bool placeholder;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
@@ -63,7 +66,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
+            return placeholder && !destroyed && Placeholders.StandsIn(type) ? World.AddComponent(this, type) : null;
         }
         public T[] GetComponents<T>() { var list = new List<T>(); Collect(this, typeof(T), false, true, list); return list.ToArray(); }
         public Component[] GetComponents(Type type) { var list = new List<Component>(); Collect(this, type, false, true, list); return list.ToArray(); }
@@ -75,7 +78,7 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             CollectChildren(transformRef, type, includeInactive, list, true);
-            return list.Count > 0 ? list[0] : null;
+            return list.Count > 0 ? list[0] : GetComponent(type);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)

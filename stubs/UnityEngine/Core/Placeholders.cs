@@ -8,10 +8,14 @@ namespace UnityEngine
     public static class Placeholders
     {
         // AddComponent whose component is filled (Fill) before its Awake runs.
-        public static Component AddComponent(GameObject go, Type type, Func<Type, Object> placed = null)
+        // then: what more the scene holds, set before Awake too.
+        public static Component AddComponent(GameObject go, Type type, Func<Type, Object> placed = null, Action<Component> then = null)
         {
-            return World.AddComponent(go, type, c => Fill(c, placed));
+            return World.AddComponent(go, type, c => { Fill(c, placed); if (then != null) then(c); });
         }
+
+        // A component type by its full or short name, the game's included.
+        public static Type ComponentType(string name) { return Prefabs.FindType(name); }
 
         // Each null public or [SerializeField] field of the component (and of the [Serializable] values it holds) that
         // refers to an engine or plug-in object gets a blank one: a GameObject, or that component on one, made a child
@@ -33,9 +37,28 @@ namespace UnityEngine
                         for (int i = 0; i < list.Count; i++)
                             if (list[i] == null) list[i] = Blank(item, f.Name + "[" + i + "]", go, null);
                     if (value == null && typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(owner, Blank(f.FieldType, f.Name, go, placed));
-                    else if (value != null && !(value is Object) && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false)
-                        && !(f.FieldType.Namespace ?? "").StartsWith("System")) Fill(value, go, placed, depth + 1);
+                    else if (value != null && !(value is Object) && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !f.FieldType.IsEnum
+                        && f.FieldType.Assembly != typeof(Object).Assembly && !(f.FieldType.Namespace ?? "").StartsWith("System"))
+                    {
+                        Fill(value, go, placed, depth + 1);
+                        if (f.FieldType.IsValueType) f.SetValue(owner, value); // a struct is filled boxed, then set back
+                    }
                 }
+        }
+
+        // An engine or plug-in component a placeholder can grow.
+        public static bool StandsIn(Type type)
+        {
+            return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type.Assembly == typeof(Object).Assembly
+                && !(type.Namespace ?? "").StartsWith("uFrame") && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
+        }
+
+        // A blank placeholder GameObject, child of owner.
+        internal static GameObject Child(GameObject owner, string name)
+        {
+            var child = new GameObject(name, owner.inScene) { placeholder = true };
+            child.transformRef.SetParent(owner.transformRef, false);
+            return child;
         }
 
         static Object Blank(Type type, string name, GameObject owner, Func<Type, Object> placed)
@@ -45,9 +68,8 @@ namespace UnityEngine
             if (type.IsAbstract || type == typeof(Object) || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                var child = new GameObject(name, owner.inScene);
-                child.transformRef.SetParent(owner.transformRef, false);
-                return type == typeof(GameObject) ? child : (Object)World.AddComponent(child, type);
+                var child = Child(owner, name);
+                return type == typeof(GameObject) ? child : (Object)child.GetComponent(type);
             }
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             var asset = (Object)Activator.CreateInstance(type, true);

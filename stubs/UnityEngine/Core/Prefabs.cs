@@ -48,7 +48,7 @@ namespace UnityEngine
             return go;
         }
 
-        static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             if (types.TryGetValue(name, out var found)) return found;
             var all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })

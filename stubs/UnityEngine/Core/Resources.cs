@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -38,10 +39,10 @@ namespace UnityEngine
             if (type.IsAssignableFrom(typeof(GameObject)))
             {
                 string prefab = FindFile(path + ".prefab");
-                return prefab != null ? Prefabs.Build(File.ReadAllText(prefab), name) : new GameObject(name, false);
+                return prefab != null ? Prefabs.Build(File.ReadAllText(prefab), name) : new GameObject(name, false) { placeholder = true };
             }
-            if (typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            var blank = (Object)Activator.CreateInstance(type);
+            if (typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+            var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
             return blank;
         }

@@ -28,7 +28,12 @@ namespace UnityEngine
 
         public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        // A placeholder asked for a child past its last grows blank ones up to it.
+        public Transform GetChild(int index)
+        {
+            while (go.placeholder && index >= children.Count && index >= 0) Placeholders.Child(go, "Child" + children.Count);
+            return children[index];
+        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -112,6 +117,7 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 Transform next = null;
                 foreach (var c in t.children) if (c.name == part) { next = c; break; }
+                if (next == null && t.go.placeholder) next = Placeholders.Child(t.go, part).transformRef;
                 if (next == null) return null;
                 t = next;
             }

@@ -110,7 +110,7 @@ namespace UnityEngine
         }
 
         // As the serializer does for a component in a scene: a public (or [SerializeField]) field of a [Serializable]
-        // class, an array or a List<T> that is left null gets a new empty value.
+        // class, an array or a List<T> of items it keeps that is left null gets a new empty value.
         private static void FillSerializedFields(object owner, int depth)
         {
             if (depth > 6) return;
@@ -120,8 +120,10 @@ namespace UnityEngine
                 if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                 var ft = f.FieldType;
                 if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-                    f.SetValue(owner, Activator.CreateInstance(ft));
-                else if (ft.IsArray) f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0));
+                {
+                    if (Serialized(ft.GetGenericArguments()[0])) f.SetValue(owner, Activator.CreateInstance(ft));
+                }
+                else if (ft.IsArray) { if (Serialized(ft.GetElementType())) f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); }
                 else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft)
                     && !(ft.Namespace ?? "").StartsWith("System") && ft.GetConstructor(Type.EmptyTypes) != null)
                 {
@@ -130,6 +132,13 @@ namespace UnityEngine
                     FillSerializedFields(value, depth + 1);
                 }
             }
+        }
+
+        // An array's or list's items the serializer keeps: simple values, engine objects, [Serializable] types.
+        static bool Serialized(Type item)
+        {
+            return item.IsPrimitive || item.IsEnum || item == typeof(string) || typeof(Object).IsAssignableFrom(item) || item.IsSerializable && !item.IsGenericType
+                || item.IsValueType && item.Assembly == typeof(Object).Assembly;
         }
 
         internal static void Attach(GameObject go, Component c)

@@ -18,12 +18,12 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
         public SpriteState spriteState { get; set; }
 
-        // The graphic the states show on: an Image on the same GameObject unless set.
+        // The graphic the states show on: an Image on the same GameObject unless set (a placeholder's blank one).
         public Graphic targetGraphic
         {
             get
             {
-                if (!targetLooked && target == null && gameObject != null) { target = GetComponent<Graphic>(); targetLooked = true; }
+                if (!targetLooked && target == null && gameObject != null) { target = GetComponent<Graphic>() ?? (go.placeholder ? GetComponent<Image>() : null); targetLooked = true; }
                 return target;
             }
             set { target = value; targetLooked = true; }

@@ -14,6 +14,7 @@ namespace RenleDor.AEX {
         public ReachCommand LoginOutGooglePlayCommand;
 
         public SettingScreenViewModel(IEventAggregator aggregator) : base(aggregator) {
+            IsWaitingFaceBook = new ReactiveProperty<bool>();
         }
 
         public bool SoundIsOn {

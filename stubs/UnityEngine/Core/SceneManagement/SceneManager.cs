@@ -1,5 +1,6 @@
 // Stands in for UnityEngine.SceneManagement: scenes are names only; loading records them, they hold no objects.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -20,11 +21,12 @@ namespace UnityEngine.SceneManagement
 
         // Raised after each load, as Unity raises it once a scene has loaded.
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityEngine.Events.UnityAction<Scene> sceneUnloaded;
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            if (mode == LoadSceneMode.Single) loaded.Clear();
+            if (mode == LoadSceneMode.Single) foreach (var scene in loaded.ToArray()) UnloadScene(scene);
             if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
             if (mode == LoadSceneMode.Single || active == null) active = sceneName;
             if (sceneLoaded != null) sceneLoaded(new Scene(sceneName), mode);
@@ -34,6 +36,7 @@ namespace UnityEngine.SceneManagement
         {
             if (!loaded.Remove(sceneName)) return false;
             if (active == sceneName) active = loaded.Count > 0 ? loaded[0] : null;
+            if (sceneUnloaded != null) sceneUnloaded(new Scene(sceneName));
             return true;
         }
 

@@ -40,6 +40,7 @@ namespace RenleDor.AEX
             this.MapRoot.CurrentScreenType = data.ScreenType;
         }
 
+        // the map is bound (MapRootView): its side of the menu start's two
         public virtual void RequestMapScreenIsActivedHandler(RequestMapScreenIsActived data)
         {
             MapCommonScreenViewModel screen = this.GetMapScreenViewModel(data.ScreenType);
@@ -47,6 +48,7 @@ namespace RenleDor.AEX
             {
                 screen.IsActive = data.IsActive;
             }
+            MenuService.Instance.TryStartMenuScene();
         }
 
         // the player's data loaded again: the level-select map is built again from it
