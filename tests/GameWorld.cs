@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using AEX.Host;
+using PlayFab;
+using PlayFab.ClientModels;
 using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,9 +41,15 @@ namespace AEX.Tests
         }
 
         // Boots a player who has passed the tutorial and steps until the start has asked for the map and the menu.
-        public static void BootToMenu()
+        // userData: what the server holds for this device's player before the game signs in (a returning player).
+        public static void BootToMenu(Dictionary<string, string> userData = null)
         {
             Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
+            if (userData != null)
+            {
+                PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true }, r => { }, e => { });
+                PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = userData }, r => { }, e => { });
+            }
             StepUntil(() => Scenes.Contains("MenuScene"));
         }
 
