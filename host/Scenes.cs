@@ -24,7 +24,7 @@ namespace AEX.Host
             { typeof(MainScreenView), new string[0] },
             { typeof(CenterScreenView), new string[0] },
             { typeof(SettingScreenView), new string[0] },
-            { typeof(LeaderboardScreenView), new[] { "LeaderBoardButtons#2", "LeaderBoards#2", ":ScrollRect" } },
+            { typeof(LeaderboardScreenView), new[] { "LeaderBoardButtons#2", "LeaderBoards#2", ":ScrollRect", "LeaderBoardServiceItem:LeaderboardItem" } },
             { typeof(StartScreenView), new string[0] },
             { typeof(GameHudScreenView), new[] { "GameHudLine/Box" } },
             { typeof(PauseScreenView), new string[0] },
@@ -108,6 +108,11 @@ namespace AEX.Host
                 if (screen.Key == typeof(CenterScreenView))
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
             }
+            // the leaderboard's panels, as the scene sets them
+            var board = UnityEngine.Object.FindObjectOfType<LeaderboardScreenView>();
+            board._StartScreen = UnityEngine.Object.FindObjectOfType<StartScreenView>();
+            board._WinScreen = UnityEngine.Object.FindObjectOfType<WinScreenView>();
+            board._LoseScreen = UnityEngine.Object.FindObjectOfType<LoseScreenView>();
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

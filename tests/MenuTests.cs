@@ -84,5 +84,123 @@ namespace AEX.Tests
             View<EnsureScreenView>().enSureButton.onClick.Invoke();
             Assert.True(Application.isQuitting);
         }
+    
+        static LevelSelectScreenViewModel LevelSelect { get { return (LevelSelectScreenViewModel)MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel)); } }
+
+        [Fact]
+        public void The_map_shows_the_current_pages_levels_with_their_statuses_and_stars_and_follows_the_scroll()
+        {
+            BootMenu(returning: true);
+            var data = DataService.instance;
+            data.StageInfoList[0].StageStatus = 2;
+            data.StageInfoList[0].MaxStar = 3;
+            data.StageInfoList[1].StageStatus = 2;
+            data.StageInfoList[1].MaxStar = 1;
+            data.StageInfoList[2].StageStatus = 1;
+
+            LevelSelect.ExecuteUpdateAllStage();
+            GameWorld.Step();
+            var entries = LevelSelect.CurrentUseLevelEntryArray.OrderBy(e => e.LevelID).ToList();
+            Assert.Equal(Enumerable.Range(0, 30), entries.Select(e => e.LevelID));
+            Assert.Equal(new[] { 2, 2, 1, 0 }, entries.Take(4).Select(e => e.LevelStatus));
+            Assert.Equal(new[] { 3, 1, 0 }, entries.Take(3).Select(e => e.StarCount));
+
+            var view = View<LevelSelectScreenView>();
+            view.MapContainer.anchoredPosition = new Vector2(-LevelSelectScreenView.ImagePosition * 2, 0);
+            GameWorld.Step(2);
+            Assert.Equal(53, LevelSelect.CurrentMapIndex);
+            Assert.Equal(Enumerable.Range(53, 30), LevelSelect.CurrentUseLevelEntryArray.Select(e => e.LevelID).OrderBy(i => i));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Picking_a_level_on_the_map_opens_the_start_panel_with_its_leaderboard()
+        {
+            BootMenu(returning: true);
+            GameWorld.Step(60);
+            var entry = Object.FindObjectsOfType<LevelEntryView>().First(v => v.LevelEntry.LevelID == 0);
+
+            entry.levelEntryButton.onClick.Invoke();
+            GameWorld.Step(10);
+
+            var leaderboard = Screen<LeaderboardScreenViewModel>();
+            Assert.True(leaderboard.IsActive);
+            Assert.Equal(typeof(StartScreenViewModel), leaderboard.CurrentScreenType);
+            Assert.Equal(0, GameWorld.Resolve<LevelLoaderService>().SelectedLevelID);
+            Assert.Empty(GameWorld.Errors);
+        }
+    
+        // Other players with a score on the stage, on the server before the game signs in; each a friend of the device's player if asked.
+        static void SeedScores(string stageId, int count, int friends = 0)
+        {
+            var ids = new List<string>();
+            for (int i = 0; i < count; i++)
+            {
+                PlayFab.PlayFabClientAPI.LoginWithCustomID(new PlayFab.ClientModels.LoginWithCustomIDRequest { CustomId = "other-" + i, CreateAccount = true }, r => { }, e => { });
+                PlayFab.PlayFabClientAPI.UpdateUserTitleDisplayName(new PlayFab.ClientModels.UpdateUserTitleDisplayNameRequest { DisplayName = "Player " + i }, r => { }, e => { });
+                PlayFab.PlayFabClientAPI.UpdatePlayerStatistics(new PlayFab.ClientModels.UpdatePlayerStatisticsRequest
+                {
+                    Statistics = new List<PlayFab.ClientModels.StatisticUpdate> { new PlayFab.ClientModels.StatisticUpdate { StatisticName = string.Format(PlayFabItemId.XXX_USER_STAT_SCORE, stageId), Value = 1000 - i * 10 } }
+                }, r => { }, e => { });
+                PlayFab.PlayFabClientAPI.GetAccountInfo(new PlayFab.ClientModels.GetAccountInfoRequest(), r => { }, e => { });
+            }
+        }
+
+        // A player who has had the tutorial chest, 45 others with a score on level 1, the start panel of level 1 open.
+        static LeaderboardScreenViewModel OpenLevelOnesPanel()
+        {
+            GameWorld.Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
+            SeedScores("level_001", 45);
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
+            GameWorld.Step(60);
+            Object.FindObjectsOfType<LevelEntryView>().First(v => v.LevelEntry.LevelID == 0).levelEntryButton.onClick.Invoke();
+            GameWorld.Step(120);
+            return Screen<LeaderboardScreenViewModel>();
+        }
+
+        static int[] Positions(LeaderboardScreenViewModel board) { return board.LeaderboardServiceAroundData.Select(e => e.Position).ToArray(); }
+
+        [Fact]
+        public void The_start_panels_leaderboard_loads_around_me_and_pages_up_to_the_top()
+        {
+            var board = OpenLevelOnesPanel();
+
+            Assert.Equal(Enumerable.Range(26, 20), Positions(board));
+            Assert.True(board.LeaderboardServiceAroundData.Last().IsMe);
+            Assert.Equal(0, board.LeaderboardServiceAroundData.Last().Score);
+            Assert.True(board.CanLoadingUp);
+            Assert.False(board.CanLoadingDown);
+
+            board.ExecuteUpdateLeaderBoardUpData();
+            GameWorld.Step(5);
+            Assert.Equal(Enumerable.Range(6, 40), Positions(board));
+            Assert.True(board.CanLoadingUp);
+
+            board.ExecuteUpdateLeaderBoardUpData();
+            GameWorld.Step(5);
+            Assert.Equal(Enumerable.Range(0, 46), Positions(board));
+            Assert.False(board.CanLoadingUp);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_leaderboards_top_shows_the_best_and_pages_down_to_the_end()
+        {
+            var board = OpenLevelOnesPanel();
+            board.IsServiceTopModel.Value = true;
+
+            board.ExecuteUpdateLeaderboardTopCmd();
+            GameWorld.Step(5);
+            Assert.Equal(Enumerable.Range(0, 20), Positions(board));
+            Assert.Equal(1000, board.LeaderboardServiceAroundData[0].Score);
+
+            board.ExecuteUpdateLeaderboardTopDownCmd();
+            GameWorld.Step(5);
+            board.ExecuteUpdateLeaderboardTopDownCmd();
+            GameWorld.Step(5);
+            Assert.Equal(Enumerable.Range(0, 45), Positions(board));
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

@@ -149,6 +149,27 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void Reloading_resets_the_map_and_closing_the_scenes_for_another_user_unloads_them()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
+            var levelSelect = (LevelSelectScreenViewModel)MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel));
+            var resets = 0;
+            levelSelect.ResetLevelSelectScreenCmd.Subscribe(_ => resets++);
+
+            Data.Reload();
+            GameWorld.Step(2);
+            Assert.Equal(1, resets);
+
+            Data.CloseSceneForReplaceUser();
+            GameWorld.Step(2);
+            Assert.Null(GameObject.Find("_MenuSceneRoot"));
+            Assert.Null(GameObject.Find("_MapSceneRoot"));
+            Assert.Empty(GameWorld.Resolve<MenuRootViewModel>("MenuRoot").Screens);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void Switching_account_loads_the_other_players_data_and_an_unknown_account_is_refused()
         {
             GameWorld.BootToMenu();
