@@ -202,5 +202,90 @@ namespace AEX.Tests
             Assert.Equal(Enumerable.Range(0, 45), Positions(board));
             Assert.Empty(GameWorld.Errors);
         }
+    
+        [Fact]
+        public void Linking_facebook_from_the_leaderboard_shows_the_friends_board_with_the_player_among_friends()
+        {
+            var board = OpenLevelOnesPanel();
+            Assert.False(board.SuccessLinkFacebook);
+            string third = null, tenth = null;
+            PlayFab.PlayFabClientAPI.GetLeaderboard(new PlayFab.ClientModels.GetLeaderboardRequest { StatisticName = "level_001_user_stat_score", StartPosition = 0, MaxResultsCount = 20 },
+                r => { third = r.Leaderboard[3].PlayFabId; tenth = r.Leaderboard[10].PlayFabId; }, e => { });
+            GameWorld.Step();
+            GameWorld.Publish(new D_AddFriend { PlayFabId = third, SuccessCallback = s2 => { }, FailureCallback = f => { } });
+            GameWorld.Publish(new D_AddFriend { PlayFabId = tenth, SuccessCallback = s2 => { }, FailureCallback = f => { } });
+
+            board.ExecuteLinkFacebookCmd();
+            GameWorld.StepUntil(() => board.SuccessLinkFacebook);
+            board.ExecuteUpdateLeaderboardData();   // as the panel's next opening does
+            GameWorld.Step(120);
+
+            Assert.NotNull(DataService.instance.UserCommonInfo.FacebookId);
+            Assert.Equal(new[] { 970, 900, 0 }, board.LeaderboardFriendsData.Select(e => e.Score));
+            Assert.True(board.LeaderboardFriendsData.Last().IsMe);
+            Assert.Empty(GameWorld.Errors);
+        }
+    
+        [Fact]
+        public void The_main_screen_shows_lives_diamonds_and_level_and_a_refresh_shows_a_change()
+        {
+            BootMenu();
+            var main = View<MainScreenView>();
+            Assert.Equal("15", main.txt_HeartCount.text);
+            Assert.Equal("20", main.txt_DiamondCount.text);
+            Assert.Equal("1", main.PlayerLevel.text);
+
+            string saved = null;
+            MenuService.Instance.ChangeDiamond(-5, null, () => saved = "ok", () => saved = "failed");
+            GameWorld.Publish(new RefreshScreenCommand());
+            GameWorld.Step();
+            Assert.Equal("15", main.txt_DiamondCount.text);
+            GameWorld.StepUntil(() => saved != null);
+            Assert.Equal("ok", saved);
+            Assert.Empty(GameWorld.Errors);
+        }
+    
+        [Fact]
+        public void Naming_the_player_asks_to_confirm_then_sets_the_name_and_a_short_or_taken_name_tips()
+        {
+            BootMenu();
+            var main = View<MainScreenView>();
+            var tip = Screen<TipScreenViewModel>();
+
+            main.NamePlayerInputFild.onEndEdit.Invoke("ab");
+            Assert.True(tip.IsActive);
+            Assert.Equal("LOC_At Least 3 Character", tip.Discribe);
+            tip.IsActive = false;
+
+            main.NamePlayerInputFild.onEndEdit.Invoke(" Snail Fan ");
+            Assert.True(Screen<EnsureScreenViewModel>().IsActive);
+            View<EnsureScreenView>().enSureButton.onClick.Invoke();
+            GameWorld.StepUntil(() => !Screen<MainScreenViewModel>().IsNaming);
+            Assert.Equal("Snail Fan", DataService.instance.UserCommonInfo.DisplayName);
+            Assert.False(DataService.instance.UserCommonInfo.CanModifyUserName);
+
+            main.NamePlayerInputFild.onEndEdit.Invoke("x".PadRight(30, 'x'));
+            View<EnsureScreenView>().enSureButton.onClick.Invoke();
+            GameWorld.StepUntil(() => tip.IsActive);
+            Assert.Equal("LOC_NameLimit", tip.Discribe);
+            Assert.Equal("Snail Fan", DataService.instance.UserCommonInfo.DisplayName);
+        }
+
+        [Fact]
+        public void Linking_and_unlinking_facebook_from_the_main_screen_shows_the_link()
+        {
+            BootMenu();
+            var main = Screen<MainScreenViewModel>();
+
+            main.ExecuteLinkFacebook();
+            GameWorld.StepUntil(() => DataService.instance.UserCommonInfo.FacebookId != null);
+            GameWorld.Publish(new RefreshScreenCommand());
+            Assert.True(main.IsLinkedFacebook);
+
+            main.ExecuteUnLinkFacebook();
+            GameWorld.StepUntil(() => !main.IsLinkedFacebook);
+            Assert.Null(DataService.instance.UserCommonInfo.FacebookId);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
