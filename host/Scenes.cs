@@ -113,6 +113,8 @@ namespace AEX.Host
             board._StartScreen = UnityEngine.Object.FindObjectOfType<StartScreenView>();
             board._WinScreen = UnityEngine.Object.FindObjectOfType<WinScreenView>();
             board._LoseScreen = UnityEngine.Object.FindObjectOfType<LoseScreenView>();
+            SceneObjects.Place<BubbleUISceneView>(canvas, "BubbleUIScene");
+            SceneObjects.Place<BlackBGController>(canvas);
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

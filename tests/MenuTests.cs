@@ -287,5 +287,43 @@ namespace AEX.Tests
             Assert.Null(DataService.instance.UserCommonInfo.FacebookId);
             Assert.Empty(GameWorld.Errors);
         }
+    
+        [Fact]
+        public void A_snail_bubble_opens_for_a_player_past_its_stage_and_its_confirm_closes_it_and_starts_its_task()
+        {
+            BootMenu(returning: true);
+            var bubble = GameWorld.Resolve<BubbleUISceneViewModel>("BubbleUIScene");
+            DataService.instance.UserCommonInfo.currentStageId = "level_001";
+            Assert.False(SnailBubbleManager.Instance.TryOpenAllBubble());   // no bubble before its stage
+
+            DataService.instance.UserCommonInfo.currentStageId = "level_005";
+            Assert.True(SnailBubbleManager.Instance.TryOpenAllBubble());
+            Assert.True(bubble.IsActive);
+            Assert.Equal("LOC_Bubble_1", bubble.Describe);
+
+            View<BubbleUISceneView>().ConfirmButton.onClick.Invoke();
+            Assert.False(bubble.IsActive);
+            Assert.Equal("task_001", TaskManager.Instance.CurrentAnchorTask.TaskId);
+            Assert.Empty(GameWorld.Errors);
+        }
+    
+        [Fact]
+        public void A_popup_screen_dims_the_menu_behind_it_until_it_closes()
+        {
+            BootMenu();
+            var dim = BlackBGController.Instance;
+            Assert.False(dim.PanelButton.activeSelf && dim.Active);
+
+            View<MainScreenView>().AchievementButton.onClick.Invoke();
+            GameWorld.Step(20);
+            Assert.True(dim.Active);
+            Assert.True(dim.PanelButton.activeSelf);
+            Assert.True(BlackBGService.Instance.HaveBlackBgRegistScreen());
+
+            Screen<AchievementScreenViewModel>().ExecuteClose();
+            GameWorld.Step(20);
+            Assert.False(dim.Active);
+            Assert.False(dim.PanelButton.activeSelf);
+        }
     }
 }
