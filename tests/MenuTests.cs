@@ -325,5 +325,23 @@ namespace AEX.Tests
             Assert.False(dim.Active);
             Assert.False(dim.PanelButton.activeSelf);
         }
+    
+        [Fact]
+        public void Switching_to_another_account_resets_the_menu_to_the_other_players_main_screen()
+        {
+            BootMenu();
+            string saved = null;
+            MenuService.Instance.ChangeDiamond(-13, null, () => saved = "ok", () => saved = "failed");
+            GameWorld.StepUntil(() => saved != null);
+            GameWorld.Publish(new RefreshScreenCommand());
+            Assert.Equal("7", View<MainScreenView>().txt_DiamondCount.text);
+            PlayFab.PlayFabClientAPI.LoginWithCustomID(new PlayFab.ClientModels.LoginWithCustomIDRequest { CustomId = "another-device", CreateAccount = true }, r => { }, e => { });
+            GameWorld.Step();
+
+            DataService.instance.LoginWithUser("another-device");
+            GameWorld.StepUntil(() => View<MainScreenView>().txt_DiamondCount.text == "20");
+            Assert.True(Screen<MainScreenViewModel>().IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

@@ -181,13 +181,17 @@ namespace AEX.Tests
             PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "another-device", CreateAccount = true }, r => second = r.PlayFabId, e => { });
             GameWorld.Step();
 
-            string failure = null;
-            Data.LoginWithUser("another-device", s => { }, f => failure = f);
-            GameWorld.StepUntil(() => Data.UserCommonInfo.PlayFabId == second);
+            string failure = null, loaded = null;
+            Data.LoginWithUser("another-device", s => loaded = s, f => failure = f);
+            GameWorld.StepUntil(() => loaded != null);
+            Assert.Equal(second, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(20, Data.UserCommonInfo.Diamond);
+            GameWorld.Step(120);   // what the load saves (bubbles, tasks) is saved for this player before the next switch
 
-            Data.LoginWithUser(first, s => { }, f => failure = f);
-            GameWorld.StepUntil(() => Data.UserCommonInfo.PlayFabId == first);
+            loaded = null;
+            Data.LoginWithUser(first, s => loaded = s, f => failure = f);
+            GameWorld.StepUntil(() => loaded != null);
+            Assert.Equal(first, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(7, Data.UserCommonInfo.Diamond);
             Assert.Null(failure);
 

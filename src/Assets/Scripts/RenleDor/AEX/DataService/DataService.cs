@@ -2449,6 +2449,7 @@ namespace RenleDor.AEX
                 Debug.Log("LoginWithUser failed: " + f);
             };
             Publish(_data);
+            LoadToGeneralInfoFromLocal();
         }
 
         public void LoginWithUser(string custom_id, Action<string> SuccessCallback, Action<string> FailureCallback)
@@ -2459,6 +2460,7 @@ namespace RenleDor.AEX
             _data.SuccessCallback = SuccessCallback;
             _data.FailureCallback = FailureCallback;
             Publish(_data);
+            LoadToGeneralInfoFromLocal();
         }
 
         public void CloseSceneForReplaceUser()
