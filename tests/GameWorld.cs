@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using AEX.Host;
 using PlayFab;
 using PlayFab.ClientModels;
@@ -35,6 +36,10 @@ namespace AEX.Tests
             PlayerPrefs.Save();
             Errors.Clear();
             Scenes.Clear();
+            // a fresh launch: the game's own singletons start anew, as in a new process
+            foreach (var type in GameStart.Game.GetTypes())
+                if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(PogoTools.Singleton<>))
+                    type.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameStart.Boot(folder);
             Assert.True(uFrameKernel.IsKernelLoaded, "the kernel did not load");
             return folder;

@@ -10,8 +10,9 @@ using static I2.Loc.ScriptLocalization;
 
 public class MiscUserDataManager : Singleton<MiscUserDataManager>
 {
-    public DataService ds;
-    public PlayFabService pfs;
+    // the services of the kernel that stands now (a full restart places new ones)
+    public DataService ds { get { return DataService.instance; } }
+    public PlayFabService pfs { get { return PlayFabService.Instance; } }
 
     public Container data;
 
@@ -26,8 +27,6 @@ public class MiscUserDataManager : Singleton<MiscUserDataManager>
     {
         base.InitializeSingleton();
 
-        ds = DataService.instance;
-        pfs = PlayFabService.Instance;
 
         data = new Container();
         isReady = false;
