@@ -1,6 +1,7 @@
 // The menu and the level-select map from the start: MenuScene's and MapScene's views placed, the menu started, navigation.
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using RenleDor.AEX;
 using UnityEngine;
 using Xunit;
@@ -342,6 +343,65 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => View<MainScreenView>().txt_DiamondCount.text == "20");
             Assert.True(Screen<MainScreenViewModel>().IsActive);
             Assert.Empty(GameWorld.Errors);
+        }
+    
+        [Fact]
+        public void The_centre_opens_on_the_role_tab_switches_to_the_video_tab_and_closes_to_the_main_screen()
+        {
+            BootMenu();
+            var center = Screen<CenterScreenViewModel>();
+            var role = center.CenterScreens.OfType<RoleScreenViewModel>().Single();
+            var video = center.CenterScreens.OfType<VideoScreenViewModel>().Single();
+
+            Screen<MainScreenViewModel>().ExecuteOpenCenterScreenCmd();
+            Assert.True(center.IsActive);
+            Assert.True(role.IsActive);
+            Assert.False(video.IsActive);
+
+            var view = View<CenterScreenView>();
+            view.VideoToggle.isOn = false;   // as the scene holds it: the video tab off
+            view.VideoToggle.isOn = true;
+            Assert.True(video.IsActive);
+            Assert.False(role.IsActive);
+
+            view.CloseButton.onClick.Invoke();
+            GameWorld.Step(2);
+            Assert.False(center.IsActive);
+            Assert.Equal(typeof(MainScreenViewModel), GameWorld.Resolve<MenuRootViewModel>("MenuRoot").CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+    
+        [Fact]
+        public void The_map_shows_the_world_skins_owned_or_not_and_the_explorer_prop_opens_locked_levels()
+        {
+            BootMenu(returning: true);
+            var skins = LevelSelect.StageSkinItemCollection;
+            var worldSkins = DataService.instance.GeneralInfo.SkinDic.Properties().Where(p => p.Value["world"].Value<int>() > 0 && p.Value["world"].Value<int>() < 4).Select(p => p.Name);
+            Assert.Equal(worldSkins, skins.Select(k => k.SkinID));
+            Assert.All(skins, k => Assert.False(k.IsOwn));
+            DataService.instance.UserCommonInfo.OwnSnailSkinIdArray.Add(skins[0].SkinIdNum);
+            LevelSelect.ExecuteUpdateAllStageSkinItem();
+            Assert.True(skins[0].IsOwn);
+
+            DataService.instance.UserCommonInfo.GCStartUseTime = TimeService.Instance.GetCurrentTime().ToFileTime().ToString();
+            DataService.instance.UserCommonInfo.GCLevelIdArray.Add(5);
+            LevelSelect.ExecuteUpdateAllStage();
+            var entries = LevelSelect.CurrentUseLevelEntryArray.OrderBy(e => e.LevelID).ToList();
+            Assert.Equal(4, entries[5].LevelStatus);   // opened with the explorer
+            Assert.Equal(3, entries[6].LevelStatus);   // may be opened with it
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_maps_story_button_asks_for_the_story_scene_and_holds_the_menu_meanwhile()
+        {
+            BootMenu(returning: true);
+
+            LevelSelect.ExecuteEnterStoryCmd();
+
+            Assert.Contains("StoryScene", GameWorld.Scenes);
+            Assert.True(Screen<MainScreenViewModel>().ReceiveEventLock);
+            Assert.False(Screen<MainScreenViewModel>().CanReceiveEvent);
         }
     }
 }
