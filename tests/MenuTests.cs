@@ -403,5 +403,21 @@ namespace AEX.Tests
             Assert.True(Screen<MainScreenViewModel>().ReceiveEventLock);
             Assert.False(Screen<MainScreenViewModel>().CanReceiveEvent);
         }
+    
+        [Fact]
+        public void The_start_panels_leaderboard_unfolds_and_folds()
+        {
+            var board = OpenLevelOnesPanel();
+            Assert.Equal(board.PlayerSelectUnfold, LeaderboardScreenView.UnFold);   // opened as the player left it
+
+            board.ExecuteUnfoldLeaderboardWithAnimCmd(true);
+            GameWorld.Step(10);
+            Assert.True(LeaderboardScreenView.UnFold);
+
+            board.ExecuteQuickFoldLeaderboardCmd();
+            GameWorld.Step(10);
+            Assert.False(LeaderboardScreenView.UnFold);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
