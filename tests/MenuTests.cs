@@ -419,5 +419,23 @@ namespace AEX.Tests
             Assert.False(LeaderboardScreenView.UnFold);
             Assert.Empty(GameWorld.Errors);
         }
+    
+        [Fact]
+        public void A_popup_opens_over_the_screen_below_and_a_close_shuts_the_popup_first_then_returns_to_the_main_screen()
+        {
+            BootMenu();
+            GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(SettingScreenViewModel) });
+            GameWorld.Publish(new RequestPopupScreenCommand { ScreenType = typeof(RateScreenViewModel) });
+            Assert.True(Screen<RateScreenViewModel>().IsActive);
+            Assert.True(Screen<SettingScreenViewModel>().IsActive);
+
+            GameWorld.Publish(new RequestCloseCommand());
+            Assert.False(Screen<RateScreenViewModel>().IsActive);
+            Assert.True(Screen<SettingScreenViewModel>().IsActive);
+
+            GameWorld.Publish(new RequestCloseCommand());
+            Assert.False(Screen<SettingScreenViewModel>().IsActive);
+            Assert.Equal(typeof(MainScreenViewModel), MenuRoot.CurrentScreenType);
+        }
     }
 }
