@@ -15,6 +15,7 @@ namespace AEX.Host
         {
             { "MapScene", Map },
             { "MenuScene", Menu },
+            { "TutorialScene", Tutorial },
         };
 
         // The menu's screens, children of the menu root, and the centre's screens, children of the centre screen, each with
@@ -114,6 +115,13 @@ namespace AEX.Host
             SceneObjects.Place<FlyCEffectManager>(root);
             SceneObjects.Place<RecordUIManager>(root);
             SceneObjects.Place<TaskUIManager>(root);
+        }
+
+        static void Tutorial(Transform root)
+        {
+            SceneObjects.Place<UnityEngine.EventSystems.EventSystem>(root);
+            SceneObjects.Place<Camera>(root, "Main Camera");
+            SceneObjects.Place<TutorialRootView>(root, "TutorialRoot");
         }
     }
 }

@@ -69,7 +69,8 @@ namespace RenleDor.AEX
         }
 
         /// <summary>
-        /// A copy of the prefab with its view of type T; given a view model, the view is bound to it at once.
+        /// A copy of the prefab with its view of type T and the view's model (its own, if none is given); given one, the
+        /// view is bound to it at once, else at its Start.
         /// </summary>
         public static T GetAssetsWithView<T>(string assetBundleName, string assetName, ViewModel viewModel, bool isUI = false, string urlId = "default") where T : ViewBase
         {
@@ -94,6 +95,10 @@ namespace RenleDor.AEX
                 {
                     view.SetupBindings();
                 }
+            }
+            else
+            {
+                view.FetchViewModel();
             }
             return view;
         }

@@ -27,5 +27,15 @@ namespace RenleDor.AEX
             viewModel.CircleCentre = arg.Centre;
             viewModel.CircleRadius = arg.Radius;
         }
+
+        public override void Delete(PathObjectViewModel viewModel)
+        {
+            base.Delete(viewModel);
+            // in the tutorial, a path the player deletes (not the one a cut breaks) moves it on
+            if (TutorialService.StandaloneMode && !viewModel.isBreakDelete && TutorialSrv.TutorialRoot != null)
+            {
+                TutorialSrv.TutorialRoot.FlowStatusProperty.TFST_DelSth.OnNext(true);
+            }
+        }
     }
 }

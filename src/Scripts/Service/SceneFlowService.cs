@@ -1,6 +1,7 @@
 using System.Linq;
 using UniRx;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using uFrame.IOC;
 using uFrame.Kernel;
 
@@ -45,6 +46,7 @@ namespace RenleDor.AEX
                 LoadingOperationsDone += data.OperationsCount;
                 Publish(new LoadingProgressEvent());
             });
+            this.OnEvent<TS_FinishTutorial>().Subscribe(data => FinishTutorial());
         }
 
         public virtual void KernelLoadedEventHandler(KernelLoadedEvent data)
@@ -114,15 +116,29 @@ namespace RenleDor.AEX
             }
             else
             {
-                // the story of the first menu start has no scene here: it counts as shown, and the menu starts (MenuRootView)
-                if (DSrv.story_showed_times == 0)
-                {
-                    DSrv.story_showed_times = 1;
-                    PlayerPrefs.SetInt("story_showed_times", 1);
-                }
-                Publish(new LoadSceneCommand { SceneName = "MapScene" });
-                Publish(new LoadSceneCommand { SceneName = "MenuScene" });
+                OpenMapAndMenu();
             }
+        }
+
+        // The tutorial's end: its scene goes, the map and the menu follow.
+        private void FinishTutorial()
+        {
+            TutorialService.StandaloneMode = false;
+            SceneManager.UnloadScene("TutorialScene");
+            SceneManager.UnloadScene("LoadingScene");
+            OpenMapAndMenu();
+        }
+
+        private void OpenMapAndMenu()
+        {
+            // the story of the first menu start has no scene here: it counts as shown, and the menu starts (MenuRootView)
+            if (DSrv.story_showed_times == 0)
+            {
+                DSrv.story_showed_times = 1;
+                PlayerPrefs.SetInt("story_showed_times", 1);
+            }
+            Publish(new LoadSceneCommand { SceneName = "MapScene" });
+            Publish(new LoadSceneCommand { SceneName = "MenuScene" });
         }
 
         public void ResetSceneFlowService()

@@ -37,7 +37,14 @@ namespace UnityEngine
         int stateHash;
 
         public bool isInitialized { get { return true; } }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        RuntimeAnimatorController controller;
+
+        // A placeholder's (missing art's) animator has a blank controller.
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return controller ?? (gameObject.placeholder ? controller = new RuntimeAnimatorController() : null); }
+            set { controller = value; }
+        }
         public AnimatorUpdateMode updateMode { get; set; }
 
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }

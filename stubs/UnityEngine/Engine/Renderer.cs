@@ -17,11 +17,13 @@ namespace UnityEngine
             set { shared = value; ownsMaterial = false; }
         }
 
-        // This renderer's own material: a copy of the shared one made the first time it is asked for.
+        // This renderer's own material: a copy of the shared one made the first time it is asked for (a placeholder's, of
+        // missing art, a blank one).
         public Material material
         {
             get
             {
+                if (shared == null && gameObject.placeholder) shared = new Material();
                 if (!ownsMaterial && shared != null)
                 {
                     shared = shared.Copy();

@@ -41,7 +41,8 @@ namespace uFrame.MVVM
         }
 
         // The copy goes under this component's transform; a prefab without a view gets the view made for the model's type,
-        // with placeholders for its references. Given a model, the view binds now; else at its Start or ViewService.FetchViewModel.
+        // with placeholders for its references. Given a model, the view binds now (after filling it from its own fields, if
+        // it is set to initialize its model); else at its Start or ViewService.FetchViewModel.
         ViewBase InstantiateView(GameObject prefab, string name, ViewModel model, string identifier)
         {
             var go = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(name ?? (model == null ? "View" : model.GetType().Name));
@@ -60,6 +61,7 @@ namespace uFrame.MVVM
             if (!string.IsNullOrEmpty(identifier)) view.Identifier = identifier;
             if (model == null) return view;
             view.SetViewModelObjectSilently(model);
+            if (view.OverrideViewModel) view.InitializeWith(model);
             view.SetupBindings();
             return view;
         }
@@ -146,7 +148,9 @@ namespace uFrame.MVVM
 
         public bool InjectView { get; set; } = true;
 
-        public bool OverrideViewModel { get; set; }
+        // the inspector's "Initialize ViewModel", kept in the scene or prefab
+        [SerializeField] bool overrideViewModel;
+        public bool OverrideViewModel { get { return overrideViewModel; } set { overrideViewModel = value; } }
 
         public void SetViewModelObjectSilently(ViewModel model) { viewModel = model; }
 
@@ -175,6 +179,8 @@ namespace uFrame.MVVM
         }
 
         protected virtual void InitializeViewModel(ViewModel model) { }
+
+        internal void InitializeWith(ViewModel model) { InitializeViewModel(model); }
 
         protected virtual void PreBind() { }
 

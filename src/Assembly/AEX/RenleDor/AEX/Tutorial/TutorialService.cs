@@ -39,6 +39,17 @@ namespace RenleDor.AEX
             this.OnEvent<TS_EmptyClicked>().Where(_ => StandaloneMode).Subscribe(TS_EmptyClickedHandler);
             this.OnEvent<TS_Failed>().Where(_ => StandaloneMode).Subscribe(TS_FailedHandler);
             this.OnEvent<TS_GetATargetStone>().Where(_ => StandaloneMode).Subscribe(TS_GetATargetStoneHandler);
+            this.OnEvent<IntroFinishedEvent>().Subscribe(IntroFinishedEventHandler);
+        }
+
+        // The start's loading is done (the loading scene's end): a tutorial scene waiting in its first state goes on.
+        public virtual void IntroFinishedEventHandler(IntroFinishedEvent data)
+        {
+            AssetsReady = true;
+            if (StandaloneMode && TutorialRoot.FlowStatus is TFS_Assets)
+            {
+                (EnterTestStage ? TutorialRoot.FlowStatusProperty.TFST_AssetsReadyForTest : TutorialRoot.FlowStatusProperty.TFST_AssetsReady).OnNext(true);
+            }
         }
 
         public virtual void TS_StartDrawHandler(TS_StartDraw data)
@@ -58,14 +69,17 @@ namespace RenleDor.AEX
 
         public virtual void TS_EmptyClickedHandler(TS_EmptyClicked data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_ClickAndNext.OnNext(true);
         }
 
         public virtual void TS_FailedHandler(TS_Failed data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_ResetStage.OnNext(true);
         }
 
         public virtual void TS_GetATargetStoneHandler(TS_GetATargetStone data)
         {
+            TutorialRoot.FlowStatusProperty.TFST_WinGame.OnNext(true);
         }
     }
 }
