@@ -24,7 +24,7 @@ namespace AEX.Host
         {
             { typeof(MainScreenView), new string[0] },
             { typeof(CenterScreenView), new string[0] },
-            { typeof(SettingScreenView), new string[0] },
+            { typeof(SettingScreenView), new[] { "LanguageButtons#2" } },
             { typeof(LeaderboardScreenView), new[] { "LeaderBoardButtons#2", "LeaderBoards#2", ":ScrollRect" } },
             { typeof(StartScreenView), new string[0] },
             { typeof(GameHudScreenView), new[] { "GameHudLine/Box" } },
@@ -115,13 +115,18 @@ namespace AEX.Host
             SceneObjects.Place<FlyCEffectManager>(root);
             SceneObjects.Place<RecordUIManager>(root);
             SceneObjects.Place<TaskUIManager>(root);
+            // the language buttons, named after their languages
+            var settings = menu.GetComponentInChildren<SettingScreenView>(true);
+            settings.LanguageButtons[0].name = "Language_English";
+            settings.LanguageButtons[1].name = "Language_Chinese";
         }
 
         static void Tutorial(Transform root)
         {
             SceneObjects.Place<UnityEngine.EventSystems.EventSystem>(root);
             SceneObjects.Place<Camera>(root, "Main Camera");
-            SceneObjects.Place<TutorialRootView>(root, "TutorialRoot");
+            var tutorial = SceneObjects.Place<TutorialRootView>(root, "TutorialRoot");
+            tutorial.ReplayButton.onClick.AddListener(tutorial.ExecuteResetStage);
         }
     }
 }

@@ -79,5 +79,31 @@ namespace AEX.Tests
             Assert.Null(GameObject.Find("_TutorialSceneRoot"));
             Assert.Equal(new[] { "TutorialScene", "MapScene", "MenuScene" }, GameWorld.Scenes);
         }
+    
+        [Fact]
+        public void The_stages_input_moves_the_tutorial_a_lost_snail_or_the_replay_button_builds_the_stage_again_and_outside_it_moves_nothing()
+        {
+            BootToTutorial();
+            GameWorld.Step();
+            var stage = Root.Game;
+
+            Object.FindObjectOfType<GameView>().HandleOn_TouchUp(new Gesture());
+            Assert.Equal("TFS_GameStart", State);
+
+            Root.Game.GameFlowStateProperty.Lose.OnNext(true);
+            Assert.Equal("TFS_Stage", State);
+            StepUntilState("TFS_ShowHint");
+            Assert.NotSame(stage, Root.Game);
+
+            GameWorld.Publish(new TS_StartDraw());
+            GameWorld.Publish(new TS_DrawSth());
+            Assert.Equal("TFS_AfterDrawEnd", State);
+            GameObject.Find("_TutorialSceneRoot/TutorialRoot").GetComponent<TutorialRootView>().ReplayButton.onClick.Invoke();
+            StepUntilState("TFS_ShowHint");
+
+            TutorialService.StandaloneMode = false;
+            GameWorld.Publish(new TS_StartDraw());
+            Assert.Equal("TFS_ShowHint", State);
+        }
     }
 }

@@ -10,5 +10,12 @@ namespace RenleDor.AEX
         public TutorialRootController()
         {
         }
+
+        // The stage played again from its start (the replay button).
+        public override void ResetStage(TutorialRootViewModel viewModel)
+        {
+            base.ResetStage(viewModel);
+            viewModel.FlowStatusProperty.TFST_ResetStage.OnNext(true);
+        }
     }
 }

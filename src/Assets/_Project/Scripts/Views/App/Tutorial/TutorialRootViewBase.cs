@@ -368,5 +368,9 @@ namespace RenleDor.AEX {
         
         public virtual void FinishTutorialExecuted(FinishTutorialCommand command) {
         }
+        
+        public virtual void ExecuteResetStage() {
+            this.TutorialRoot.ExecuteResetStage();
+        }
     }
 }
