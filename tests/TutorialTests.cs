@@ -46,6 +46,13 @@ namespace AEX.Tests
             StepUntilState(next);
         }
 
+        // The login mode window at the tutorial's end, bound.
+        static ModeChooseWindowView LoginWindow()
+        {
+            GameWorld.Step();
+            return Object.FindObjectOfType<ModeChooseWindowView>();
+        }
+
         [Fact]
         public void The_first_run_plays_the_tutorial_from_its_assets_through_its_nine_stages_and_the_login_choice_to_the_map_and_the_menu()
         {
@@ -67,8 +74,7 @@ namespace AEX.Tests
             Assert.Equal("TFS_LoginModeChoose", State);
             Assert.Equal(1, PlayerPrefs.GetInt("tutorial_passed"));
 
-            GameWorld.Step();
-            var window = Object.FindObjectOfType<ModeChooseWindowView>();
+            var window = LoginWindow();
             window.transform.Find("NameField").GetComponent<InputField>().text = "Snaily";
             window.transform.Find("EnterButton").GetComponent<Button>().onClick.Invoke();
             GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
@@ -104,6 +110,23 @@ namespace AEX.Tests
             TutorialService.StandaloneMode = false;
             GameWorld.Publish(new TS_StartDraw());
             Assert.Equal("TFS_ShowHint", State);
+        }
+    
+        [Fact]
+        public void At_the_login_choice_facebook_links_the_account_and_ends_the_tutorial_and_a_refused_name_keeps_the_window()
+        {
+            BootToTutorial();
+            while (State.StartsWith("TFS_ShowHint")) PlayStage();
+            var window = LoginWindow();
+
+            window.transform.Find("NameField").GetComponent<InputField>().text = "";
+            window.transform.Find("EnterButton").GetComponent<Button>().onClick.Invoke();
+            GameWorld.Step(5);
+            Assert.Equal("TFS_LoginModeChoose", State);
+
+            window.transform.Find("FacebookButton").GetComponent<Button>().onClick.Invoke();
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            Assert.False(string.IsNullOrEmpty(DataService.instance.UserCommonInfo.FacebookId));
         }
     }
 }
