@@ -119,6 +119,8 @@ namespace AEX.Host
             var settings = menu.GetComponentInChildren<SettingScreenView>(true);
             settings.LanguageButtons[0].name = "Language_English";
             settings.LanguageButtons[1].name = "Language_Chinese";
+            // the world skin's screen opens on the menu's canvas, where the map's skin flies to it
+            menu.GetComponentInChildren<GetStageSkinScreenView>(true).MenuCanvas = canvas.gameObject;
         }
 
         static void Tutorial(Transform root)

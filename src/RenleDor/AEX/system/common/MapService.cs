@@ -31,6 +31,7 @@ namespace RenleDor.AEX
             this.OnEvent<RequestMapScreenCommand>().Subscribe(this.RequestMapScreenCommandHandler);
             this.OnEvent<RequestMapScreenIsActived>().Subscribe(this.RequestMapScreenIsActivedHandler);
             this.OnEvent<RequestMapResetCommand>().Subscribe(this.RequestMapResetCommandHandler);
+            this.OnEvent<RequestChangeMapCharacterSkinCommand>().Subscribe(this.RequestChangeMapCharacterSkinCommandHandler);
             this.MapRoot.CurrentScreenTypeProperty.Subscribe<System.Type>(new Action<System.Type>(this.CurrentScreenChanged));
             this.MapRoot.Screens.Where<NotifyCollectionChangedEventArgs>(a => (a.Action == System.Collections.ObjectModel.NotifyCollectionChangedAction.Add)).Select<NotifyCollectionChangedEventArgs, MapCommonScreenViewModel>(a => (a.NewItems[0] as MapCommonScreenViewModel)).Subscribe<MapCommonScreenViewModel>(new Action<MapCommonScreenViewModel>(this.ScreenAdded));
         }
@@ -49,6 +50,16 @@ namespace RenleDor.AEX
                 screen.IsActive = data.IsActive;
             }
             MenuService.Instance.TryStartMenuScene();
+        }
+
+        // the character's skin changed (CharacterService): the map's character wears it
+        public virtual void RequestChangeMapCharacterSkinCommandHandler(RequestChangeMapCharacterSkinCommand data)
+        {
+            LevelSelectScreenViewModel levelSelect = this.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel)) as LevelSelectScreenViewModel;
+            if (levelSelect != null)
+            {
+                levelSelect.CharacterSkinId = data.SkinId;
+            }
         }
 
         // the player's data loaded again: the level-select map is built again from it
