@@ -121,6 +121,8 @@ namespace AEX.Host
             settings.LanguageButtons[1].name = "Language_Chinese";
             // the world skin's screen opens on the menu's canvas, where the map's skin flies to it
             menu.GetComponentInChildren<GetStageSkinScreenView>(true).MenuCanvas = canvas.gameObject;
+            SceneObjects.Place<TIIRootView>(canvas, "TIIRoot");
+            SceneObjects.Place<TutorialPopupScreenView>(canvas, "TutorialPopupScreen").MenuCanvas = canvas.gameObject;
         }
 
         static void Tutorial(Transform root)

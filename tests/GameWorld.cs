@@ -38,11 +38,13 @@ namespace AEX.Tests
             return folder;
         }
 
-        // Boots a player who has passed the tutorial and steps until the start has asked for the map and the menu.
+        // Boots a player who has passed the tutorial and the menus' guidance (the TII sections count as done) and steps
+        // until the start has asked for the map and the menu.
         public static void BootToMenu()
         {
             Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
             StepUntil(() => Scenes.Contains("MenuScene"));
+            foreach (var key in RenleDor.AEX.TIISettings.Instance.sections.Keys) RenleDor.AEX.TIIService.instance.SetKeyValue(key, true);
         }
 
         public static T Resolve<T>(string name = null) where T : class

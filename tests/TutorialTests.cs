@@ -128,5 +128,126 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
             Assert.False(string.IsNullOrEmpty(DataService.instance.UserCommonInfo.FacebookId));
         }
+    
+        static TIIRootViewModel Tii { get { return GameWorld.Resolve<TIIRootViewModel>("TIIRoot"); } }
+
+        static MenuCommonScreenViewModel Screen(System.Type type) { return MenuService.Instance.GetMenuScreenViewModel(type); }
+
+        // A player past the tutorial who has cleared the first level, at the menu, before any TII section is done.
+        static void BootToMenuWithTii()
+        {
+            GameWorld.Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            DataService.instance.UserCommonInfo.currentStageId = "level_002";
+            GameWorld.Step(5);
+        }
+
+        // The player taps the TII's dialog box.
+        static void TapDialog()
+        {
+            Object.FindObjectOfType<TIIRootView>().DialogContainer.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            GameWorld.Step();
+        }
+
+        [Fact]
+        public void After_the_tutorial_the_main_screens_guidance_runs_its_nodes_opens_the_shop_button_and_ends_on_the_first_level()
+        {
+            BootToMenuWithTii();
+            var main = (MainScreenViewModel)Screen(typeof(MainScreenViewModel));
+            var view = Object.FindObjectOfType<MainScreenView>();
+            Assert.Equal("ts1ex-0.ts1finish", Tii.tsn_id);
+            Assert.Equal("ts1ex-3.id", Tii.NextTSNid);
+            Assert.False(main.CanReceiveEvent);
+
+            TapDialog();
+            TapDialog();
+            Assert.Equal("ts1ex-4.currency", Tii.tsn_id);
+            Assert.True(TIIService.instance.DoesDDExistAndTrue(TIIService.user_currency_panel_on));
+            Assert.True(view.DiamondOpenShopButton.gameObject.activeSelf);
+            TapDialog();
+            TapDialog();
+            Assert.Equal("ts1ex-6.selectfinger", Tii.tsn_id);
+            Assert.True(main.CanReceiveEvent);
+            Assert.True(Tii.TiiStatus is TiiSpecialCmdWait);
+            TapDialog();
+            Assert.Equal("ts1ex-6.selectfinger", Tii.tsn_id);
+
+            // the first level's entry, pressed, passes the finger's node (LevelEntryView)
+            GameWorld.Publish(new TII_SpecialCmdSuccess { tsn_id = "ts1ex-6.selectfinger" });
+            Assert.Null(Tii.tsn_id);
+            Assert.True(Tii.TiiStatus is TiiCompleted);
+            Assert.True(TIIService.instance.DoesDDExistAndTrue("ts1ex"));
+            Assert.Contains("\"ts1ex\":true", DataService.instance.UserCommonInfo.TIIData);
+        }
+
+        [Fact]
+        public void A_tii_section_starts_from_its_level_once_a_forced_start_runs_it_again_and_a_failure_goes_back_to_its_first_node()
+        {
+            BootToMenuWithTii();
+            Assert.Equal("ts1ex-0.ts1finish", Tii.tsn_id);
+            GameWorld.Publish(new TII_EndSection());
+            Assert.True(TIIService.instance.DoesDDExistAndTrue("ts1ex"));
+
+            GameWorld.Publish(new TII_TryStart_MainScreen());
+            Assert.Null(Tii.tsn_id);
+            DataService.instance.UserCommonInfo.currentStageId = "level_003";
+            GameWorld.Publish(new TII_TryStart_MainScreen());
+            Assert.Equal("ts3-0.start", Tii.tsn_id);
+            Assert.True(TIIService.instance.DoesDDExistAndTrue(TIIService.user_heart_panel_on));
+            TapDialog();
+            Assert.True(TIIService.instance.DoesDDExistAndTrue("ts3"));
+            GameWorld.Publish(new TII_TryStart_MainScreen());
+            Assert.Equal("ts3ex3-0.clicktip", Tii.tsn_id);
+
+            GameWorld.Publish(new TII_TryStartTutorial { key = "ts1ex" });
+            Assert.Equal("ts3ex3-0.clicktip", Tii.tsn_id);
+            GameWorld.Publish(new TII_TryStartTutorial { key = "ts1ex", force = true });
+            Assert.Equal("ts1ex-0.ts1finish", Tii.tsn_id);
+            TapDialog();
+            GameWorld.Publish(new TII_ProcFail());
+            Assert.Equal("ts1ex-0.ts1finish", Tii.tsn_id);
+        }
+
+        [Fact]
+        public void A_tutorial_levels_demo_plays_over_a_mask_its_tip_pops_up_and_its_button_gives_the_drawing_back_until_the_demo_is_cleared()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            // the level being played is a tutorial level with a TII demo (the level's mechanism), as the level system builds it
+            var game = GameController.GetGame();
+            game.mechanismData = new GameDataEditor.GDELevelMechanismData { TIIAnimSuff = "06" };
+            game.GameLimit = uFrame.MVVM.MVVMKernelExtensions.CreateViewModel<GameLimitViewModel>();
+            var hud = (GameHudScreenViewModel)Screen(typeof(GameHudScreenViewModel));
+            var popup = GameWorld.Resolve<TutorialPopupScreenViewModel>("TutorialPopupScreen");
+
+            GameWorld.Publish(new TII_AddStageAnim { stage_idx = 0 });
+            var tiiView = Object.FindObjectOfType<TIIRootView>();
+            Assert.True(Tii.TiiStatus is TiiStageStart);
+            Assert.True(tiiView.BlackMask.activeSelf);
+            var demo = tiiView.DemoContainer.GetChild(0);
+            Assert.True(hud.LimitActive);
+
+            demo.GetComponent<AnimationStageEvent>().OnStageEvent();
+            GameWorld.Step(5);
+            Assert.True(popup.IsActive);
+            Assert.Equal("LOC_Tii_Stage06", popup.ShowTip);
+            Assert.True(game.GameLimit.CanNotDrawAnything);
+            var ok = GameObject.Find("TutorialPopupScreen/Content/OKButton").GetComponent<Button>();
+            ok.onClick.Invoke();
+            Assert.True(popup.IsActive);
+            GameWorld.Step(80);
+            ok.onClick.Invoke();
+
+            Assert.False(popup.IsActive);
+            Assert.False(game.GameLimit.CanNotDrawAnything);
+            Assert.False(hud.LimitActive);
+            Assert.Equal(1, TIIService.instance.tii_anim_passed_count[0]);
+
+            GameWorld.Publish(new TII_ClearStageAnim());
+            GameWorld.Step();
+            Assert.Equal(0, tiiView.DemoContainer.childCount);
+            Assert.False(tiiView.BlackMask.activeSelf);
+            Assert.True(Tii.TiiStatus is TiiStandby);
+        }
     }
 }

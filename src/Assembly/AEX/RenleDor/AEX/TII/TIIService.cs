@@ -258,7 +258,7 @@ namespace RenleDor.AEX
             }
         }
 
-        // Keeps the TII keys in the user's common info, sent to PlayFab with the next user data upload.
+        // Keeps the TII keys in the user's common info, sent to PlayFab with the next user data upload (at once if asked).
         public virtual void TII_UploadDataHandler(TII_UploadData data)
         {
             if (DataService.instance == null || DataService.instance.UserCommonInfo == null)
@@ -266,6 +266,10 @@ namespace RenleDor.AEX
                 return;
             }
             DataService.instance.UserCommonInfo.TIIData = JsonConvert.SerializeObject(dynamicData ?? new Dictionary<string, bool>());
+            if (data.UploadImmediately)
+            {
+                Publish(new D_Save());
+            }
         }
 
         public virtual void TII_DownloadDataHandler(TII_DownloadData data)
@@ -286,18 +290,36 @@ namespace RenleDor.AEX
             dynamicData = downloaded ?? new Dictionary<string, bool>();
         }
 
+        // A node, or a section's key for its first node (TIISettings.sections): the node after it comes next, a failure
+        // starts its section again; the key it opens is set as it begins.
         protected void GotoSection(string tsn_id)
         {
+            List<TIISettings.Node> nodes;
+            if (TIISettings.Instance.sections.TryGetValue(tsn_id, out nodes))
+            {
+                tsn_id = nodes[0].id;
+            }
+            else if (!TIISettings.Instance.sections.TryGetValue(SectionKeyOf(tsn_id), out nodes))
+            {
+                nodes = new List<TIISettings.Node>();
+            }
+            int at = nodes.FindIndex(n => n.id == tsn_id);
+            TIISettings.Node node = at < 0 ? new TIISettings.Node() : nodes[at];
             if (!string.IsNullOrEmpty(CurrentTSNid) && CurrentTSNid != tsn_id)
             {
                 EndSection(false);
             }
+            if (!string.IsNullOrEmpty(node.key))
+            {
+                SetKeyValue(node.key, true);
+                Publish(new TII_UploadData());
+            }
             if (TIIRoot != null)
             {
                 TIIRoot.tsn_id = tsn_id;
-                TIIRoot.NextTSNid = null;
-                TIIRoot.RollbackTSNid = null;
-                TIIRoot.TiiStatusProperty.SetState(TIIRoot.TiiStatusProperty.TiiTapNextWait);
+                TIIRoot.NextTSNid = at >= 0 && at + 1 < nodes.Count ? nodes[at + 1].id : null;
+                TIIRoot.RollbackTSNid = at > 0 ? nodes[0].id : null;
+                TIIRoot.TiiStatusProperty.SetState(node.special ? (Invert.StateMachine.State)TIIRoot.TiiStatusProperty.TiiSpecialCmdWait : TIIRoot.TiiStatusProperty.TiiTapNextWait);
                 TIIRoot.TIIAddDialogBox.OnNext(new TIIAddDialogBoxCommand() { Sender = TIIRoot });
             }
             if (On_TiiSectionBegin != null)
