@@ -249,5 +249,82 @@ namespace AEX.Tests
             Assert.False(tiiView.BlackMask.activeSelf);
             Assert.True(Tii.TiiStatus is TiiStandby);
         }
+    
+        [Fact]
+        public void The_tii_progress_is_uploaded_at_once_when_asked_and_downloaded_at_the_next_start()
+        {
+            BootToMenuWithTii();
+            TIIService.instance.SetKeyValue("ts3", true);
+            GameWorld.Publish(new TII_UploadData { UploadImmediately = true });
+            GameWorld.Step(120);
+
+            TIIService.instance.dynamicData.Clear();
+            GameWorld.Scenes.Clear();
+            DataService.instance.RestartFullGame();
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            Assert.True(TIIService.instance.DoesDDExistAndTrue("ts3"));
+            Assert.False(TIIService.instance.DoesDDExistAndTrue("ts1ex"));
+        }
+
+        [Fact]
+        public void The_nickname_panel_names_the_player_and_goes_on_and_tells_a_refused_name()
+        {
+            BootToMenuWithTii();
+            TapDialog();
+            Assert.Equal("ts1ex-3.id", Tii.tsn_id);
+            var panel = uFrame.MVVM.MVVMKernelExtensions.CreateViewModel<TIINicknamePanelViewModel>();
+
+            panel.nickname = "ab";
+            panel.ExecuteOKButtonClicked();
+            GameWorld.Step(2);
+            Assert.False(string.IsNullOrEmpty(panel.tip));
+            Assert.Equal("ts1ex-3.id", Tii.tsn_id);
+
+            panel.nickname = "Nicky";
+            panel.ExecuteOKButtonClicked();
+            GameWorld.Step(2);
+            Assert.Equal("Nicky", DataService.instance.UserCommonInfo.DisplayName);
+            Assert.Equal("", panel.tip);
+            Assert.Equal("ts1ex-4.currency", Tii.tsn_id);
+        }
+
+        [Fact]
+        public void A_tutorial_scene_opened_before_the_loading_is_over_waits_on_the_loading_scene_then_opens_its_test_stage()
+        {
+            GameWorld.Boot();
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("TutorialScene"));
+            // this scene was opened while the start still loads, and asks for the test stage
+            TutorialService.AssetsReady = false;
+            Object.FindObjectOfType<TutorialRootView>().EnterTestStage = true;
+            GameWorld.Step(5);
+            Assert.Equal("TFS_Assets", State);
+            Assert.Contains("LoadingScene", GameWorld.Scenes);
+
+            GameWorld.Publish(new IntroFinishedEvent());
+            GameWorld.StepUntil(() => Root.Game != null);
+            Assert.Equal("TFS_TestStage", State);
+            Assert.Equal("Stage_000", Root.StageId);
+            Assert.True(TutorialService.AssetsReady);
+            TutorialService.StandaloneMode = false;
+        }
+
+        [Fact]
+        public void The_tutorial_chest_is_given_once_at_the_open_box_tutorials_last_gift_and_then_the_box_tutorial_goes_back_to_the_map()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Assert.False(TutorialTC.My.IsAlreadyGet());
+
+            TutorialOpenBoxController.GetInstance.TutorialStepGet(0);
+            GameWorld.Step(2);
+            Assert.True(TutorialTC.My.IsAlreadyGet());
+            TutorialOpenBoxController.GetInstance.TutorialStepGet(0);
+            Assert.Equal(1, MiscUserDataManager.Instance.data.TutorialTCAlreadyGet);
+
+            MenuService.Instance.TryShowOpenBoxTutorial();
+            GameWorld.Step(40);
+            Assert.Equal(typeof(MainScreenViewModel), GameWorld.Resolve<MenuRootViewModel>("MenuRoot").CurrentScreenType);
+            Assert.True(MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel)).IsActive);
+        }
     }
 }
