@@ -15,6 +15,7 @@ namespace AEX.Host
         {
             { "MapScene", Map },
             { "MenuScene", Menu },
+            { "TutorialScene", Tutorial },
         };
 
         // The menu's screens, children of the menu root, and the centre's screens, children of the centre screen, each with
@@ -23,7 +24,7 @@ namespace AEX.Host
         {
             { typeof(MainScreenView), new string[0] },
             { typeof(CenterScreenView), new string[0] },
-            { typeof(SettingScreenView), new string[0] },
+            { typeof(SettingScreenView), new[] { "LanguageButtons#2" } },
             { typeof(LeaderboardScreenView), new[] { "LeaderBoardButtons#2", "LeaderBoards#2", ":ScrollRect", "LeaderBoardServiceItem:LeaderboardItem" } },
             { typeof(StartScreenView), new string[0] },
             { typeof(GameHudScreenView), new[] { "GameHudLine/Box" } },
@@ -121,6 +122,22 @@ namespace AEX.Host
             SceneObjects.Place<FlyCEffectManager>(root);
             SceneObjects.Place<RecordUIManager>(root);
             SceneObjects.Place<TaskUIManager>(root);
+            // the language buttons, named after their languages
+            var settings = menu.GetComponentInChildren<SettingScreenView>(true);
+            settings.LanguageButtons[0].name = "Language_English";
+            settings.LanguageButtons[1].name = "Language_Chinese";
+            // the world skin's screen opens on the menu's canvas, where the map's skin flies to it
+            menu.GetComponentInChildren<GetStageSkinScreenView>(true).MenuCanvas = canvas.gameObject;
+            SceneObjects.Place<TIIRootView>(canvas, "TIIRoot");
+            SceneObjects.Place<TutorialPopupScreenView>(canvas, "TutorialPopupScreen").MenuCanvas = canvas.gameObject;
+        }
+
+        static void Tutorial(Transform root)
+        {
+            SceneObjects.Place<UnityEngine.EventSystems.EventSystem>(root);
+            SceneObjects.Place<Camera>(root, "Main Camera");
+            var tutorial = SceneObjects.Place<TutorialRootView>(root, "TutorialRoot");
+            tutorial.ReplayButton.onClick.AddListener(tutorial.ExecuteResetStage);
         }
     }
 }

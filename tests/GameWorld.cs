@@ -45,7 +45,8 @@ namespace AEX.Tests
             return folder;
         }
 
-        // Boots a player who has passed the tutorial and steps until the start has asked for the map and the menu.
+        // Boots a player who has passed the tutorial and the menus' guidance (the TII sections count as done) and steps
+        // until the start has asked for the map and the menu.
         // userData: what the server holds for this device's player before the game signs in (a returning player).
         public static void BootToMenu(Dictionary<string, string> userData = null)
         {
@@ -56,6 +57,7 @@ namespace AEX.Tests
                 PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = userData }, r => { }, e => { });
             }
             StepUntil(() => Scenes.Contains("MenuScene"));
+            foreach (var key in RenleDor.AEX.TIISettings.Instance.sections.Keys) RenleDor.AEX.TIIService.instance.SetKeyValue(key, true);
         }
 
         public static T Resolve<T>(string name = null) where T : class
