@@ -35,7 +35,8 @@ namespace AEX.Host
 
         // A fresh world: the stand-in servers afresh, the kernel GameObject with the loaders and services, stepped until the kernel has loaded.
         // dataFolder: where the game keeps its saved data (PlayerPrefs, Easy Save); null keeps the current one.
-        public static GameObject Boot(string dataFolder = null, int maxFrames = 600)
+        // sceneLoaders: loaders the scene's kernel holds besides the kernel scene's (the incubator's scene: InGameIncubatorSystemLoader).
+        public static GameObject Boot(string dataFolder = null, int maxFrames = 600, params Type[] sceneLoaders)
         {
             if (uFrameKernel.Instance != null) uFrameKernel.Instance.ResetKernel();
             PlayerLoop.Reset();
@@ -47,6 +48,7 @@ namespace AEX.Host
             SceneManager.sceneUnloaded += Scenes.Unloaded;
 
             var kernel = PlaceKernel();
+            foreach (var type in sceneLoaders) kernel.AddComponent(type);
             for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
                 PlayerLoop.Step();
             return kernel;

@@ -84,7 +84,10 @@ namespace AEX.Host
 
         static void Map(Transform root)
         {
-            SceneObjects.Place<Camera>(root, "Main Camera");
+            var camera = SceneObjects.Place<Camera>(root, "Main Camera");
+            camera.tag = "MainCamera";
+            camera.orthographicSize = 6.4f;
+            camera.transform.position = new Vector3(0f, 0f, -10f);
             var world = new GameObject("GameWorld").transform;
             world.SetParent(root, false);
             new GameObject("BackgroundContainer").transform.SetParent(world, false);

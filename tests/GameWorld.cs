@@ -24,8 +24,8 @@ namespace AEX.Tests
             SceneManager.sceneLoaded += (scene, mode) => Scenes.Add(scene.name);
         }
 
-        // prefs: PlayerPrefs the device holds before the game starts.
-        public static string Boot(Dictionary<string, int> prefs = null)
+        // prefs: PlayerPrefs the device holds before the game starts; sceneLoaders: loaders a scene's kernel holds besides the start's.
+        public static string Boot(Dictionary<string, int> prefs = null, params Type[] sceneLoaders)
         {
             var folder = Path.Combine(Path.GetTempPath(), "aex-tests", Guid.NewGuid().ToString("N"));
             Application.UseDataFolder(folder);
@@ -33,7 +33,7 @@ namespace AEX.Tests
             PlayerPrefs.Save();
             Errors.Clear();
             Scenes.Clear();
-            GameStart.Boot(folder);
+            GameStart.Boot(folder, 600, sceneLoaders);
             Assert.True(uFrameKernel.IsKernelLoaded, "the kernel did not load");
             return folder;
         }

@@ -85,6 +85,7 @@ namespace RenleDor.AEX
             initGDE_finished = new ReactiveProperty<bool>(false);
 
             prefab_Sketch_BeltAxis = Resources.Load<GameObject>("Sketch_BeltAxis");
+            StartCoroutine(InitPrefab());
         }
 
         private List<LevelInfo> _levels;

@@ -10,5 +10,6 @@ public static class StandIns
         sylalia.KunpoPlugin.Reset();
         Facebook.Unity.FB.Reset();
         UnityEngine.Social.Reset();
+        EZReplayManager.Reset();
     }
 }

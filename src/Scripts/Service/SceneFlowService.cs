@@ -20,6 +20,8 @@ namespace RenleDor.AEX
 
         private bool levelDataRequested;
         private bool nextSceneRequested;
+        // a stage scene opened on its own (the test stage) asks for the loading alone, not for the next scenes
+        private bool standaloneMode;
         // read before the data load, which keeps a switched player's value
         private int tutorialPassed;
 
@@ -35,6 +37,7 @@ namespace RenleDor.AEX
         {
             base.Setup();
             this.OnEvent<KernelLoadedEvent>().Subscribe(KernelLoadedEventHandler);
+            this.OnEvent<SFS_SetStandaloneMode>().Subscribe(data => standaloneMode = data.value);
             this.OnEvent<AddLoadingOperationsCount>().Subscribe(data =>
             {
                 LoadingOperationsCount += data.OperationsCount;
@@ -108,6 +111,11 @@ namespace RenleDor.AEX
 
             nextSceneRequested = true;
             Publish(new IntroFinishedEvent());
+            if (standaloneMode)
+            {
+                Publish(new TSS_FinishedAssetsLoading());
+                return;
+            }
             if (tutorialPassed == 0)
             {
                 Publish(new LoadSceneCommand { SceneName = "TutorialScene" });

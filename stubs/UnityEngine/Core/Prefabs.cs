@@ -7,7 +7,8 @@
 // - "type": a type's full or short name, looked up in the loaded assemblies (the game's included).
 // - "fields": a field (or settable property) by name -> a number, string or bool; an enum's name or number; an array of
 //   numbers for a Vector2/3, Quaternion or Color; an array for an array or List field; or { "ref": "A/B" }: the object at
-//   that path below the prefab's root ("" the root), as the field's type asks: the GameObject, its Transform or its component.
+//   that path below the prefab's root ("" the root), as the field's type asks: the GameObject, its Transform or its component;
+//   or, for an asset (Sprite, Material...), { member: value, ... }: a new one with those members.
 // - A described component's references left unset get the blank placeholders (Placeholders.Fill).
 using System;
 using System.Collections;
@@ -56,7 +57,7 @@ namespace UnityEngine
             return types[name] = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name);
         }
 
-        static void Set(Component c, string member, JToken token, GameObject root)
+        static void Set(object c, string member, JToken token, GameObject root)
         {
             for (var t = c.GetType(); t != null; t = t.BaseType)
             {
@@ -76,6 +77,12 @@ namespace UnityEngine
                 var t = path.Length == 0 ? root.transformRef : root.transformRef.Find(path);
                 if (t == null) { Debug.LogError("Prefab " + root.name + ": no object " + path); return null; }
                 return type == typeof(GameObject) ? t.go : (object)t.go.GetComponent(type);
+            }
+            if (token is JObject members && typeof(Object).IsAssignableFrom(type))
+            {
+                var asset = Activator.CreateInstance(type, true);
+                foreach (var m in members) Set(asset, m.Key, m.Value, root);
+                return asset;
             }
             if (token is JArray items)
             {

@@ -58,6 +58,12 @@ namespace RenleDor.AEX
             
         }
 
+        public override void Setup()
+        {
+            base.Setup();
+            PrepareVideoStartPanel();
+        }
+
         public void PrepareVideoStartPanel()
         {
             var obj_prefab = AssetBundleManager.GetAssetByType<GameObject>("gameeffect", "VideoRecordStart_Panel", "Artworks");
@@ -192,6 +198,7 @@ namespace RenleDor.AEX
             });
 
             EZReplayManager.get.OnReplayStep = OnReplayStep;
+            ReplayInfo.MaxFrame = EZReplayManager.get.getMaxPositions();
 
             LevelManagerRoot.LoadCurrentLevelForReplay.OnNext(new LoadCurrentLevelForReplayCommand() { StageId = ReplayInfo.StageId, IsPreTutorial = data.IsPreTutorial });
             SetEZReplayParentEnable(true);
@@ -250,6 +257,8 @@ namespace RenleDor.AEX
 
         public void OnReplayStep(int curPosition)
         {
+            ReplayInfo.CurrentFrame = curPosition + 1;
+            Publish(new RPUI_Progress { Percent = (float)ReplayInfo.CurrentFrame / (ReplayInfo.MaxFrame - 5) });
             if (EZReplayManager.get.getMaxPositions() - curPosition <= 6)
             {
                 EZReplayManager.get.pause();
@@ -626,6 +635,8 @@ namespace RenleDor.AEX
         public override void RPUI_ProgressHandler(RPUI_Progress data)
         {
             base.RPUI_ProgressHandler(data);
+            var rd_hud_vm = (RecordHudScreenViewModel)MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel));
+            rd_hud_vm.CureentTime = data.Percent * rd_hud_vm.RecortTime;
         }
 
 

@@ -900,6 +900,7 @@ namespace RenleDor.AEX
             getStageInfo.StageId = data.StageId;
             getStageInfo.SuccessCallback = si =>
             {
+                if (si == null) { data.FailureCallback.Invoke("E|NO RECORD " + data.StageId); return; }
                 var s3_file_key = si.user_stat_info_list[0].replay_s3_key;
                 data.SuccessCallback.Invoke(s3_file_key);
             };

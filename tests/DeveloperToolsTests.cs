@@ -1,0 +1,112 @@
+// The developer and test tools from the start: the developer console and its codes, the standalone test stage, the level incubator.
+using System;
+using System.Linq;
+using AEX.Host;
+using RenleDor.AEX;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace AEX.Tests
+{
+    public class DeveloperToolsTests : IDisposable
+    {
+        static DataService Data { get { return DataService.instance; } }
+
+        // The stage scenes' modes are the game's statics: a test that opens such a scene leaves the next one a normal start.
+        public void Dispose()
+        {
+            TutorialService.StandaloneMode = false;
+            TIIService.StandaloneMode = false;
+        }
+
+        // Opens the console (the developer's debug panel calls Open), types the code in its input field and sends it.
+        static void RunCode(string code)
+        {
+            DeveloperCodeService.Instance.Open();
+            var panel = DeveloperCodeService.Instance.LastNotificationPanel;
+            panel.GetComponentInChildren<InputField>().text = code;
+            panel.GetComponentInChildren<Button>().onClick.Invoke();
+            GameWorld.Step(30);
+        }
+
+        [Fact]
+        public void The_developer_console_opens_on_its_canvas_and_runs_the_codes_typed_in_its_input_field()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            var notices = new System.Collections.Generic.List<string>();
+            uFrame.Kernel.uFrameKernel.EventAggregator.GetEvent<Noti_PostNotification>().Subscribe(n => notices.Add(n.Content));
+
+            DeveloperCodeService.Instance.Open();
+            GameWorld.Step();
+            var panel = DeveloperCodeService.Instance.LastNotificationPanel;
+            Assert.Equal("DeveloperCodeCanvas(Clone)", panel.transform.parent.name);
+            Assert.Equal(new Vector2(0, -50), panel.GetComponent<RectTransform>().anchoredPosition);
+
+            RunCode("id");
+            Assert.Equal("PlayFabId: " + Data.UserCommonInfo.PlayFabId + "\n DisplayName: " + Data.UserCommonInfo.DisplayName, notices.Last());
+            Assert.Null(DeveloperCodeService.Instance.LastNotificationPanel);
+            RunCode("sdr");
+            Assert.Equal("ServerDataRevision: 0\nLocalDataRevision: 0", notices.Last());
+            RunCode("uls");
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6 }, Data.UserCommonInfo.OwnSkillIdArray);
+            RunCode("fscs 5");
+            GameWorld.StepUntil(() => notices.Contains("Force set current stage success, StageId: 5"));
+            Assert.Equal(2, Data.StageInfoList[3].StageStatus);
+            Assert.Equal("level_005", Data.UserCommonInfo.currentStageId);
+            RunCode("csb 3");
+            var board = GameObject.Find("Sketch_Board(Clone)");
+            Assert.True(board.transform.childCount > 0);
+            RunCode("s3u");
+            byte[] uploaded = null;
+            new Amazon.S3.AmazonS3Client(null, null).GetObjectAsync(new Amazon.S3.Model.GetObjectRequest { Key = S3Service.GetFileKey("_playfabid", "_stageid", "_filename") },
+                r => uploaded = RecordService.ReadFully(r.Response.ResponseStream));
+            GameWorld.Step();
+            byte[] text = new byte[0];
+            lzma.decompressBuffer(uploaded, ref text, true, 0);
+            Assert.Equal("Hello World\n", System.Text.Encoding.ASCII.GetString(text));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_standalone_test_stage_switches_to_standalone_mode_asks_for_the_loading_and_stands_by_once_the_assets_are_loaded()
+        {
+            GameWorld.Boot();
+            var stage = SceneObjects.Place<TestStageRootView>(null, "TestStageRoot");
+            GameWorld.Step();
+            Assert.IsType<TSFS_Assets>(stage.TestStageRoot.FlowStatus);
+            Assert.True(TutorialService.StandaloneMode);
+            Assert.Equal(new[] { "LoadingScene" }, GameWorld.Scenes);
+
+            GameWorld.StepUntil(() => stage.TestStageRoot.FlowStatus is TSFS_Standby);
+            Assert.Equal(new[] { "LoadingScene" }, GameWorld.Scenes);
+            Assert.Equal(120, Data.StageInfoList.Count);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_level_incubators_scene_plays_on_its_own_and_its_root_makes_the_path_objects_to_draw_with()
+        {
+            GameWorld.Boot(null, typeof(InGameIncubatorSystemLoader));
+            Assert.True(TutorialService.StandaloneMode);
+            Assert.True(TIIService.StandaloneMode);
+            var root = SceneObjects.Place<PathObjectRootView>(null, "PathObjectRoot");
+            GameWorld.Step();
+
+            root.ExecutePOR_CreatePathObject();
+            root.ExecutePOR_CreatePathObject();
+
+            var paths = Object.FindObjectsOfType<PathObjectView>();
+            Assert.Equal(2, root.PathObjectRoot.PathObjectContaienr.Count);
+            Assert.Equal(2, paths.Length);
+            Assert.All(paths, p => Assert.Equal(root.transform, p.transform.parent.parent));
+            Assert.All(root.PathObjectRoot.PathObjectContaienr, p => Assert.True(p.CanBreak && p.CanCheckEdge && p.CanBlockCreation));
+            Assert.Equal(4, paths[0].CurrentPathTrail.GetComponent<MeshRenderer>().sortingOrder);
+            Assert.Equal(20f, paths[0].maxLength);
+            Assert.Empty(GameWorld.Errors);
+        }
+    }
+}
