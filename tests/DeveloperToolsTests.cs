@@ -41,7 +41,7 @@ namespace AEX.Tests
             uFrame.Kernel.uFrameKernel.EventAggregator.GetEvent<Noti_PostNotification>().Subscribe(n => notices.Add(n.Content));
 
             DeveloperCodeService.Instance.Open();
-            GameWorld.Step();
+            GameWorld.Step(30);
             var panel = DeveloperCodeService.Instance.LastNotificationPanel;
             Assert.Equal("DeveloperCodeCanvas(Clone)", panel.transform.parent.name);
             Assert.Equal(new Vector2(0, -50), panel.GetComponent<RectTransform>().anchoredPosition);

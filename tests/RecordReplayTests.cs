@@ -96,6 +96,38 @@ namespace AEX.Tests
             return row;
         }
 
+        // Passes once a level builds and plays (the level work: Level_000 and the start panel's play).
+        [Fact(Skip = "needs a played level: the level prefab and the start panel's play command of the level work")]
+        public void A_played_levels_run_is_recorded_from_the_first_touch_uploaded_at_its_end_and_watched_back_from_the_win_screen()
+        {
+            BootToMenu();
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 0, SelectedLevelType = LevelType.Normal });
+            GameWorld.Publish(new RequestLeaderBoardRightScreenCommand { ScreenType = typeof(StartScreenViewModel), OpenType = 1, NeedRefreshLeaderBoard = true });
+            GameWorld.Step(5);
+            var board = Screen<LeaderboardScreenViewModel>();
+            board.ExecuteClickPlayButtonCmd();
+            GameWorld.Step(120);
+            var game = GameController.GetGame();
+            Assert.Equal(new[] { "GizmoWood", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" }, Replay.marked.Select(m => m.name).OrderBy(n => n));
+
+            Object.FindObjectOfType<GameView>().HandleOn_TouchStart(new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, position = new Vector2(100, 100), startPosition = new Vector2(100, 100) });
+            Assert.Equal(new EZRMode(ViewMode.LIVE, ActionMode.RECORD), Replay.getCurrentMode());
+            GameWorld.Step(180);
+            game.ExecuteCollectOver();
+            GameWorld.StepUntil(() => Data.StageInfoList[0].UserStatInfoList.Count > 0 && Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key != null);
+            var key = Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key;
+            Assert.Equal(File.ReadAllBytes(RecordService.Instance.GetFullFileName(1)), S3Object(key));
+
+            board.WinScreen.ExecuteWinWatchRecordCmd();
+            GameWorld.StepUntil(() => Hud.RecordHudScreen.CompleteLoading);
+            Assert.Equal(new[] { "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" },
+                Replay.marked.Select(m => m.clone.name).OrderBy(n => n));
+            Assert.Same(GameObject.Find("EZReplayM_sParent").transform, Replay.marked[0].clone.transform.parent);
+            GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
+            Assert.Equal(Replay.getMaxPositions() - 6, Replay.getCurrentPosition());
+            Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
+        }
+
         [Fact]
         public void A_recorded_run_is_saved_to_its_local_file_and_uploaded_under_the_key_the_stage_row_keeps()
         {
