@@ -108,5 +108,40 @@ namespace AEX.Tests
             Assert.Equal(20f, paths[0].maxLength);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void The_test_levels_panel_runs_the_games_data_commands_from_its_buttons_and_shows_their_answers()
+        {
+            GameWorld.BootToMenu();
+            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            GameWorld.Step();
+            Action<string> click = button => panel.transform.Find("_" + button + "Button").GetComponent<Button>().onClick.Invoke();
+            var text = panel.transform.Find("_PlayFabDebugTextInput").GetComponent<Text>();
+            string friend = null;
+            PlayFab.PlayFabClientAPI.LoginWithCustomID(new PlayFab.ClientModels.LoginWithCustomIDRequest { CustomId = "a-friend", CreateAccount = true }, r => friend = r.PlayFabId, e => { });
+            GameWorld.Step();
+            click("TestLoginWithDeviceId");
+            GameWorld.Step();
+            Assert.Equal(Data.UserCommonInfo.PlayFabId, panel.transform.Find("_PlayFabIdInput").GetComponent<InputField>().text);
+
+            click("GetCurrentTime");
+            Assert.Equal(TimeService.Instance.GetCurrentTime().ToString("yyyy-MM-dd HH:mm:ss"), text.text);
+            click("TestCurrencyChange1");
+            GameWorld.StepUntil(() => text.text.StartsWith("ChangeCurrency"));
+            Assert.Equal("ChangeCurrency: {\"CD\":21}", text.text);
+            panel.transform.Find("_PlayFabIdInput").GetComponent<InputField>().text = friend;
+            click("TestAddFriend");
+            GameWorld.StepUntil(() => text.text.StartsWith("AddFriend"));
+            click("TestGetFriendList");
+            GameWorld.StepUntil(() => text.text.StartsWith("Friends"));
+            Assert.Equal("Friends: " + friend, text.text);
+            click("TestFinishStageClicked");
+            GameWorld.StepUntil(() => text.text.StartsWith("FinishStage"));
+            Assert.Equal(2, Data.StageInfoList[0].StageStatus);
+            click("TestLeaderboard");
+            GameWorld.StepUntil(() => text.text.StartsWith("Leaderboard"));
+            Assert.Equal("Leaderboard: " + Data.UserCommonInfo.PlayFabId + " 0", text.text);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
