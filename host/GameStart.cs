@@ -33,10 +33,13 @@ namespace AEX.Host
                 .ToList();
         }
 
+        // Loaders the next kernel holds besides the kernel scene's, as another scene's kernel would (the incubator's scene:
+        // InGameIncubatorSystemLoader); the boot after it places the kernel scene's alone.
+        public static Type[] SceneLoaders = new Type[0];
+
         // A fresh world: the stand-in servers afresh, the kernel GameObject with the loaders and services, stepped until the kernel has loaded.
         // dataFolder: where the game keeps its saved data (PlayerPrefs, Easy Save); null keeps the current one.
-        // sceneLoaders: loaders the scene's kernel holds besides the kernel scene's (the incubator's scene: InGameIncubatorSystemLoader).
-        public static GameObject Boot(string dataFolder = null, int maxFrames = 600, params Type[] sceneLoaders)
+        public static GameObject Boot(string dataFolder = null, int maxFrames = 600)
         {
             if (uFrameKernel.Instance != null) uFrameKernel.Instance.ResetKernel();
             PlayerLoop.Reset();
@@ -48,7 +51,8 @@ namespace AEX.Host
             SceneManager.sceneUnloaded += Scenes.Unloaded;
 
             var kernel = PlaceKernel();
-            foreach (var type in sceneLoaders) kernel.AddComponent(type);
+            foreach (var type in SceneLoaders) kernel.AddComponent(type);
+            SceneLoaders = new Type[0];
             for (int frame = 0; frame < maxFrames && !uFrameKernel.IsKernelLoaded && !Application.isQuitting; frame++)
                 PlayerLoop.Step();
             return kernel;

@@ -27,13 +27,14 @@ namespace AEX.Tests
         // prefs: PlayerPrefs the device holds before the game starts; sceneLoaders: loaders a scene's kernel holds besides the start's.
         public static string Boot(Dictionary<string, int> prefs = null, params Type[] sceneLoaders)
         {
+            GameStart.SceneLoaders = sceneLoaders;
             var folder = Path.Combine(Path.GetTempPath(), "aex-tests", Guid.NewGuid().ToString("N"));
             Application.UseDataFolder(folder);
             if (prefs != null) foreach (var pref in prefs) PlayerPrefs.SetInt(pref.Key, pref.Value);
             PlayerPrefs.Save();
             Errors.Clear();
             Scenes.Clear();
-            GameStart.Boot(folder, 600, sceneLoaders);
+            GameStart.Boot(folder);
             Assert.True(uFrameKernel.IsKernelLoaded, "the kernel did not load");
             return folder;
         }
