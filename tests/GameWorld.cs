@@ -27,9 +27,10 @@ namespace AEX.Tests
             SceneManager.sceneLoaded += (scene, mode) => Scenes.Add(scene.name);
         }
 
-        // prefs: PlayerPrefs the device holds before the game starts.
-        public static string Boot(Dictionary<string, int> prefs = null)
+        // prefs: PlayerPrefs the device holds before the game starts; sceneLoaders: loaders a scene's kernel holds besides the start's.
+        public static string Boot(Dictionary<string, int> prefs = null, params Type[] sceneLoaders)
         {
+            GameStart.SceneLoaders = sceneLoaders;
             var folder = Path.Combine(Path.GetTempPath(), "aex-tests", Guid.NewGuid().ToString("N"));
             Application.UseDataFolder(folder);
             if (prefs != null) foreach (var pref in prefs) PlayerPrefs.SetInt(pref.Key, pref.Value);
