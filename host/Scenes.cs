@@ -45,21 +45,21 @@ namespace AEX.Host
             { typeof(BoxTipScreenView), new string[0] },
             { typeof(GetStageSkinScreenView), new string[0] },
             { typeof(BlackHoleScreenView), new string[0] },
-            { typeof(CNPayScreenView), new string[0] },
+            { typeof(CNPayScreenView), new[] { "!ScreenUIContainer" } },
             { typeof(DiamondBuyTipPanelView), new string[0] },
-            { typeof(FreeDiamondGetScreenView), new string[0] },
+            { typeof(FreeDiamondGetScreenView), new[] { "!ScreenUIContainer" } },
             { typeof(RateScreenView), new[] { "!ScreenUIContainer" } },
         };
 
         static readonly Dictionary<Type, string[]> CenterScreens = new Dictionary<Type, string[]>
         {
             { typeof(RoleScreenView), new[] { "GBButtonSprites#2", "GCButtonSprites#2" } },
-            { typeof(DiamondScreenView), new string[0] },
-            { typeof(GiftBoxScreenView), new string[0] },
-            { typeof(SnailSkinScreenView), new string[0] },
             { typeof(VideoScreenView), new string[0] },
             { typeof(VideoSubScreenView), new string[0] },
         };
+
+        // The shop's tabs, children of the shop screen.
+        static readonly Type[] ShopScreens = { typeof(DiamondScreenView), typeof(GiftBoxScreenView), typeof(SnailSkinScreenView) };
 
         static readonly Dictionary<string, GameObject> roots = new Dictionary<string, GameObject>();
 
@@ -107,13 +107,25 @@ namespace AEX.Host
                 var view = SceneObjects.PlaceChild(menu, screen.Key, screen.Key.Name.Replace("View", ""), screen.Value);
                 if (screen.Key == typeof(CenterScreenView))
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
+                if (screen.Key == typeof(ShopScreenView))
+                    foreach (var tab in ShopScreens) SceneObjects.PlaceChild(view, tab, tab.Name.Replace("View", ""));
             }
+            RoleScreenItems(menu.GetComponentInChildren<RoleScreenView>());
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);
             SceneObjects.Place<FlyCEffectManager>(root);
             SceneObjects.Place<RecordUIManager>(root);
             SceneObjects.Place<TaskUIManager>(root);
+        }
+
+        // The role screen's compound items, each in the field the screen binds it through, and its three box slots.
+        static void RoleScreenItems(RoleScreenView role)
+        {
+            role._AViewModel = SceneObjects.Place<CompoundAItemView>(role.transform);
+            role._BViewModel = SceneObjects.Place<CompoundBItemView>(role.transform);
+            role._CViewModel = SceneObjects.Place<CompoundCItemView>(role.transform);
+            for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<OpenBoxItemView>(role, "OpenBoxItem" + (i + 1))._Index = i;
         }
     }
 }

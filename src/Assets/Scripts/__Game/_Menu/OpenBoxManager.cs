@@ -86,19 +86,21 @@ namespace RenleDor.AEX
         {
             bool changed = false;
 
-            if (UserInfo.IsOpeningBox)
+            if (UserInfo.IsOpeningBox && HaveNotOpenedBoxCount == 0)
             {
-                if (HaveNotOpenedBoxCount == 0)
-                {
-                    UserInfo.IsOpeningBox = false;
-                    changed = true;
-                }
-                else if (openNow || RemainTime <= 0)
-                {
-                    UserInfo.IsOpeningBox = false;
-                    OpenedBoxCount++;
-                    changed = true;
-                }
+                UserInfo.IsOpeningBox = false;
+                changed = true;
+            }
+
+            // each box whose time is up opens; the next one began when it finished, even while the game was off
+            while (UserInfo.IsOpeningBox && (openNow || RemainTime <= 0))
+            {
+                DateTime finished = openNow ? Now() : DateTime.FromFileTime(UserInfo.LastOpenBoxStartTime).AddSeconds(GetOneBoxOpenNeedTime);
+                openNow = false;
+                OpenedBoxCount++;
+                UserInfo.IsOpeningBox = HaveNotOpenedBoxCount > 0;
+                UserInfo.LastOpenBoxStartTime = finished.ToFileTime();
+                changed = true;
             }
 
             if (!UserInfo.IsOpeningBox && HaveNotOpenedBoxCount > 0)

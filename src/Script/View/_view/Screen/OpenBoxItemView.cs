@@ -11,6 +11,7 @@ namespace RenleDor.AEX{
 
 	#region BoxItem内容
 	//Box界面状态描述
+	[Serializable]
 	public struct OpenBoxItemContent{
 
 		//需要的钻石

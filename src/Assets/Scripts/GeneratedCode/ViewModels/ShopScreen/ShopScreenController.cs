@@ -5,5 +5,15 @@ namespace RenleDor.AEX
         public ShopScreenController()
         {
         }
+
+        // the tabs are the shop's own screens: they are started with it
+        public override void InitScreenAfterBindCmd(MenuCommonScreenViewModel viewModel)
+        {
+            base.InitScreenAfterBindCmd(viewModel);
+            foreach (var tab in ((ShopScreenViewModel)viewModel).ShopScreens)
+            {
+                tab.ExecuteInitScreenAfterBindCmd();
+            }
+        }
     }
 }

@@ -14,5 +14,14 @@ namespace RenleDor.AEX
         {
             base.Bind();
         }
+
+        // the tab asked for is shown, the others hidden
+        public override void CurrentTypeChanged(System.Type arg1)
+        {
+            foreach (var tab in ShopScreen.ShopScreens)
+            {
+                tab.IsActive = tab.GetType() == arg1;
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;
@@ -8,13 +9,16 @@ namespace RenleDor.AEX
     /// <summary>
     /// China payments (Alipay, WeChat Pay through sylalia.KunpoPlugin): a CNPay_PayCommand opens the CNPay screen with
     /// the product; the platform the player picks is asked to pay, and the command's SucessCallBack / FailedCallBack
-    /// runs on the plug-in's answer. Only the plug-in's success answer runs SucessCallBack.
+    /// runs on the plug-in's answer. Only the plug-in's success answer runs SucessCallBack, and only that of the order
+    /// the answer is for: the plug-in answers the orders sent to it in turn.
     /// </summary>
     public class CNPayUIService : SystemServiceMonoBehavior
     {
         public static CNPayUIService Instance;
 
         private CNPay_PayCommand currentPay;
+        // the orders sent to the plug-in, waiting for its answers
+        private readonly Queue<CNPay_PayCommand> sentPays = new Queue<CNPay_PayCommand>();
         private bool kunPluginCallBackRegisted;
 
         public override void Setup()
@@ -26,10 +30,10 @@ namespace RenleDor.AEX
 
         public virtual void CNPay_PayCommandHandler(CNPay_PayCommand data)
         {
-            if (currentPay != null)
+            if (currentPay != null && !sentPays.Contains(currentPay))
             {
-                // the payment left waiting is given up for the new one
-                FinishPay(false);
+                // the payment shown but not sent is given up for the new one
+                FinishPay(currentPay, false);
             }
             RegistKunPluginCallBack();
             currentPay = data;
@@ -65,6 +69,7 @@ namespace RenleDor.AEX
             {
                 return;
             }
+            sentPays.Enqueue(currentPay);
             sylalia.KunpoPlugin.MY.AlipayPay(currentPay.ProductID, PriceString(currentPay.Price), currentPay.Describe, currentPay.Describe);
         }
 
@@ -74,13 +79,22 @@ namespace RenleDor.AEX
             {
                 return;
             }
+            sentPays.Enqueue(currentPay);
             sylalia.KunpoPlugin.MY.WXPay(currentPay.ProductID, PriceString(currentPay.Price), currentPay.Describe, currentPay.Describe);
         }
 
-        // the player closed the pay screen
+        // the player closed the pay screen: a payment not sent is given up, one sent waits for its answer
         public void CancelPurchaser()
         {
-            FinishPay(false);
+            if (currentPay != null && !sentPays.Contains(currentPay))
+            {
+                FinishPay(currentPay, false);
+            }
+            else
+            {
+                currentPay = null;
+                ClosePayScreen();
+            }
         }
 
         // a price in yuan as the screens show it
@@ -107,34 +121,39 @@ namespace RenleDor.AEX
         private void OnPaySuccess(string orderId)
         {
             Debug.Log("CNPayUIService: paid, order " + orderId);
-            FinishPay(true);
+            FinishPay(sentPays.Count > 0 ? sentPays.Dequeue() : null, true);
         }
 
         private void OnPayFailure(string message)
         {
             Debug.Log("CNPayUIService: payment failed: " + message);
-            FinishPay(false);
+            FinishPay(sentPays.Count > 0 ? sentPays.Dequeue() : null, false);
         }
 
-        private void FinishPay(bool paid)
+        private void FinishPay(CNPay_PayCommand pay, bool paid)
         {
-            CNPay_PayCommand pay = currentPay;
-            currentPay = null;
-
-            CNPayScreenViewModel payScreen = PayScreen;
-            if (payScreen != null && payScreen.IsActive)
-            {
-                payScreen.IsActive = false;
-            }
-
             if (pay == null)
             {
                 return;
+            }
+            if (pay == currentPay)
+            {
+                currentPay = null;
+                ClosePayScreen();
             }
             Action callBack = paid ? pay.SucessCallBack : pay.FailedCallBack;
             if (callBack != null)
             {
                 callBack();
+            }
+        }
+
+        private void ClosePayScreen()
+        {
+            CNPayScreenViewModel payScreen = PayScreen;
+            if (payScreen != null && payScreen.IsActive)
+            {
+                payScreen.IsActive = false;
             }
         }
     }
