@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using AEX.Host;
 using PlayFab;
 using PlayFab.ClientModels;
 using RenleDor.AEX;
@@ -18,10 +20,29 @@ namespace AEX.Tests
         internal static DataService Data { get { return DataService.instance; } }
         internal static UserCommonInfo Player { get { return DataService.instance.UserCommonInfo; } }
 
-        internal static void Start()
+        // A player past the tutorial who has had its chest, with what else the server holds for them (userData), at the
+        // menu with the main screen shown. Where the map's nodes stand blank the snail never reaches its node, whose
+        // arrival shows the main screen (LevelSelectScreenView.AddCharacterAddGameStart): that last step is played here
+        // (unless showMain is false).
+        internal static void Start(Dictionary<string, string> userData = null, bool showMain = true)
         {
-            GameWorld.BootToMenu();
+            // a fresh launch: the game's own singletons (the box opener, the misc user data...) start anew
+            foreach (var type in GameStart.Game.GetTypes())
+                if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(PogoTools.Singleton<>))
+                    type.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            GameWorld.Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
+            var data = new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":1}" } };
+            foreach (var item in userData ?? data) data[item.Key] = item.Value;
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true }, r => { }, e => { });
+            PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = data }, r => { }, e => { });
+            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
             GameWorld.Step(30);
+            if (showMain && !Screen<MainScreenViewModel>().IsActive)
+            {
+                MenuService.Instance.ShowMenuUIAtGameStart();
+            }
+            GameWorld.Step(5);
         }
 
         internal static T Screen<T>() where T : MenuCommonScreenViewModel
