@@ -111,6 +111,8 @@ namespace AEX.Host
                     foreach (var tab in ShopScreens) SceneObjects.PlaceChild(view, tab, tab.Name.Replace("View", ""));
             }
             RoleScreenItems(menu.GetComponentInChildren<RoleScreenView>());
+            var main = menu.GetComponentInChildren<MainScreenView>();
+            for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<TaskInfoView>(main, "TaskInfo" + (i + 1));
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

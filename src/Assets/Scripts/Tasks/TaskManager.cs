@@ -883,7 +883,7 @@ namespace RenleDor.AEX
                     if (p == "skin")
                     {
                         string key = sp[p].Value<string>();
-                        if (!string.IsNullOrEmpty(key) && IsSkinAlreadyHave(Convert.ToInt32(key)))
+                        if (!string.IsNullOrEmpty(key) && !IsSkinAlreadyHave(Convert.ToInt32(key)))
                         {
                             if (!string.IsNullOrEmpty(key))
                             {
@@ -942,7 +942,7 @@ namespace RenleDor.AEX
 
             foreach (var p in SkinDic)
             {
-                if (IsSkinAlreadyHave(Convert.ToInt32(p.Key)))
+                if (!IsSkinAlreadyHave(Convert.ToInt32(p.Key)))
                 {
                     sum += p.Value["tc_prob"].Value<float>();
                     candidates.Add(new ProbElement<JToken>() {obj = p.Value, key = p.Key, prob_sum = sum});

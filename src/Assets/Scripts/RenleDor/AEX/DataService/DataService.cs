@@ -1558,6 +1558,7 @@ namespace RenleDor.AEX
             {
                 UserCommonInfo.AchievementDynamicInfo = JsonConvert.SerializeObject(ASrv.AchievementData.DynamicItems);
                 AutoAddToUserDataChangeDic(changeUserData, PlayFabItemId.ACHIEVEMENT_DYNAMIC_INFO, UserCommonInfo.AchievementDynamicInfo);
+                ASrv.AchievementData.NeedUpload = false;
             }
 
             AutoAddToUserDataChangeDic(changeUserData, PlayFabItemId.ONE_DRAW_LEVEL_COUNT, UserCommonInfo.OneDrawLevelCount);
