@@ -128,7 +128,9 @@ namespace RenleDor.AEX {
             base.F_RetrieveUserPictureHandler(data);
             string facebookId = data.FacebookId;
             if (string.IsNullOrEmpty(facebookId)) {
-                data.ErrorCallback("#no facebook id");
+                if (data.ErrorCallback != null) {
+                    data.ErrorCallback("#no facebook id");
+                }
                 return;
             }
 
@@ -149,7 +151,9 @@ namespace RenleDor.AEX {
             WithInit(() => FB.API("/" + facebookId + "/picture?type=square", HttpMethod.GET, (result) => {
                 string error = ErrorOf(result);
                 if (error != null) {
-                    data.ErrorCallback(error);
+                    if (data.ErrorCallback != null) {
+                        data.ErrorCallback(error);
+                    }
                     return;
                 }
                 Directory.CreateDirectory(Path.GetDirectoryName(path));

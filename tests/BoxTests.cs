@@ -152,7 +152,7 @@ namespace AEX.Tests
 
             Menu.Player.Diamond = 0;
             Menu.Screen<RoleScreenViewModel>().ExecuteRefreshBox();
-            Slot(0).RoleBoxItem.OpenBoxButton.onClick.Invoke();
+            Menu.Screen<RoleScreenViewModel>().ExecutePayForCollectBoxCmd();
             Assert.True(Menu.Screen<BuyTipScreenViewModel>().IsActive);
             Assert.Single(Chests.treasureChestsItems);
         }
