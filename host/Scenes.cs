@@ -82,6 +82,15 @@ namespace AEX.Host
             roots.Remove(scene);
         }
 
+        // The role screen's compound items, each in the field the screen binds it through, and its three box slots.
+        static void RoleScreenItems(RoleScreenView role)
+        {
+            role._AViewModel = SceneObjects.Place<CompoundAItemView>(role.transform);
+            role._BViewModel = SceneObjects.Place<CompoundBItemView>(role.transform);
+            role._CViewModel = SceneObjects.Place<CompoundCItemView>(role.transform);
+            for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<OpenBoxItemView>(role, "OpenBoxItem" + (i + 1))._Index = i;
+        }
+
         static void Map(Transform root)
         {
             SceneObjects.Place<Camera>(root, "Main Camera");
@@ -109,25 +118,16 @@ namespace AEX.Host
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
                 if (screen.Key == typeof(ShopScreenView))
                     foreach (var tab in ShopScreens) SceneObjects.PlaceChild(view, tab, tab.Name.Replace("View", ""));
+                if (screen.Key == typeof(MainScreenView))
+                    for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<TaskInfoView>(view, "TaskInfo" + (i + 1));
+                if (screen.Key == typeof(CenterScreenView)) RoleScreenItems(view.GetComponentInChildren<RoleScreenView>());
             }
-            RoleScreenItems(menu.GetComponentInChildren<RoleScreenView>());
-            var main = menu.GetComponentInChildren<MainScreenView>();
-            for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<TaskInfoView>(main, "TaskInfo" + (i + 1));
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);
             SceneObjects.Place<FlyCEffectManager>(root);
             SceneObjects.Place<RecordUIManager>(root);
             SceneObjects.Place<TaskUIManager>(root);
-        }
-
-        // The role screen's compound items, each in the field the screen binds it through, and its three box slots.
-        static void RoleScreenItems(RoleScreenView role)
-        {
-            role._AViewModel = SceneObjects.Place<CompoundAItemView>(role.transform);
-            role._BViewModel = SceneObjects.Place<CompoundBItemView>(role.transform);
-            role._CViewModel = SceneObjects.Place<CompoundCItemView>(role.transform);
-            for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<OpenBoxItemView>(role, "OpenBoxItem" + (i + 1))._Index = i;
         }
     }
 }

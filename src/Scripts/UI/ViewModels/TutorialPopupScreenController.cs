@@ -1,22 +1,17 @@
 namespace RenleDor.AEX
 {
+    // The popup's place, texts and its click are the view's (TutorialPopupScreenView).
     public class TutorialPopupScreenController : TutorialPopupScreenControllerBase
     {
         public TutorialPopupScreenController()
         {
         }
 
-        // the popup's screen is made once (its view shows it); the next popups only set their data
+        // The popup's UI is made once (the view's part); the next popups only fill it.
         public override void InitTutorialCmd(TutorialPopupScreenViewModel viewModel)
         {
             base.InitTutorialCmd(viewModel);
             viewModel.HaveInitScreen = true;
-        }
-
-        public override void SetContentPosCmd(TutorialPopupScreenViewModel viewModel, PopupContentPos arg)
-        {
-            base.SetContentPosCmd(viewModel, arg);
-            viewModel.Pos = arg.Pos;
         }
     }
 }
