@@ -20,10 +20,10 @@ namespace AEX.Tests
         internal static DataService Data { get { return DataService.instance; } }
         internal static UserCommonInfo Player { get { return DataService.instance.UserCommonInfo; } }
 
-        // A player past the tutorial who has had its chest, with what else the server holds for them (userData), at the
-        // menu with the main screen shown. Where the map's nodes stand blank the snail never reaches its node, whose
-        // arrival shows the main screen (LevelSelectScreenView.AddCharacterAddGameStart): that last step is played here
-        // (unless showMain is false).
+        // A player past the tutorial and the menus' guidance (the TII keys count as done) who has had its chest, with what
+        // else the server holds for them (userData), at the menu with the main screen shown. Where the map's nodes stand
+        // blank the snail never reaches its node, whose arrival shows the main screen
+        // (LevelSelectScreenView.AddCharacterAddGameStart): that last step is played here (unless showMain is false).
         internal static void Start(Dictionary<string, string> userData = null, bool showMain = true)
         {
             // a fresh launch: the game's own singletons (the box opener, the misc user data...) start anew
@@ -36,6 +36,7 @@ namespace AEX.Tests
             PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true }, r => { }, e => { });
             PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = data }, r => { }, e => { });
             GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            foreach (var key in TIISettings.Instance.level_limit.Keys) TIIService.instance.SetKeyValue(key, true);
             GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
             GameWorld.Step(30);
             if (showMain && !Screen<MainScreenViewModel>().IsActive)
