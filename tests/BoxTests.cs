@@ -33,10 +33,11 @@ namespace AEX.Tests
             return new[] { p.GA3, p.GAPower, p.GB3, p.GBPower, p.GC3, p.GCPower, p.Diamond, p.Physical, p.OwnSnailSkinIdArray.Count };
         }
 
+        // the gifts given times over; a skin is had once
         static int[] Added(int[] before, List<Treasure> gifts, int times = 1)
         {
             var after = (int[])before.Clone();
-            foreach (var gift in gifts) after[Array.IndexOf(Gifts, gift.id)] += gift.count * times;
+            foreach (var gift in gifts) after[Array.IndexOf(Gifts, gift.id)] += gift.id == "skin" ? gift.count : gift.count * times;
             return after;
         }
 
