@@ -1,3 +1,4 @@
+using System.Linq;
 using I2.Loc;
 using Newtonsoft.Json.Linq;
 using uFrame.IOC;
@@ -16,7 +17,8 @@ namespace RenleDor.AEX
         {
         }
 
-        // At the menu's start (MenuService.GameStartBindScreens), before the props' use states are first set.
+        // At the menu's start (MenuService.GameStartBindScreens), before the props' use states are first set; the magic
+        // panel's compound items and the box slots start with the screen.
         public override void InitScreenAfterBindCmd(MenuCommonScreenViewModel viewModel)
         {
             base.InitScreenAfterBindCmd(viewModel);
@@ -51,6 +53,8 @@ namespace RenleDor.AEX
                 Publish(new RequestChangeSkinCommandCommand { SkinId = skinId });
             };
             roleScreen.ExecuteInitRoleScreenCmd();
+            CompoundManager.Instance.InitCompoundInfo(roleScreen);
+            roleScreen.ExecuteRefreshBox();
         }
 
         // One item a skin of the skin table, owned or not, the equipped one selected; the props' counts.
@@ -84,6 +88,7 @@ namespace RenleDor.AEX
             UserCommonInfo info = dataService.UserCommonInfo;
             roleScreen.GBCount = info.GB3;
             roleScreen.GCCount = info.GC3;
+            roleScreen.ExecuteRefreshBox();
         }
 
         // 2: the infinite lives prop, 3: the explorer prop; one of the kept ones is used from now on.
@@ -109,6 +114,45 @@ namespace RenleDor.AEX
             viewModel.ExecuteRefreshScreenCmd();
             Publish(new D_Save());
             Publish(new RefreshScreenCommand());
+        }
+
+        // each slot shows its box: none, waiting its turn, opening (pay to open it now) or open (collect it)
+        public override void RefreshBox(RoleScreenViewModel viewModel)
+        {
+            base.RefreshBox(viewModel);
+            foreach (var item in viewModel.OpenBoxItemCollection)
+            {
+                item.ExecuteRefreshOpenBoxItem();
+            }
+            viewModel.GBoxCount = OpenBoxManager.Instance.OwnBoxCount;
+        }
+
+        // the boxes open one after another by themselves: the next one not opened starts
+        public override void StartOpenBoxCmd(RoleScreenViewModel viewModel)
+        {
+            base.StartOpenBoxCmd(viewModel);
+            OpenBoxManager.Instance.TryCollectBox(false);
+            viewModel.ExecuteRefreshBox();
+        }
+
+        public override void ColletBoxCmd(RoleScreenViewModel viewModel)
+        {
+            base.ColletBoxCmd(viewModel);
+            var item = viewModel.OpenBoxItemCollection.FirstOrDefault(b => b.OpenBoxItemState == OpenBoxState.OpenComplete);
+            if (item != null)
+            {
+                item.ExecuteCollectBox();
+            }
+        }
+
+        public override void PayForCollectBoxCmd(RoleScreenViewModel viewModel)
+        {
+            base.PayForCollectBoxCmd(viewModel);
+            var item = viewModel.OpenBoxItemCollection.FirstOrDefault(b => b.OpenBoxItemState == OpenBoxState.OpenNotComplete);
+            if (item != null)
+            {
+                item.ExecutePayForOpenBox();
+            }
         }
     }
 }
