@@ -233,7 +233,7 @@ namespace AEX.Tests
         [Fact]
         public void The_open_box_tutorial_opens_the_first_box_gift_by_gift_and_counts_the_tutorial_box_given()
         {
-            Menu.Start(new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":0}" } }, showMain: false);
+            Menu.Start(new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":0}" } });
             EarnBoxes(1);
             var popup = GameWorld.Resolve<TutorialPopupScreenViewModel>("TutorialPopupScreen");
             var before = Props();

@@ -28,7 +28,8 @@ namespace AEX.Tests
             BootMenu();
 
             Assert.Equal(28, MenuRoot.Screens.Count);
-            Assert.Equal(6, Screen<CenterScreenViewModel>().CenterScreens.Count);
+            Assert.Equal(3, Screen<CenterScreenViewModel>().CenterScreens.Count);
+            Assert.Equal(3, Screen<ShopScreenViewModel>().ShopScreens.Count);
             Assert.True(Screen<MainScreenViewModel>().IsActive);
             Assert.Equal(2, MenuService.Instance.startup_count_flag);
             Assert.NotEqual(Vector3.zero, ((LevelSelectScreenViewModel)MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel))).CharacterPosition);

@@ -21,29 +21,15 @@ namespace AEX.Tests
         internal static UserCommonInfo Player { get { return DataService.instance.UserCommonInfo; } }
 
         // A player past the tutorial and the menus' guidance (the TII keys count as done) who has had its chest, with what
-        // else the server holds for them (userData), at the menu with the main screen shown. Where the map's nodes stand
-        // blank the snail never reaches its node, whose arrival shows the main screen
-        // (LevelSelectScreenView.AddCharacterAddGameStart): that last step is played here (unless showMain is false).
-        internal static void Start(Dictionary<string, string> userData = null, bool showMain = true)
+        // else the server holds for them (userData), at the menu with the main screen shown.
+        internal static void Start(Dictionary<string, string> userData = null)
         {
-            // a fresh launch: the game's own singletons (the box opener, the misc user data...) start anew
-            foreach (var type in GameStart.Game.GetTypes())
-                if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(PogoTools.Singleton<>))
-                    type.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            GameWorld.Boot(new Dictionary<string, int> { { "tutorial_passed", 1 } });
             var data = new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":1}" } };
             foreach (var item in userData ?? data) data[item.Key] = item.Value;
-            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true }, r => { }, e => { });
-            PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = data }, r => { }, e => { });
-            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            GameWorld.BootToMenu(data);
             foreach (var key in TIISettings.Instance.level_limit.Keys) TIIService.instance.SetKeyValue(key, true);
             GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
-            GameWorld.Step(30);
-            if (showMain && !Screen<MainScreenViewModel>().IsActive)
-            {
-                MenuService.Instance.ShowMenuUIAtGameStart();
-            }
-            GameWorld.Step(5);
+            GameWorld.Step(35);
         }
 
         internal static T Screen<T>() where T : MenuCommonScreenViewModel
