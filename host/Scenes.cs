@@ -84,7 +84,10 @@ namespace AEX.Host
 
         static void Map(Transform root)
         {
-            SceneObjects.Place<Camera>(root, "Main Camera");
+            var camera = SceneObjects.Place<Camera>(root, "Main Camera");
+            camera.tag = "MainCamera";
+            camera.orthographicSize = 6.4f;
+            camera.transform.position = new Vector3(0f, 0f, -10f);
             var world = new GameObject("GameWorld").transform;
             world.SetParent(root, false);
             new GameObject("BackgroundContainer").transform.SetParent(world, false);
@@ -108,6 +111,10 @@ namespace AEX.Host
                 if (screen.Key == typeof(CenterScreenView))
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
             }
+            var board = menu.GetComponentInChildren<LeaderboardScreenView>(true);
+            board._StartScreen = menu.GetComponentInChildren<StartScreenView>(true);
+            board._WinScreen = menu.GetComponentInChildren<WinScreenView>(true);
+            board._LoseScreen = menu.GetComponentInChildren<LoseScreenView>(true);
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

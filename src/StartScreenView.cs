@@ -1,4 +1,5 @@
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
 using UnityEngine.UI;
 
 namespace RenleDor.AEX
@@ -9,6 +10,7 @@ namespace RenleDor.AEX
         public Button PlayButton;
         public Button ScoreLockButton;
         public Button PlayRecordButton;
+        public Button SkillButton;
 
         protected override void InitializeViewModel(ViewModel model)
         {
@@ -18,6 +20,11 @@ namespace RenleDor.AEX
         public override void Bind()
         {
             base.Bind();
+            this.BindButtonToCommand(PlayButton, StartScreen.ClickStartGameButtonCmd);
+            this.BindButtonToCommand(CloseButton, StartScreen.ClickCloseToMenu);
+            this.BindButtonToCommand(ScoreLockButton, StartScreen.ClickScoreLockSelf);
+            this.BindButtonToCommand(PlayRecordButton, StartScreen.ClickPlayRecordCmd);
+            this.BindButtonToCommand(SkillButton, StartScreen.ChangeSelectSkillCmd);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for EasyTouch (HedgehogTeam): the gesture events and Gesture fields; no input arrives, so no event is raised.
+// Stand-in for EasyTouch (HedgehogTeam): the gesture events and Gesture fields; no input arrives, so an event is raised only by a test's own finger.
 using System;
 using UnityEngine;
 
@@ -31,6 +31,12 @@ namespace HedgehogTeam.EasyTouch
         public static event Action<Gesture> On_DoubleTap;
         public static event Action<Gesture> On_TouchStart2Fingers;
         public static event Action<Gesture> On_TouchDown2Fingers;
+
+        // Stand-in only, for tests: the player's finger, raised as EasyTouch raises it.
+        public static void RaiseTouchStart(Gesture gesture) { On_TouchStart?.Invoke(gesture); }
+        public static void RaiseTouchDown(Gesture gesture) { On_TouchDown?.Invoke(gesture); }
+        public static void RaiseTouchUp(Gesture gesture) { On_TouchUp?.Invoke(gesture); }
+        public static void RaiseDoubleTap(Gesture gesture) { On_DoubleTap?.Invoke(gesture); }
     }
 
     // The per-finger two-finger events and the finger positions.

@@ -1,4 +1,5 @@
-// Stand-in for Spline Trail Renderer (Asset Store): no mesh is drawn; the trail keeps its knots as a polyline, from PathRenderMesh or from its transform while it emits.
+// Stand-in for Spline Trail Renderer (Asset Store): no mesh is drawn; the trail keeps its knots as a polyline, from PathRenderMesh or from its transform while it emits
+// (fullTransformEnabled off: the trail is drawn where the transform goes; on: the whole trail moves with it and draws no more).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,10 +52,10 @@ public class SplineTrailRenderer : MonoBehaviour
         meshDisposition = other.meshDisposition;
     }
 
-    // While fullTransformEnabled (or once after forceEmitOnce), a knot is added each frame the transform has moved.
+    // While fullTransformEnabled is off (or once after forceEmitOnce), a knot is added each frame the transform has moved.
     void Update()
     {
-        if (!fullTransformEnabled && !forceEmitOnce) return;
+        if (fullTransformEnabled && !forceEmitOnce) return;
         forceEmitOnce = false;
         Emit();
     }

@@ -21,6 +21,22 @@ namespace RenleDor.AEX
             LevelManagerRoot.CurrentGame.LastPathObjectNeedPay = viewModel;
         }
 
+        // A path the player made counts a step: the level's own while they last, then an extra one.
+        public override void FinishDesign(PathObjectViewModel viewModel)
+        {
+            base.FinishDesign(viewModel);
+            var game = GameController.GetGame();
+            if (viewModel.AutoGenerate || game == null)
+            {
+                return;
+            }
+            if (game.RemainStep == 0 && game.RemainExtraStep > 0)
+            {
+                game.RemainExtraStep--;
+            }
+            game.CurrentStep++;
+        }
+
         public override void CreateCirclePath(PathObjectViewModel viewModel, CreateCirclePathCommand arg)
         {
             base.CreateCirclePath(viewModel, arg);

@@ -56,6 +56,18 @@ namespace RenleDor.AEX
         {
         }
 
+        // The level's steps less those used, never below none.
+        public override int ComputeRemainStep()
+        {
+            return StageInfo == null ? 0 : Mathf.Max(StageInfo.MaxStep - CurrentStep, 0);
+        }
+
+        // The level's time less that played, never below none.
+        public override int ComputeRemainTime()
+        {
+            return StageInfo == null ? 0 : Mathf.Max(StageInfo.AvgTime - CurrentTime, 0);
+        }
+
         // A target reached: the fever (combo) level goes up, its time is kept for the statistics.
         public void FeverLevelIncrease()
         {

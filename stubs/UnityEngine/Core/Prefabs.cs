@@ -3,11 +3,12 @@
 //   { "name": "Level_000", "active": true,
 //     "components": [ { "type": "GameView", "fields": { "_TargetsViewFirst": true, "_MainObject": { "ref": "Ball" } } } ],
 //     "children": [ { "name": "TargetsContainer", "components": [], "children": [] } ] }
-// - Every key may be left out; "name" defaults to the file's name, "active" to true.
+// - Every key may be left out; "name" defaults to the file's name, "active" to true, "layer" to 0.
 // - "type": a type's full or short name, looked up in the loaded assemblies (the game's included).
 // - "fields": a field (or settable property) by name -> a number, string or bool; an enum's name or number; an array of
 //   numbers for a Vector2/3, Quaternion or Color; an array for an array or List field; or { "ref": "A/B" }: the object at
-//   that path below the prefab's root ("" the root), as the field's type asks: the GameObject, its Transform or its component.
+//   that path below the prefab's root ("" the root), as the field's type asks: the GameObject, its Transform or its component;
+//   or, for an asset (Sprite, Material...), { member: value, ... }: a new one with those members.
 // - A described component's references left unset get the blank placeholders (Placeholders.Fill).
 using System;
 using System.Collections;
@@ -36,7 +37,7 @@ namespace UnityEngine
 
         static GameObject Node(JObject node, string name, Transform parent, List<KeyValuePair<Component, JObject>> described)
         {
-            var go = new GameObject((string)node["name"] ?? name, false) { activeFlag = (bool?)node["active"] ?? true };
+            var go = new GameObject((string)node["name"] ?? name, false) { activeFlag = (bool?)node["active"] ?? true, layer = (int?)node["layer"] ?? 0 };
             if (parent != null) go.transformRef.SetParent(parent, false);
             foreach (JObject c in node["components"] ?? new JArray())
             {
@@ -56,7 +57,7 @@ namespace UnityEngine
             return types[name] = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name);
         }
 
-        static void Set(Component c, string member, JToken token, GameObject root)
+        static void Set(object c, string member, JToken token, GameObject root)
         {
             for (var t = c.GetType(); t != null; t = t.BaseType)
             {
@@ -76,6 +77,12 @@ namespace UnityEngine
                 var t = path.Length == 0 ? root.transformRef : root.transformRef.Find(path);
                 if (t == null) { Debug.LogError("Prefab " + root.name + ": no object " + path); return null; }
                 return type == typeof(GameObject) ? t.go : (object)t.go.GetComponent(type);
+            }
+            if (token is JObject members && typeof(Object).IsAssignableFrom(type))
+            {
+                var asset = Activator.CreateInstance(type, true);
+                foreach (var m in members) Set(asset, m.Key, m.Value, root);
+                return asset;
             }
             if (token is JArray items)
             {

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Collider2D and its circle and polygon shapes and PhysicsMaterial2D: shapes kept as values, with point tests computed in world space.
+// Stands in for UnityEngine.Collider2D and its circle and polygon shapes and PhysicsMaterial2D: shapes kept as values, with point tests and outlines computed in world space.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,6 +33,11 @@ namespace UnityEngine
         }
 
         internal virtual bool ContainsLocal(Vector2 p) { return false; }
+
+        // The outline in world space (a circle as a 32-gon), for Physics2D's queries.
+        internal virtual List<Vector2[]> WorldPaths() { return new List<Vector2[]>(); }
+
+        internal Vector2 ToWorld(Vector2 local) { return Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale).MultiplyPoint3x4(local); }
     }
 
     public sealed class CircleCollider2D : Collider2D
@@ -40,6 +45,17 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
 
         internal override bool ContainsLocal(Vector2 p) { return p.sqrMagnitude <= radius * radius; }
+
+        internal override List<Vector2[]> WorldPaths()
+        {
+            var ring = new Vector2[32];
+            for (int i = 0; i < ring.Length; i++)
+            {
+                double a = 2.0 * System.Math.PI * i / ring.Length;
+                ring[i] = ToWorld(new Vector2((float)(radius * System.Math.Cos(a)), (float)(radius * System.Math.Sin(a))));
+            }
+            return new List<Vector2[]> { ring };
+        }
     }
 
     public sealed class PolygonCollider2D : Collider2D
@@ -65,6 +81,8 @@ namespace UnityEngine
             paths.Clear();
             paths.Add(ring);
         }
+
+        internal override List<Vector2[]> WorldPaths() { return paths.ConvertAll(path => System.Array.ConvertAll(path, ToWorld)); }
 
         // Even-odd rule over every path.
         internal override bool ContainsLocal(Vector2 p)

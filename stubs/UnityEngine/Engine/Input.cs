@@ -5,12 +5,16 @@ namespace UnityEngine
     {
         static int mouseFrame = -1, keyFrame = -1;
         static KeyCode pressedKey;
+        static Vector3 mouse;
 
         // Stand-in only, for tests: the player's part, a mouse button or a key going down in the next frame.
         public static void PressMouseButton() { mouseFrame = Time.frameCount + 1; }
         public static void PressKey(KeyCode key) { pressedKey = key; keyFrame = Time.frameCount + 1; }
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        // Stand-in only, for tests: the player's finger (or mouse) moved to a screen point.
+        public static void MoveMouse(Vector3 position) { mouse = position; }
+
+        public static Vector3 mousePosition { get { return mouse; } }
         public static int touchCount { get { return 0; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseFrame == Time.frameCount; }
         public static bool GetKeyDown(KeyCode key) { return key == pressedKey && keyFrame == Time.frameCount; }

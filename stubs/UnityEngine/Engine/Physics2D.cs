@@ -1,4 +1,7 @@
-// Stands in for UnityEngine.Physics2D and UnityEngine.RaycastHit2D: there is no physics world, so every query finds nothing.
+// Stands in for UnityEngine.Physics2D and UnityEngine.RaycastHit2D: there is no simulation; the queries answer from the shapes of the 2D colliders that stand.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace UnityEngine
 {
     public struct RaycastHit2D
@@ -16,13 +19,64 @@ namespace UnityEngine
     {
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
-        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance) { return 0; }
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end) { return new RaycastHit2D(); }
-        public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end) { return new RaycastHit2D[0]; }
-        public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction) { return new RaycastHit2D[0]; }
-        public static Collider2D OverlapPoint(Vector2 point) { return null; }
-        public static Collider2D OverlapCircle(Vector2 point, float radius) { return null; }
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return new Collider2D[0]; }
+        static IEnumerable<Collider2D> Standing() { return Object.FindObjectsOfType<Collider2D>().Where(c => c.isActiveAndEnabled); }
+
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Linecast(origin, origin + direction.normalized * 1000f); }
+        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance)
+        {
+            var hits = LinecastAll(origin, origin + direction.normalized * distance);
+            int n = Mathf.Min(hits.Length, results.Length);
+            System.Array.Copy(hits, results, n);
+            return n;
+        }
+        public static RaycastHit2D Linecast(Vector2 start, Vector2 end) { return LinecastAll(start, end).FirstOrDefault(); }
+
+        // Each collider the segment enters (or starts in), nearest first: where, the outline's normal there and how far.
+        public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end)
+        {
+            var hits = new List<RaycastHit2D>();
+            Vector2 d = end - start;
+            foreach (var c in Standing())
+            {
+                if (c.OverlapPoint(start)) { hits.Add(new RaycastHit2D { collider = c, point = start, normal = -d.normalized }); continue; }
+                float best = float.MaxValue;
+                var hit = new RaycastHit2D();
+                foreach (var path in c.WorldPaths())
+                    for (int i = 0; i < path.Length; i++)
+                    {
+                        Vector2 a = path[i], e = path[(i + 1) % path.Length] - a;
+                        float den = d.x * e.y - d.y * e.x;
+                        if (Mathf.Abs(den) < 1e-9f) continue;
+                        Vector2 w = a - start;
+                        float t = (w.x * e.y - w.y * e.x) / den, u = (w.x * d.y - w.y * d.x) / den;
+                        if (t < 0f || t > 1f || u < 0f || u > 1f || t >= best) continue;
+                        best = t;
+                        Vector2 n = new Vector2(e.y, -e.x).normalized;
+                        hit = new RaycastHit2D { collider = c, point = start + d * t, normal = Vector2.Dot(n, d) > 0f ? -n : n, distance = d.magnitude * t };
+                    }
+                if (hit.collider != null) hits.Add(hit);
+            }
+            return hits.OrderBy(h => h.distance).ToArray();
+        }
+
+        // Only the direction Vector2.zero is cast: the colliders the circle overlaps, hit at its centre.
+        public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction)
+        {
+            return OverlapCircleAll(origin, radius).Select(c => new RaycastHit2D { collider = c, point = origin }).ToArray();
+        }
+
+        public static Collider2D OverlapPoint(Vector2 point) { return Standing().FirstOrDefault(c => c.OverlapPoint(point)); }
+        public static Collider2D OverlapCircle(Vector2 point, float radius) { return OverlapCircleAll(point, radius).FirstOrDefault(); }
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius)
+        {
+            return Standing().Where(c => c.OverlapPoint(point) || c.WorldPaths().Any(path => path.Where((a, i) => Distance(point, a, path[(i + 1) % path.Length]) <= radius).Any())).ToArray();
+        }
+
+        static float Distance(Vector2 p, Vector2 a, Vector2 b)
+        {
+            Vector2 e = b - a;
+            float t = e.sqrMagnitude > 0f ? Mathf.Clamp01(Vector2.Dot(p - a, e) / e.sqrMagnitude) : 0f;
+            return (p - (a + e * t)).magnitude;
+        }
     }
 }

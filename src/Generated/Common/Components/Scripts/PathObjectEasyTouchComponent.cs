@@ -8,6 +8,8 @@ namespace RenleDor.AEX
     {
         private bool subscribed;
 
+        private bool started;
+
         public PathObjectView PathObjectView
         {
             get { return View as PathObjectView; }
@@ -17,6 +19,7 @@ namespace RenleDor.AEX
         {
             if (subscribed) return;
             subscribed = true;
+            started = false;
             EasyTouch.On_TouchDown += HandleOn_TouchDown;
             EasyTouch.On_TouchUp += HandleOn_TouchUp;
         }
@@ -32,6 +35,13 @@ namespace RenleDor.AEX
         private void HandleOn_TouchDown(Gesture gesture)
         {
             if (PathObjectView == null || PathObject == null) return;
+            // The finger's first moment down on the path in design starts it there.
+            if (!started)
+            {
+                started = true;
+                PathObjectView.MouseButtonDownHandler(gesture.position);
+                return;
+            }
             PathObjectView.CheckForPathObjectMode(gesture);
             PathObjectView.MouseButtonMoveHandler(gesture);
         }

@@ -1,0 +1,73 @@
+// Playing a level from the menu: the start panel of a level, the player's finger on the screen, the engine's contacts.
+using System.Linq;
+using HedgehogTeam.EasyTouch;
+using RenleDor.AEX;
+using UnityEngine;
+
+namespace AEX.Tests
+{
+    public static class Playing
+    {
+        public static GameViewModel Game { get { return GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot").CurrentGame; } }
+
+        public static T Screen<T>() where T : class { return GameWorld.Resolve<MenuService>().GetMenuScreenViewModel(typeof(T)) as T; }
+
+        public static T View<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+
+        // The level's start panel, opened as the level's entry on the map opens it (LevelEntryController.SelectLevel).
+        public static void OpenStartPanel(int levelId)
+        {
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = levelId, SelectedLevelType = LevelType.Normal });
+            GameWorld.Publish(new RequestLeaderBoardRightScreenCommand { ScreenType = typeof(StartScreenViewModel), OpenType = 1, NeedRefreshLeaderBoard = true });
+            GameWorld.Step(5);
+        }
+
+        // A player past the tutorial at the menu, who opens the level's start panel and presses play.
+        public static GameViewModel StartLevel(int levelId)
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            OpenStartPanel(levelId);
+            View<StartScreenView>().PlayButton.onClick.Invoke();
+            GameWorld.Step(5);
+            return Game;
+        }
+
+        // The screen point the main camera shows the world point at.
+        public static Vector2 ToScreen(Vector2 world)
+        {
+            var cam = Camera.main;
+            float h = cam.orthographicSize, w = h * cam.aspect;
+            var c = cam.transform.position;
+            return new Vector2(((world.x - c.x) / w + 1f) / 2f * UnityEngine.Screen.width, ((world.y - c.y) / h + 1f) / 2f * UnityEngine.Screen.height);
+        }
+
+        // One finger down at the first point, through the others a frame each, and up.
+        public static void Draw(params Vector2[] points)
+        {
+            var g = new Gesture { touchCount = 1, startPosition = ToScreen(points[0]), position = ToScreen(points[0]) };
+            Input.MoveMouse(g.position);
+            EasyTouch.RaiseTouchStart(g);
+            GameWorld.Step();
+            foreach (var p in points)
+            {
+                var s = ToScreen(p);
+                g.deltaPosition = s - g.position;
+                g.position = s;
+                g.actionTime += 0.05f;
+                Input.MoveMouse(s);
+                EasyTouch.RaiseTouchDown(g);
+                GameWorld.Step();
+            }
+            EasyTouch.RaiseTouchUp(g);
+            GameWorld.Step(3);
+        }
+
+        // A line from one world point to another, a finger step each half unit.
+        public static void DrawLine(Vector2 from, Vector2 to)
+        {
+            int n = Mathf.CeilToInt((to - from).magnitude / 0.5f);
+            Draw(Enumerable.Range(0, n + 1).Select(i => Vector2.Lerp(from, to, i / (float)n)).ToArray());
+        }
+    }
+}
