@@ -28,7 +28,7 @@ namespace AEX.Host
             { typeof(StartScreenView), new string[0] },
             { typeof(GameHudScreenView), new[] { "GameHudLine/Box" } },
             { typeof(PauseScreenView), new string[0] },
-            { typeof(WinScreenView), new string[0] },
+            { typeof(WinScreenView), new[] { "Stars#3", "StarsPos#3" } },
             { typeof(LoseScreenView), new string[0] },
             { typeof(LevelUpScreenView), new string[0] },
             { typeof(StepScreenView), new string[0] },
@@ -90,13 +90,13 @@ namespace AEX.Host
             camera.transform.position = new Vector3(0f, 0f, -10f);
             var world = new GameObject("GameWorld").transform;
             world.SetParent(root, false);
-            new GameObject("BackgroundContainer").transform.SetParent(world, false);
+            foreach (var name in new[] { "BackgroundContainer", "GrayContainer", "DrawTip" }) new GameObject(name).transform.SetParent(world, false);
             SceneObjects.Place<LevelManagerView>(world, "LevelContainer");
             var canvas = SceneObjects.Place<GraphicRaycaster>(root, "MapCanvas").transform;
             SceneObjects.Place<MapEffectRenderImage>(canvas);
             var map = SceneObjects.Place<MapRootView>(canvas, "MapRoot");
             SceneObjects.PlaceChild<LevelSelectScreenView>(map, "LevelSelectScreen");
-            SceneObjects.PlaceChild<GamePlayScreenView>(map, "GamePlayScreen");
+            SceneObjects.PlaceChild<GamePlayScreenView>(map, "GamePlayScreen", "ScreenUIContainer=GameWorld");
         }
 
         static void Menu(Transform root)

@@ -60,5 +60,76 @@ namespace AEX.Tests
             Assert.NotNull(Physics2D.OverlapPoint(new Vector2(-1f, 0f)));
             Assert.Empty(GameWorld.Errors);
         }
+    
+        [Fact]
+        public void A_star_the_snail_meets_is_picked_up_counted_and_flown_to_the_hud()
+        {
+            var game = Playing.StartLevel(0);
+            var stars = Object.FindObjectsOfType<CollectableObjectView>();
+
+            Playing.BallMeets(stars[0]);
+            Playing.BallMeets(stars[1]);
+
+            Assert.Equal(2, game.CurrentStar);
+            Assert.Single(game.Collectables);
+            GameWorld.Step(150);
+            Assert.Equal(2, Playing.Screen<GameHudScreenViewModel>().StarCount);
+            Assert.False(stars[0].gameObject.activeSelf);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_snail_reaching_the_target_wins_the_level_into_the_collecting_game()
+        {
+            var game = Playing.StartLevel(0);
+
+            Playing.BallMeets(Playing.View<TargetObjectView>());
+
+            Assert.Empty(game.Targets);
+            Assert.IsType<CollectingGame>(game.GameFlowState);
+            Assert.True(game.MainObject.is_over);
+            Assert.Equal(1, game.FeverLevel);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_collecting_game_sprays_the_gains_a_tap_flies_them_home_and_their_coins_and_power_are_kept()
+        {
+            var game = Playing.StartLevel(0);
+            int gold = Data.UserCommonInfo.Gold;
+            Playing.BallMeets(Playing.View<TargetObjectView>());
+            GameWorld.StepUntil(() => game.gainobjects_begin_auto_fly);
+            Assert.Equal(game.LootKeyList.Count, game.GainObjects.Count);
+
+            Playing.Tap(Playing.View<GainObjectView>().transform.position);
+            GameWorld.StepUntil(() => game.GameFlowState is Won);
+            GameWorld.Step(30);
+
+            Assert.Empty(game.GainObjects);
+            Assert.True(game.Gains.GainCoins > 0);
+            Assert.Equal(gold + game.Gains.GainCoins, Data.UserCommonInfo.Gold);
+            Assert.Equal(game.Gains.GainPropBPower, Data.UserCommonInfo.GBPower);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_won_level_scores_keeps_its_best_run_unlocks_the_next_and_shows_the_win_screen()
+        {
+            var game = Playing.StartLevel(0);
+
+            Playing.WinLevel();
+
+            var best = Data.StageInfoList[0].UserStatInfoList[0];
+            Assert.Equal(3, Data.StageInfoList[0].MaxStar);
+            Assert.Equal(game.gameStatistics.total_score, best.CurrentScore);
+            Assert.True(best.CurrentScore > 0);
+            Assert.Equal(1, Data.StageInfoList[1].StageStatus);
+            var board = Playing.Screen<LeaderboardScreenViewModel>();
+            Assert.Equal(typeof(WinScreenViewModel), board.CurrentScreenType);
+            Assert.True(board.WinScreen.IsActive);
+            Assert.Equal(3, board.WinScreen.GameStar);
+            Assert.Equal(best.CurrentScore, board.WinScreen.GameScore);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

@@ -29,8 +29,28 @@ namespace AEX.Tests
             GameWorld.Step(5);
             OpenStartPanel(levelId);
             View<StartScreenView>().PlayButton.onClick.Invoke();
-            GameWorld.Step(5);
+            var shown = Time.time + 2f;
+            GameWorld.StepUntil(() => Time.time > shown);
             return Game;
+        }
+
+        // The snail's ball, the physics body the engine moves.
+        public static Collider2D Ball { get { return View<MainObjectView>().BallTran.GetComponent<Collider2D>(); } }
+
+        // The engine's part: the snail's ball meets (or leaves) the object's collider.
+        public static void BallMeets(Component other, bool enter = true)
+        {
+            Physics2D.Contact(Ball, other.GetComponent<Collider2D>(), enter);
+        }
+
+        // The snail picks up every star and reaches the target; the player taps a gain of the collecting game, which ends the level won.
+        public static void WinLevel()
+        {
+            foreach (var star in Object.FindObjectsOfType<CollectableObjectView>()) BallMeets(star);
+            BallMeets(View<TargetObjectView>());
+            GameWorld.StepUntil(() => Game.gainobjects_begin_auto_fly);
+            Tap(View<GainObjectView>().transform.position);
+            GameWorld.StepUntil(() => Game.GameFlowState is Finished);
         }
 
         // The screen point the main camera shows the world point at.
@@ -61,6 +81,16 @@ namespace AEX.Tests
             }
             EasyTouch.RaiseTouchUp(g);
             GameWorld.Step(3);
+        }
+
+        // A finger's tap at the world point.
+        public static void Tap(Vector2 world)
+        {
+            var g = new Gesture { touchCount = 1, startPosition = ToScreen(world), position = ToScreen(world) };
+            Input.MoveMouse(g.position);
+            EasyTouch.RaiseTouchStart(g);
+            EasyTouch.RaiseTouchUp(g);
+            GameWorld.Step();
         }
 
         // A line from one world point to another, a finger step each half unit.

@@ -1,4 +1,4 @@
-// Stand-in for DOTween (Demigiant): the static entry points, and the hidden component that starts waiting tweens each frame.
+// Stand-in for DOTween (Demigiant): the static entry points, and the hidden component that starts and moves on the tweens each frame.
 using System.Collections.Generic;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
@@ -28,13 +28,13 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return Make(new Sequence(), null, 0f, null); }
 
-        // Kills the tweens not yet started whose id or target is that; with complete, they run to their end first.
+        // Kills the tweens not yet landed whose id or target is that; with complete, they run to their end first.
         public static int Kill(object targetOrId, bool complete = false)
         {
             int count = 0;
             foreach (Tween t in waiting.ToArray())
             {
-                if (t.started || t.isKilled || t.owner != null) continue;
+                if (t.isComplete || t.isKilled || t.owner != null) continue;
                 if (!Equals(t.id, targetOrId) && !ReferenceEquals(t.target, targetOrId)) continue;
                 t.Kill(complete);
                 count++;
@@ -58,13 +58,16 @@ namespace DG.Tweening
             return tween;
         }
 
-        // Starts every tween made before this frame's turn that is not part of a sequence.
+        // Starts every tween made before this frame's turn that is not part of a sequence, and lands those whose time has come;
+        // a tween stays listed until it has landed or been killed.
         internal static void StartWaiting()
         {
-            Tween[] batch = waiting.ToArray();
-            waiting.Clear();
-            foreach (Tween t in batch)
-                if (t.owner == null) t.RunToEnd();
+            foreach (Tween t in waiting.ToArray())
+            {
+                if (t.owner != null) { waiting.Remove(t); continue; }
+                t.Begin(t.Now);
+                if (t.Tick(t.Now)) waiting.Remove(t);
+            }
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for DOTween's shortcut extensions (Demigiant): each tween sets its target's end value when it starts.
+// Stand-in for DOTween's shortcut extensions (Demigiant): each tween sets its target's end value when it lands.
 using UnityEngine;
 using UnityEngine.UI;
 

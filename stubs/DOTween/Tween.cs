@@ -1,4 +1,5 @@
-// Stand-in for DOTween (Demigiant): a tween lands on its end value when it starts, on the next frame or when played, and runs its callbacks in order.
+// Stand-in for DOTween (Demigiant): a tween starts on the next frame or when played, and lands on its end value once its delay and
+// duration have passed in game time (real time with SetUpdate(true)), running its callbacks in order.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,8 +14,8 @@ namespace DG.Tweening
     public enum PathType { CatmullRom }
     public enum PathMode { Full3D, Sidescroller2D }
 
-    // A tween takes no time: when it starts it runs OnStart, sets its end value, runs OnUpdate once, then OnComplete.
-    // A callback attached after that runs at once.
+    // When it starts it runs OnStart; once its delay and duration have passed it sets its end value, runs OnUpdate once, then
+    // OnComplete. A callback attached after that runs at once.
     public abstract class Tween
     {
         public object id;
@@ -30,14 +31,39 @@ namespace DG.Tweening
         internal Sequence owner;
         internal Action apply;
         internal TweenCallback onStart, onUpdate, onComplete;
+        internal float endAt;
+
+        internal float Now { get { return isIndependentUpdate ? Time.unscaledTime : Time.time; } }
 
         // A tween whose target object has been destroyed is killed quietly instead.
-        internal void RunToEnd()
+        internal void Begin(float at)
         {
             if (started || isKilled) return;
             started = true;
             if (target is UnityEngine.Object o && o == null) { isKilled = true; return; }
             Run(onStart);
+            endAt = at + delay + duration;
+            Started(at + delay);
+        }
+
+        internal virtual void Started(float at) { }
+
+        // True once the tween has landed or been killed.
+        internal virtual bool Tick(float now)
+        {
+            if (!isKilled && !isComplete && now >= endAt) Finish();
+            return isKilled || isComplete;
+        }
+
+        internal void RunToEnd()
+        {
+            Begin(Now);
+            Finish();
+        }
+
+        void Finish()
+        {
+            if (isKilled || isComplete) return;
             Land();
             Run(onUpdate);
             isComplete = true;
@@ -62,17 +88,41 @@ namespace DG.Tweening
 
     public class Tweener : Tween { }
 
-    // Its steps (tweens, callbacks, intervals) run in the order they were added when the sequence starts.
+    // Its steps (tweens, callbacks, intervals) run one after another in the order they were added; landed at once, the rest run at once.
     public sealed class Sequence : Tween
     {
         internal readonly List<object> steps = new List<object>();
+        int next;
+        float at;
+
+        internal override void Started(float at) { this.at = at; }
+
+        internal override bool Tick(float now)
+        {
+            while (!isKilled && next < steps.Count)
+            {
+                object step = steps[next];
+                if (step is float interval) { at += interval; next++; continue; }
+                if (now < at) return false;
+                if (step is TweenCallback c) Run(c);
+                else
+                {
+                    var t = (Tween)step;
+                    t.Begin(at);
+                    if (!t.Tick(now)) return false;
+                    at = t.endAt;
+                }
+                next++;
+            }
+            return base.Tick(now);
+        }
 
         internal override void Land()
         {
-            foreach (object step in steps)
+            for (; next < steps.Count; next++)
             {
-                if (step is Tween t) t.RunToEnd();
-                else if (step is TweenCallback c) Run(c);
+                if (steps[next] is Tween t) t.RunToEnd();
+                else if (steps[next] is TweenCallback c) Run(c);
             }
         }
     }
@@ -137,7 +187,7 @@ namespace DG.Tweening
 
         public static T Play<T>(this T t) where T : Tween
         {
-            if (t.owner == null) t.RunToEnd();
+            if (t.owner == null) t.Begin(t.Now);
             return t;
         }
     }

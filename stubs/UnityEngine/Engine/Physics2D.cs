@@ -72,6 +72,39 @@ namespace UnityEngine
             return Standing().Where(c => c.OverlapPoint(point) || c.WorldPaths().Any(path => path.Where((a, i) => Distance(point, a, path[(i + 1) % path.Length]) <= radius).Any())).ToArray();
         }
 
+        // Stand-in only, for tests: the engine's part when two colliders begin (enter) or end (leave) to touch. The GameObject of each,
+        // and that of its body if another, gets OnTriggerEnter2D/Exit2D with the other collider when either is a trigger, else
+        // OnCollisionEnter2D/Exit2D with a contact between them.
+        public static void Contact(Collider2D a, Collider2D b, bool enter = true)
+        {
+            bool trigger = a.isTrigger || b.isTrigger;
+            string message = "On" + (trigger ? "Trigger" : "Collision") + (enter ? "Enter" : "Exit") + "2D";
+            foreach (var (self, other) in new[] { (a, b), (b, a) })
+            {
+                Vector2 from = self.transform.position, to = other.transform.position;
+                object arg = trigger ? (object)other : new Collision2D { gameObject = other.gameObject, relativeVelocity = Vector2.zero,
+                    contacts = new[] { new ContactPoint2D { point = Vector2.Lerp(from, to, 0.5f), normal = (from - to).normalized } } };
+                var body = self.attachedRigidbody;
+                Send(self.gameObject, message, arg);
+                if (body != null && body.gameObject != self.gameObject) Send(body.gameObject, message, arg);
+            }
+        }
+
+        static void Send(GameObject go, string message, object arg)
+        {
+            foreach (var mb in go.GetComponents<MonoBehaviour>())
+            {
+                if (mb == null || !mb.isActiveAndEnabled) continue;
+                for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    var m = t.GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
+                    if (m == null) continue;
+                    m.Invoke(mb, new[] { arg });
+                    break;
+                }
+            }
+        }
+
         static float Distance(Vector2 p, Vector2 a, Vector2 b)
         {
             Vector2 e = b - a;

@@ -29,6 +29,11 @@ namespace RenleDor.AEX
         public override void Bind()
         {
             base.Bind();
+            this.BindViewTrigger2DWith<MainObjectView>(CollisionEventType.Enter, mainObjectView =>
+            {
+                mainObjectView.ExecuteReachTarget();
+                ExecuteReach();
+            });
         }
 
         public override void AfterBind()

@@ -37,6 +37,11 @@ namespace RenleDor.AEX
         public override void Bind()
         {
             base.Bind();
+            this.BindViewTrigger2DWith<MainObjectView>(CollisionEventType.Enter, mainObjectView =>
+            {
+                mainObjectView.ExecutePickUpCollectable();
+                ExecutePickUp();
+            });
         }
 
         public override void AfterBind()

@@ -1,5 +1,6 @@
 namespace RenleDor.AEX
 {
+    using DG.Tweening;
     using uFrame.MVVM;
     using UnityEngine;
 
@@ -23,9 +24,93 @@ namespace RenleDor.AEX
             }
         }
 
+        // The ball's body: the snail's physics.
+        public Rigidbody2D Body
+        {
+            get { return BallTran.GetComponent<Rigidbody2D>(); }
+        }
+
         public void SetBundleName(string bundleName)
         {
             BundleName = bundleName;
+        }
+
+        protected override Vector3 CalculatePosition()
+        {
+            return BallTran.position;
+        }
+
+        protected override Vector3 CalculateVelocity()
+        {
+            return Body.velocity;
+        }
+
+        // A silent snail sleeps where it is; a normal one rolls with the world.
+        public override void OnMainObject_Silent()
+        {
+            base.OnMainObject_Silent();
+            Body.isKinematic = true;
+        }
+
+        public override void OnMainObject_Normal()
+        {
+            base.OnMainObject_Normal();
+            Body.isKinematic = false;
+        }
+
+        public override void SetKinematicExecuted(SetKinematicCommand command)
+        {
+            base.SetKinematicExecuted(command);
+            Body.isKinematic = command.Argument;
+        }
+
+        public override void RestartMainObjectExecuted(RestartMainObjectCommand command)
+        {
+            base.RestartMainObjectExecuted(command);
+            Body.velocity = Vector2.zero;
+            Body.angularVelocity = 0f;
+        }
+
+        // The snail curls into its ball, or shows itself again.
+        public override void Anim_ToBallExecuted(Anim_ToBallCommand command)
+        {
+            base.Anim_ToBallExecuted(command);
+            BallTran.GetComponent<SpriteRenderer>().enabled = true;
+            SnailInGameVC.GetComponent<MeshRenderer>().enabled = false;
+        }
+
+        public override void Anim_ToNormalExecuted(Anim_ToNormalCommand command)
+        {
+            base.Anim_ToNormalExecuted(command);
+            SnailInGameVC.Anim_Born();
+        }
+
+        public override void Anim_ToFlyExecuted(Anim_ToFlyCommand command)
+        {
+            base.Anim_ToFlyExecuted(command);
+            SnailInGameVC.Anim_Fly();
+        }
+
+        public override void Skeleton_DisappearExecuted(Skeleton_DisappearCommand command)
+        {
+            base.Skeleton_DisappearExecuted(command);
+            SnailInGameVC.GetComponent<MeshRenderer>().enabled = false;
+        }
+
+        public override void SnailFaceToExecuted(SnailFaceToCommand command)
+        {
+            base.SnailFaceToExecuted(command);
+            var snail = SnailInGameVC.transform;
+            var scale = snail.localScale;
+            scale.x = Mathf.Abs(scale.x) * (command.FaceTo == FaceToEnum.Left ? -1f : 1f);
+            snail.localScale = scale;
+        }
+
+        public override void MainObject_BlinkHighlightExecuted(MainObject_BlinkHighlightCommand command)
+        {
+            base.MainObject_BlinkHighlightExecuted(command);
+            var sprite = BallTran.GetComponent<SpriteRenderer>();
+            DOTween.Sequence().Append(sprite.DOFade(0.3f, 0.2f)).Append(sprite.DOFade(1f, 0.2f));
         }
     }
 }

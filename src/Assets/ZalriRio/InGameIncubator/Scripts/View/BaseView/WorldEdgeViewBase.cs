@@ -13,6 +13,11 @@ namespace RenleDor.AEX
         public override void Bind()
         {
             base.Bind();
+            uFrame.MVVM.Bindings.ExtendedCollisionBinding.BindViewTrigger2DWith<MainObjectView>(this, uFrame.MVVM.Bindings.CollisionEventType.Exit, mainObjectView =>
+            {
+                ExecuteOutOf();
+                mainObjectView.ExecuteOutOfWorldEdge();
+            });
         }
     }
 }
