@@ -22,11 +22,12 @@ namespace AEX.Tests
             GameWorld.Step(5);
         }
 
-        // A player past the tutorial at the menu, who opens the level's start panel and presses play.
+        // A player past the tutorial at the menu, who has cleared the levels before this one, opens its start panel and presses play.
         public static GameViewModel StartLevel(int levelId)
         {
             GameWorld.BootToMenu();
             GameWorld.Step(5);
+            for (int i = 0; i < levelId; i++) DataService.instance.StageInfoList[i].StageStatus = StageStatus.Clear;
             OpenStartPanel(levelId);
             View<StartScreenView>().PlayButton.onClick.Invoke();
             var shown = Time.time + 2f;

@@ -84,9 +84,9 @@ namespace uFrame.MVVM
         }
 
         // Makes the view model (its controller's CreateEmpty, else constructor injection), injects it, names it,
-        // Bind()s it, lets prepare fill it (a view's InitializeViewModel), puts it in its manager and in the container
-        // under its identifier, and publishes ViewModelCreatedEvent so its controller initializes it (at once, or when
-        // the kernel sets the controllers up).
+        // Bind()s it, puts it in its manager and in the container under its identifier, publishes ViewModelCreatedEvent so
+        // its controller initializes it (at once, or when the kernel sets the controllers up), then lets prepare fill it
+        // (a view's InitializeViewModel).
         internal static ViewModel Create(Type type, string identifier, Controller controller, Action<ViewModel> prepare)
         {
             if (type == null) throw new ArgumentNullException("type", "view model type unknown");
@@ -99,12 +99,12 @@ namespace uFrame.MVVM
             if (vm.Aggregator == null) vm.Aggregator = aggregator;
             vm.Identifier = string.IsNullOrEmpty(identifier) ? Guid.NewGuid().ToString() : identifier;
             vm.Bind();
-            if (prepare != null) prepare(vm);
             var manager = container.Resolve<IViewModelManager>(ManagerName(vm.GetType()));
             if (manager != null) manager.Add(vm);
             container.RegisterInstance(vm.GetType(), vm, vm.Identifier);
             aggregator.Publish(new ViewModelCreatedEvent { ViewModel = vm });
             if (!vm.ControllerInitialized && !uFrameKernel.IsKernelLoaded) pending.Add(vm);
+            if (prepare != null) prepare(vm);
             return vm;
         }
 

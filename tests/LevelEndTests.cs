@@ -1,0 +1,118 @@
+// The end of a played level (issue 9): falling out of the world, the lose and win screens' choices, the next level.
+using RenleDor.AEX;
+using UnityEngine;
+using Xunit;
+
+namespace AEX.Tests
+{
+    public class LevelEndTests
+    {
+        static DataService Data { get { return DataService.instance; } }
+
+        static MenuService Menu { get { return GameWorld.Resolve<MenuService>(); } }
+
+        // Level 31, past the tutorial levels, lost: the snail's ball leaves the world's edge.
+        static GameViewModel LoseLevel31()
+        {
+            var game = Playing.StartLevel(30);
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+            return game;
+        }
+
+        [Fact]
+        public void The_snail_falling_out_of_the_world_loses_the_level_and_shows_the_lose_screen()
+        {
+            var game = LoseLevel31();
+
+            Assert.IsType<Lost>(game.GameFlowState);
+            Assert.True(game.MainObject.is_over);
+            Assert.Equal(typeof(LoseScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.True(Playing.Screen<LoseScreenViewModel>().IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void In_a_tutorial_level_a_fall_restarts_the_level_at_once()
+        {
+            var game = Playing.StartLevel(0);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(1, game.restart_time);
+            Assert.Equal(0, game.CurrentStep);
+            Assert.False(game.MainObject.is_over);
+            Assert.NotEqual(typeof(LoseScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Retrying_from_the_lose_screen_spends_a_life_and_plays_the_level_again()
+        {
+            var game = LoseLevel31();
+
+            Playing.View<LoseScreenView>().ReplayButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(13, Data.UserCommonInfo.Physical);
+            Assert.Equal(typeof(GameHudScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Going_home_from_the_lose_screen_ends_the_game_and_shows_the_map_and_the_main_screen()
+        {
+            var game = LoseLevel31();
+
+            Playing.View<LoseScreenView>().MainMenuButton.onClick.Invoke();
+            GameWorld.Step(40);
+
+            Assert.IsType<Finished>(game.GameFlowState);
+            Assert.Null(Playing.View<GameView>());
+            Assert.Equal(typeof(MainScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Equal(typeof(LevelSelectScreenViewModel), GameWorld.Resolve<MapService>().MapRoot.CurrentScreenType);
+            Assert.Equal(14, Data.UserCommonInfo.Physical);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Next_on_the_win_screen_opens_the_next_levels_start_panel_whose_play_starts_it()
+        {
+            Playing.StartLevel(0);
+            Playing.WinLevel();
+            TIIService.instance.SetKeyValue("ts1ex", true);
+
+            Playing.View<WinScreenView>().NextButton.onClick.Invoke();
+            GameWorld.Step(5);
+            Assert.Equal(1, GameWorld.Resolve<LevelLoaderService>().SelectedLevelID);
+            Assert.Equal(typeof(StartScreenViewModel), Playing.Screen<LeaderboardScreenViewModel>().CurrentScreenType);
+
+            Playing.View<StartScreenView>().PlayButton.onClick.Invoke();
+            GameWorld.Step(5);
+            Assert.Equal("level_002", Playing.Game.StageInfo.StageId);
+            Assert.IsType<Running>(Playing.Game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Replay_on_the_win_screen_reopens_the_same_levels_start_panel_and_home_closes_it()
+        {
+            Playing.StartLevel(0);
+            Playing.WinLevel();
+
+            Playing.View<WinScreenView>().ReplayButton.onClick.Invoke();
+            GameWorld.Step(5);
+            Assert.Equal(0, GameWorld.Resolve<LevelLoaderService>().SelectedLevelID);
+            Assert.Equal(typeof(StartScreenViewModel), Playing.Screen<LeaderboardScreenViewModel>().CurrentScreenType);
+
+            Playing.View<WinScreenView>().MainMenuButton.onClick.Invoke();
+            GameWorld.Step(5);
+            Assert.False(Playing.Screen<LeaderboardScreenViewModel>().IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+    }
+}
