@@ -91,6 +91,7 @@ namespace AEX.Host
             var world = new GameObject("GameWorld").transform;
             world.SetParent(root, false);
             foreach (var name in new[] { "BackgroundContainer", "GrayContainer", "DrawTip" }) new GameObject(name).transform.SetParent(world, false);
+            new GameObject("StageDemoContainer").transform.SetParent(root, false);
             SceneObjects.Place<LevelManagerView>(world, "LevelContainer");
             var canvas = SceneObjects.Place<GraphicRaycaster>(root, "MapCanvas").transform;
             SceneObjects.Place<MapEffectRenderImage>(canvas);

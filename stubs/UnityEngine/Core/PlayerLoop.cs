@@ -41,7 +41,7 @@ namespace UnityEngine
             if (Application.isQuitting) Application.NotifyQuit();
         }
 
-        // A fresh world: destroys every GameObject, clears coroutines, Frame handlers, Time, scenes, loaded assets and the quit flag.
+        // A fresh world: destroys every GameObject, clears coroutines, Frame handlers, Time, input, scenes, loaded assets and the quit flag.
         public static void Reset()
         {
             stepping = false;
@@ -49,6 +49,7 @@ namespace UnityEngine
             Coroutines.Reset();
             Frame = null;
             Time.Reset();
+            Input.Reset();
             SceneManagement.SceneManager.Reset();
             Resources.Reset();
             Application.Reset();

@@ -1,0 +1,135 @@
+// The game HUD and the pause screen of a played level (issue 9): pause, resume, restart, quit, sound and effects, the HUD's replay.
+using RenleDor.AEX;
+using UnityEngine;
+using Xunit;
+
+namespace AEX.Tests
+{
+    public class PauseAndHudTests
+    {
+        static MenuService Menu { get { return GameWorld.Resolve<MenuService>(); } }
+
+        static GameViewModel PauseLevel(int levelId)
+        {
+            var game = Playing.StartLevel(levelId);
+            Playing.View<GameHudScreenView>().PauseButton.onClick.Invoke();
+            GameWorld.Step(5);
+            return game;
+        }
+
+        [Fact]
+        public void The_hud_shows_the_levels_kind_and_the_players_lives()
+        {
+            var game = Playing.StartLevel(30);
+            var hud = Playing.Screen<GameHudScreenViewModel>();
+
+            Assert.True(hud.IsActive);
+            Assert.False(hud.IsTutorialLevel);
+            Assert.True(hud.ShowPauseButton);
+            Assert.Equal(DataService.instance.UserCommonInfo.Physical, hud.HeartCount);
+            Assert.Equal((game.RemainStep + game.RemainExtraStep).ToString(), Playing.View<GameHudDataView>().StepInfoText.text);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_pause_button_pauses_the_game_and_stops_its_time_under_the_pause_screen()
+        {
+            var game = PauseLevel(0);
+
+            Assert.IsType<Paused>(game.GameFlowState);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(typeof(PauseScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.True(Playing.Screen<PauseScreenViewModel>().IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_back_key_in_play_pauses_the_game()
+        {
+            var game = Playing.StartLevel(30);
+
+            Input.PressKey(KeyCode.Escape);
+            GameWorld.Step(5);
+
+            Assert.IsType<Paused>(game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Resume_brings_back_the_hud_and_the_running_game()
+        {
+            var game = PauseLevel(0);
+
+            Playing.View<PauseScreenView>().ResumeButton.onClick.Invoke();
+            GameWorld.Step(40);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(typeof(GameHudScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Replay_from_pause_ends_the_game_and_builds_the_level_afresh()
+        {
+            var game = PauseLevel(0);
+
+            Playing.View<PauseScreenView>().ReplayButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.IsType<Finished>(game.GameFlowState);
+            Assert.NotSame(game, Playing.Game);
+            Assert.IsType<Running>(Playing.Game.GameFlowState);
+            Assert.Equal("level_001", Playing.Game.StageInfo.StageId);
+            Assert.Equal(typeof(GameHudScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Quitting_from_pause_ends_the_game_for_the_map_and_the_main_screen()
+        {
+            var game = PauseLevel(30);
+
+            Playing.View<PauseScreenView>().MenuButton.onClick.Invoke();
+            GameWorld.Step(40);
+
+            Assert.IsType<Finished>(game.GameFlowState);
+            Assert.Equal(typeof(MainScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Equal(typeof(LevelSelectScreenViewModel), GameWorld.Resolve<MapService>().MapRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_pause_screens_toggles_mute_the_music_and_the_effects_and_are_kept()
+        {
+            PauseLevel(0);
+            var pause = Playing.View<PauseScreenView>();
+
+            pause.SoundToggle.isOn = false;
+            pause.EffectToggle.isOn = false;
+
+            Assert.True(DarkTonic.MasterAudio.MasterAudio.PlaylistMuted);
+            Assert.Contains("SFX", DarkTonic.MasterAudio.MasterAudio.MutedBuses);
+            Assert.Equal("False", PlayerPrefs.GetString("Sound", "True"));
+            Assert.Equal("False", PlayerPrefs.GetString("Effect", "True"));
+            pause.SoundToggle.isOn = true;
+            Assert.False(DarkTonic.MasterAudio.MasterAudio.PlaylistMuted);
+        }
+
+        [Fact]
+        public void The_huds_replay_button_restarts_the_level_for_a_life()
+        {
+            var game = Playing.StartLevel(30);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+
+            Playing.View<GameHudScreenView>().ReplayButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(1, game.restart_time);
+            Assert.Equal(0, game.CurrentStep);
+            Assert.Equal(13, DataService.instance.UserCommonInfo.Physical);
+            Assert.Empty(GameWorld.Errors);
+        }
+    }
+}
