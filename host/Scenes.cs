@@ -31,7 +31,7 @@ namespace AEX.Host
             { typeof(WinScreenView), new[] { "Stars#3", "StarsPos#3" } },
             { typeof(LoseScreenView), new string[0] },
             { typeof(LevelUpScreenView), new string[0] },
-            { typeof(StepScreenView), new string[0] },
+            { typeof(StepScreenView), new[] { "BuyButtons#3" } },
             { typeof(BuyTipScreenView), new string[0] },
             { typeof(TipScreenView), new string[0] },
             { typeof(EnsureScreenView), new string[0] },
@@ -116,6 +116,7 @@ namespace AEX.Host
             board._StartScreen = menu.GetComponentInChildren<StartScreenView>(true);
             board._WinScreen = menu.GetComponentInChildren<WinScreenView>(true);
             board._LoseScreen = menu.GetComponentInChildren<LoseScreenView>(true);
+            menu.GetComponentInChildren<GameHudScreenView>(true)._StepScreen = menu.GetComponentInChildren<StepScreenView>(true);
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

@@ -131,5 +131,114 @@ namespace AEX.Tests
             Assert.Equal(best.CurrentScore, board.WinScreen.GameScore);
             Assert.Empty(GameWorld.Errors);
         }
+
+        // Level 31's five steps used up, each path a short line of its own.
+        static void UseSteps(GameViewModel game, int count)
+        {
+            for (int i = game.CurrentStep; i < count; i++) Playing.DrawLine(new Vector2(-6f, 2f - i * 0.6f), new Vector2(-2f, 2f - i * 0.6f));
+        }
+
+        [Fact]
+        public void Past_the_levels_steps_the_next_path_waits_for_steps_to_be_bought()
+        {
+            var game = Playing.StartLevel(30);
+            UseSteps(game, 5);
+            Assert.Equal(0, game.RemainStep);
+            Assert.Equal("0", Playing.View<GameHudDataView>().StepInfoText.text);
+
+            Playing.DrawLine(new Vector2(2f, 2f), new Vector2(6f, 2f));
+
+            Assert.IsType<BuyStep>(game.GameFlowState);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(5, game.PlayerGenerateds.Count(p => p.State is Live));
+            var steps = Playing.Screen<GameHudScreenViewModel>().StepScreen;
+            Assert.True(steps.IsActive);
+            Assert.Equal(5, steps.StepGD1);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Buying_steps_with_diamonds_makes_the_waiting_path_and_leaves_the_rest_as_extra_steps()
+        {
+            var game = Playing.StartLevel(30);
+            UseSteps(game, 5);
+            Playing.DrawLine(new Vector2(2f, 2f), new Vector2(6f, 2f));
+            int diamonds = Data.UserCommonInfo.Diamond;
+
+            Playing.View<StepScreenView>().BuyButtons[0].onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(diamonds - 5, Data.UserCommonInfo.Diamond);
+            Assert.Equal(6, game.PlayerGenerateds.Count(p => p.State is Live));
+            Assert.Equal(5, game.total_buy_step);
+            Assert.Equal(4, game.RemainExtraStep);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Short_of_diamonds_the_buy_tip_opens_and_nothing_is_paid()
+        {
+            var game = Playing.StartLevel(30);
+            UseSteps(game, 5);
+            Playing.DrawLine(new Vector2(2f, 2f), new Vector2(6f, 2f));
+            Data.UserCommonInfo.Diamond = 4;
+
+            Playing.View<StepScreenView>().BuyButtons[0].onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.True(Playing.Screen<BuyTipScreenViewModel>().IsActive);
+            Assert.Equal(4, Data.UserCommonInfo.Diamond);
+            Assert.IsType<BuyStep>(game.GameFlowState);
+            Assert.Equal(0, game.RemainExtraStep);
+        }
+
+        [Fact]
+        public void Giving_up_the_purchase_drops_the_waiting_path_and_plays_on()
+        {
+            var game = Playing.StartLevel(30);
+            UseSteps(game, 5);
+            Playing.DrawLine(new Vector2(2f, 2f), new Vector2(6f, 2f));
+
+            Playing.View<StepScreenView>().CloseButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.False(Playing.Screen<GameHudScreenViewModel>().StepScreen.IsActive);
+            Assert.Equal(5, game.PlayerGenerateds.Count(p => p.State is Live));
+            Assert.IsType<Dead>(game.PlayerGenerateds.Last().State);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_skins_extra_step_is_used_once_the_levels_own_are_gone()
+        {
+            GameWorld.BootToMenu();
+            Data.UserCommonInfo.SnailSkin = 2;
+            var game = Playing.StartLevel(30, boot: false);
+            Assert.Equal(1, game.RemainExtraStep);
+            Assert.Equal("6", Playing.View<GameHudDataView>().StepInfoText.text);
+
+            UseSteps(game, 6);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(6, game.CurrentStep);
+            Assert.Equal(0, game.RemainStep + game.RemainExtraStep);
+        }
+
+        [Fact]
+        public void A_path_is_no_longer_than_the_line_length_of_the_players_grade_and_skin()
+        {
+            GameWorld.BootToMenu();
+            Data.UserCommonInfo.SnailSkin = 1;
+            var game = Playing.StartLevel(0, boot: false);
+            Assert.Equal(22f, game.LineLimitLength, 3);
+
+            Playing.DrawLine(new Vector2(-6f, 2f), new Vector2(6f, 2f), new Vector2(6f, 0f), new Vector2(-6f, 0f), new Vector2(-6f, -2f), new Vector2(6f, -2f));
+
+            var path = game.PlayerGenerateds.First();
+            Assert.IsType<Live>(path.State);
+            Assert.InRange(path.PathObjectLength, 20f, 22f);
+        }
     }
 }

@@ -23,11 +23,14 @@ namespace AEX.Tests
         }
 
         // A player past the tutorial at the menu, who has cleared the levels before this one, opens its start panel and presses play.
-        public static GameViewModel StartLevel(int levelId)
+        public static GameViewModel StartLevel(int levelId, bool boot = true)
         {
-            GameWorld.BootToMenu();
+            if (boot) GameWorld.BootToMenu();
             GameWorld.Step(5);
             for (int i = 0; i < levelId; i++) DataService.instance.StageInfoList[i].StageStatus = StageStatus.Clear;
+            // the drawing operations those levels opened (LevelManagerView.try_open_user_operate)
+            foreach (var limit in TIISettings.Instance.level_limit)
+                if (limit.Value <= levelId) TIIService.instance.SetKeyValue(limit.Key, true);
             OpenStartPanel(levelId);
             View<StartScreenView>().PlayButton.onClick.Invoke();
             var shown = Time.time + 2f;
@@ -94,11 +97,16 @@ namespace AEX.Tests
             GameWorld.Step();
         }
 
-        // A line from one world point to another, a finger step each half unit.
-        public static void DrawLine(Vector2 from, Vector2 to)
+        // A line through the world points, a finger step each half unit.
+        public static void DrawLine(params Vector2[] corners)
         {
-            int n = Mathf.CeilToInt((to - from).magnitude / 0.5f);
-            Draw(Enumerable.Range(0, n + 1).Select(i => Vector2.Lerp(from, to, i / (float)n)).ToArray());
+            var points = new System.Collections.Generic.List<Vector2> { corners[0] };
+            for (int c = 1; c < corners.Length; c++)
+            {
+                int n = Mathf.CeilToInt((corners[c] - corners[c - 1]).magnitude / 0.5f);
+                points.AddRange(Enumerable.Range(1, n).Select(i => Vector2.Lerp(corners[c - 1], corners[c], i / (float)n)));
+            }
+            Draw(points.ToArray());
         }
     }
 }
