@@ -114,5 +114,100 @@ namespace AEX.Tests
             Assert.False(Playing.Screen<LeaderboardScreenViewModel>().IsActive);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void A_first_three_star_win_earns_the_experience_of_each_star()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.LineLevel = 1;
+            Playing.StartLevel(0, boot: false);
+
+            Playing.WinLevel();
+
+            Assert.Equal(60, Data.UserCommonInfo.TotalExp);
+            Assert.Equal(1, Data.UserCommonInfo.LineLevel);
+        }
+
+        [Fact]
+        public void Only_the_stars_beyond_the_levels_best_earn_experience()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.LineLevel = 1;
+            Data.StageInfoList[0].MaxStar = 2;
+            Playing.StartLevel(0, boot: false);
+
+            Playing.WinLevel();
+
+            Assert.Equal(30, Data.UserCommonInfo.TotalExp);
+        }
+
+        [Fact]
+        public void Experience_carries_across_grades_unlocking_their_skills()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.LineLevel = 1;
+
+            GameWorld.Publish(new AddExperience { Xp = 260 });
+
+            Assert.Equal(3, Data.UserCommonInfo.LineLevel);
+            Assert.Equal(10, Data.UserCommonInfo.TotalExp);
+            Assert.Contains(1, Data.UserCommonInfo.OwnSkillIdArray);
+        }
+
+        [Fact]
+        public void A_win_that_levels_up_shows_the_level_up_screen_whose_close_gives_its_rewards()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.LineLevel = 1;
+            Data.UserCommonInfo.TotalExp = 140;
+            Playing.StartLevel(0, boot: false);
+            int diamonds = Data.UserCommonInfo.Diamond, lives = Data.UserCommonInfo.Physical;
+
+            Playing.WinLevel();
+            var levelUp = Playing.Screen<LevelUpScreenViewModel>();
+            GameWorld.StepUntil(() => levelUp.IsActive);
+            Assert.Equal(2, levelUp.CurrentLevel);
+            Assert.Equal(2, Data.UserCommonInfo.LineLevel);
+            GameWorld.Step(60 * 4);
+            Input.PressMouseButton();
+            GameWorld.Step(60);
+
+            Assert.False(levelUp.IsActive);
+            Assert.Equal(diamonds + levelUp.DiamondAdd, Data.UserCommonInfo.Diamond);
+            Assert.Equal(lives + levelUp.HeartAdd, Data.UserCommonInfo.Physical);
+            Assert.Equal(typeof(LeaderboardScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Three_stars_on_a_box_level_bring_its_box_to_the_player()
+        {
+            var game = Playing.StartLevel(4);
+            int boxes = TaskManager.Instance.data.treasureChestsItems.Count;
+
+            Playing.WinLevel();
+            GameWorld.Step(60 * 4);
+
+            Assert.True(game.got_a_stage_tc);
+            Assert.Equal(boxes + 1, TaskManager.Instance.data.treasureChestsItems.Count);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_win_screens_record_reward_gives_the_share_tickets()
+        {
+            Playing.StartLevel(0);
+            Playing.WinLevel();
+            int tickets = Data.UserCommonInfo.GA3;
+
+            Playing.Screen<LeaderboardScreenViewModel>().WinScreen.ExecuteGetRecordRewardCmd();
+
+            Assert.Equal(tickets + Data.GeneralInfo.MiscTable["ShareGetTicketsCount"]["v0"].ToObject<int>(), Data.UserCommonInfo.GA3);
+            Assert.True(Playing.Screen<LeaderboardScreenViewModel>().WinScreen.HaveGetShareReward.Value);
+        }
     }
 }
