@@ -240,5 +240,39 @@ namespace AEX.Tests
             Assert.IsType<Live>(path.State);
             Assert.InRange(path.PathObjectLength, 20f, 22f);
         }
+
+        [Fact]
+        public void A_double_tap_on_a_path_deletes_it()
+        {
+            var game = Playing.StartLevel(30);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(-2f, 1f));
+            var path = game.PlayerGenerateds.First();
+
+            Playing.DoubleTap(new Vector2(-4f, 1f));
+            GameWorld.Step(5);
+
+            Assert.DoesNotContain(path, game.PlayerGenerateds);
+            Assert.Null(Physics2D.OverlapPoint(new Vector2(-4f, 1f)));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_closed_stroke_makes_a_solid_that_a_quick_stroke_across_cuts_in_two()
+        {
+            var game = Playing.StartLevel(30);
+            Playing.DrawLine(new Vector2(-6f, 2f), new Vector2(-3f, 2f), new Vector2(-3f, -1f), new Vector2(-6f, -1f), new Vector2(-6f, 1.8f));
+            var solid = game.PlayerGenerateds.First();
+            Assert.Equal(PathObjectType.Solid, solid.PathObjectType);
+            Assert.NotNull(Physics2D.OverlapPoint(new Vector2(-4.5f, 0.5f)));
+
+            Playing.Swipe(new Vector2(-6.6f, 0.5f), new Vector2(-2f, 0.5f));
+
+            Assert.DoesNotContain(solid, game.PlayerGenerateds);
+            var pieces = game.PlayerGenerateds.Where(p => p.PathObjectType == PathObjectType.Solid).ToList();
+            Assert.Equal(2, pieces.Count);
+            Assert.Contains(pieces, p => p.CurrentPath.All(v => v.y >= 0.49f));
+            Assert.Contains(pieces, p => p.CurrentPath.All(v => v.y <= 0.51f));
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

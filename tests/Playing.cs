@@ -67,7 +67,16 @@ namespace AEX.Tests
         }
 
         // One finger down at the first point, through the others a frame each, and up.
-        public static void Draw(params Vector2[] points)
+        public static void Draw(params Vector2[] points) { Draw(0.05f, points); }
+
+        // A quick stroke from one world point to another, a finger step each fifth of a unit.
+        public static void Swipe(Vector2 from, Vector2 to)
+        {
+            int n = Mathf.CeilToInt((to - from).magnitude / 0.2f);
+            Draw(0.01f, Enumerable.Range(0, n + 1).Select(i => Vector2.Lerp(from, to, i / (float)n)).ToArray());
+        }
+
+        static void Draw(float stepTime, Vector2[] points)
         {
             var g = new Gesture { touchCount = 1, startPosition = ToScreen(points[0]), position = ToScreen(points[0]) };
             Input.MoveMouse(g.position);
@@ -78,7 +87,7 @@ namespace AEX.Tests
                 var s = ToScreen(p);
                 g.deltaPosition = s - g.position;
                 g.position = s;
-                g.actionTime += 0.05f;
+                g.actionTime += stepTime;
                 Input.MoveMouse(s);
                 EasyTouch.RaiseTouchDown(g);
                 GameWorld.Step();
@@ -94,6 +103,15 @@ namespace AEX.Tests
             Input.MoveMouse(g.position);
             EasyTouch.RaiseTouchStart(g);
             EasyTouch.RaiseTouchUp(g);
+            GameWorld.Step();
+        }
+
+        // Two quick taps at the world point.
+        public static void DoubleTap(Vector2 world)
+        {
+            var g = new Gesture { touchCount = 1, startPosition = ToScreen(world), position = ToScreen(world) };
+            Input.MoveMouse(g.position);
+            EasyTouch.RaiseDoubleTap(g);
             GameWorld.Step();
         }
 

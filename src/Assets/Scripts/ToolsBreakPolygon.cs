@@ -165,13 +165,17 @@ namespace synoro.sylalia
             public Vector2 Point;
         }
 
-        // Cuts the polygon along the curve between the curve's first two crossings of the border. The two pieces keep
-        // the polygon's orientation; a piece smaller than minArea fails the cut.
+        // Cuts the polygon along the curve between the curve's first two crossings of the border, the curve's ends carried on
+        // in their directions out of the polygon (a stroke cuts right through). The two pieces keep the polygon's orientation;
+        // a piece smaller than minArea fails the cut.
         public static bool BreakPolygon2D_Ex(List<Vector2> polygon, List<Vector2> curve, out List<Vector2> splits_ccw, out List<Vector2> splits_cw, float minArea)
         {
             splits_ccw = new List<Vector2>();
             splits_cw = new List<Vector2>();
             if (polygon == null || curve == null || polygon.Count < 3 || curve.Count < 2) return false;
+            curve = new List<Vector2>(curve);
+            curve.Insert(0, curve[0] + (curve[0] - curve[1]).normalized * 1000f);
+            curve.Add(curve[curve.Count - 1] + (curve[curve.Count - 1] - curve[curve.Count - 2]).normalized * 1000f);
 
             int n = polygon.Count;
             var crossings = new List<Crossing>();

@@ -37,6 +37,16 @@ namespace RenleDor.AEX
             game.CurrentStep++;
         }
 
+        // A line cut where the finger crossed it: the game makes two lines of its halves, and the cut one goes.
+        public override void PathObjectBreak(PathObjectViewModel viewModel, PathObjectBreakCommand arg)
+        {
+            base.PathObjectBreak(viewModel, arg);
+            GameController.GetGame().BreakPathObject.OnNext(new BreakPathObjectCommand { OriginPathObject = viewModel, RaycastHit = arg.RaycastHit });
+            viewModel.Disable.OnNext(new DisableCommand());
+            viewModel.isBreakDelete = true;
+            viewModel.Delete.OnNext(new DeleteCommand());
+        }
+
         public override void CreateCirclePath(PathObjectViewModel viewModel, CreateCirclePathCommand arg)
         {
             base.CreateCirclePath(viewModel, arg);

@@ -16,6 +16,9 @@ namespace RenleDor.AEX
         {
             if (subscribed || GameView == null) return;
             subscribed = true;
+            EasyTouch.On_TouchStart += GameView.MouseButtonDownHandler;
+            EasyTouch.On_TouchDown += GameView.MouseButtonMoveHandler;
+            EasyTouch.On_TouchUp += GameView.MouseButtonUpHandler;
             EasyTouch.On_TouchStart2Fingers += GameView.On_TouchStart2Fingers;
             EasyTouch.On_TouchDown2Fingers += GameView.On_TouchDown2Fingers;
             EasyTouchEx.On_TouchStartSingle2Fingers += GameView.On_TouchStartSingle2Fingers;
@@ -28,6 +31,9 @@ namespace RenleDor.AEX
         {
             if (!subscribed || GameView == null) return;
             subscribed = false;
+            EasyTouch.On_TouchStart -= GameView.MouseButtonDownHandler;
+            EasyTouch.On_TouchDown -= GameView.MouseButtonMoveHandler;
+            EasyTouch.On_TouchUp -= GameView.MouseButtonUpHandler;
             EasyTouch.On_TouchStart2Fingers -= GameView.On_TouchStart2Fingers;
             EasyTouch.On_TouchDown2Fingers -= GameView.On_TouchDown2Fingers;
             EasyTouchEx.On_TouchStartSingle2Fingers -= GameView.On_TouchStartSingle2Fingers;
