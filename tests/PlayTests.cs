@@ -274,5 +274,63 @@ namespace AEX.Tests
             Assert.Contains(pieces, p => p.CurrentPath.All(v => v.y <= 0.51f));
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void A_long_tap_grows_a_circle_that_is_made_a_round_solid_where_the_finger_lifts()
+        {
+            var game = Playing.StartLevel(30);
+            var view = Playing.View<GameView>();
+            var at = Playing.ToScreen(new Vector2(0f, 0.5f));
+            var g = new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, startPosition = at, position = at };
+            Input.MoveMouse(at);
+            HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(g);
+            GameWorld.Step();
+
+            view.On_LongTapStart(g);
+            GameWorld.Step(30);
+            view.On_LongTap(g);
+            view.On_LongTapEnd(g);
+            HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchUp(g);
+            GameWorld.Step(5);
+
+            var circle = game.PlayerGenerateds.First();
+            Assert.IsType<Live>(circle.State);
+            Assert.Equal(PathObjectType.Solid, circle.PathObjectType);
+            Assert.Equal(new Vector3(0f, 0.5f, 0f), (Vector3)circle.CircleCentre);
+            Assert.NotNull(Physics2D.OverlapPoint(new Vector2(0f, 0.5f)));
+            Assert.Equal(1, game.CurrentStep);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void Two_fingers_spread_a_rectangle_made_a_solid_when_they_lift()
+        {
+            var game = Playing.StartLevel(30);
+            var view = Playing.View<GameView>();
+            var fingers = HedgehogTeam.EasyTouch.EasyTouchEx.instance.fingerPositions;
+            var g = new HedgehogTeam.EasyTouch.Gesture { touchCount = 2 };
+            fingers[0] = Playing.ToScreen(new Vector2(-1f, 0f));
+            fingers[1] = Playing.ToScreen(new Vector2(1f, 1f));
+            var first = new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, startPosition = fingers[0], position = fingers[0] };
+            Input.MoveMouse(fingers[0]);
+            HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(first);
+            GameWorld.Step();
+
+            view.On_TouchStart2Fingers(g);
+            fingers[1] = Playing.ToScreen(new Vector2(2f, 1.5f));
+            view.On_TouchDown2Fingers(g);
+            GameWorld.Step();
+            view.On_TouchUpFirst2Fingers(g);
+            view.On_TouchUpSecond2Fingers(g);
+            HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchUp(first);
+            GameWorld.Step(5);
+
+            var rect = game.PlayerGenerateds.First();
+            Assert.IsType<Live>(rect.State);
+            Assert.Equal(PathObjectType.Solid, rect.PathObjectType);
+            Assert.False(game.CreateRectMode);
+            Assert.NotNull(Physics2D.OverlapPoint(new Vector2(0.5f, 0.75f)));
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
