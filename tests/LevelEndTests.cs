@@ -209,5 +209,35 @@ namespace AEX.Tests
             Assert.Equal(tickets + Data.GeneralInfo.MiscTable["ShareGetTicketsCount"]["v0"].ToObject<int>(), Data.UserCommonInfo.GA3);
             Assert.True(Playing.Screen<LeaderboardScreenViewModel>().WinScreen.HaveGetShareReward.Value);
         }
+
+        [Fact]
+        public void The_pre_tutorial_levels_follow_one_another_and_the_last_unlocks_level_one_and_flies_the_tutorial_box()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            // the map's tutorial entry (LevelSelectScreenController.EnterTutorialCmd), the play screen shown first
+            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(GameHudScreenViewModel) });
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 0, SelectedLevelType = LevelType.Tutorial });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+            Assert.True(Playing.Game.IsPreTutorialLevel);
+
+            for (int level = 0; level < 6; level++)
+            {
+                Assert.Equal(level, root.CurrentLevel.Id);
+                GameWorld.Step(120);
+                Playing.BallMeets(Playing.View<TargetObjectView>());
+                Assert.IsType<Finished>(Playing.Game.GameFlowState);
+                GameWorld.Step(60);
+            }
+            GameWorld.Step(60);
+
+            Assert.Equal(1, Data.StageInfoList[0].StageStatus);
+            Assert.Equal(6, Playing.Screen<GameHudScreenViewModel>().LevelProgress);
+            Assert.Equal(typeof(LevelSelectScreenViewModel), GameWorld.Resolve<MapService>().MapRoot.CurrentScreenType);
+            Assert.Null(Playing.View<GameView>());
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
