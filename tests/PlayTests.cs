@@ -332,5 +332,43 @@ namespace AEX.Tests
             Assert.NotNull(Physics2D.OverlapPoint(new Vector2(0.5f, 0.75f)));
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void The_black_hole_takes_the_snail_to_a_bonus_stage_whose_rewards_are_given_when_its_time_is_up()
+        {
+            var game = Playing.StartLevel(39);
+            var blackHole = GameObject.Find("WorldObjectsContainer/GizmoBlackHole");
+
+            Playing.BallMeets(blackHole.transform);
+            GameWorld.Step(90);
+            Assert.IsType<BlackHoleStage>(game.GameFlowState);
+            Assert.True(Playing.Screen<BlackHoleScreenViewModel>().IsActive);
+            Assert.Equal(2, game.bh_reward_count);
+            var rewards = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("Reward_") && t.name.EndsWith("(Clone)")).ToList();
+            foreach (var reward in rewards) Playing.BallMeets(reward);
+            Assert.Equal(2, game.bh_reward_getted.Count);
+
+            GameWorld.StepUntil(() => game.GameFlowState is Running, 60 * 10);
+            Assert.True(game.IsFromRestart);
+            Assert.True(Playing.Screen<GameHudScreenViewModel>().IsActive);
+            Assert.False(BlackHoleDataManager.Instance.GetHaveBlackHold(39));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_level_loaded_for_a_replay_adds_its_prohibited_zones_and_clearing_empties_the_container()
+        {
+            Playing.StartLevel(0);
+            var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
+            var container = Playing.View<LevelManagerView>().LevelContainer;
+
+            root.LoadCurrentLevelForReplay.OnNext(new LoadCurrentLevelForReplayCommand { StageId = "level_001" });
+            Assert.NotNull(container.Find("ProhibitedZone"));
+
+            root.ExecuteClearLevelContainer();
+            GameWorld.Step();
+            Assert.Equal(0, container.childCount);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
