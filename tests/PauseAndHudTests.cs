@@ -1,5 +1,6 @@
 // The game HUD and the pause screen of a played level (issue 9): pause, resume, restart, quit, sound and effects, the HUD's replay.
 using RenleDor.AEX;
+using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -130,6 +131,51 @@ namespace AEX.Tests
             Assert.Equal(0, game.CurrentStep);
             Assert.Equal(13, DataService.instance.UserCommonInfo.Physical);
             Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_tip_sent_to_the_hud_is_written_on_it_and_the_replay_button_pointed_at()
+        {
+            Playing.StartLevel(0);
+            var hud = Playing.View<GameHudScreenView>();
+
+            GameWorld.Publish(new SetTiiTextCommand { Argument = "Draw a line to the stone" });
+            GameWorld.Publish(new ShowReplayButtonCommand { Argument = true });
+
+            Assert.Equal("Draw a line to the stone", Playing.Screen<GameHudScreenViewModel>().TiiDescribe);
+            Assert.Equal("Draw a line to the stone", hud.TiiText.text);
+            Assert.True(hud.TextBG.activeSelf);
+            Assert.True(hud.RecordButtonFinger.activeSelf);
+        }
+
+        [Fact]
+        public void The_restart_screens_restart_plays_the_level_again_under_the_hud()
+        {
+            var game = Playing.StartLevel(0);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+            Playing.Screen<RestartScreenViewModel>().IsActive = true;
+
+            Playing.View<RestartScreenView>().RestartButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.False(Playing.Screen<RestartScreenViewModel>().IsActive);
+            Assert.Equal(1, game.restart_time);
+            Assert.Equal(0, game.CurrentStep);
+            Assert.Equal(typeof(GameHudScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_won_level_sends_its_stars_from_the_hud_to_the_win_panel()
+        {
+            Playing.StartLevel(0);
+            int flights = 0;
+            Playing.Screen<GameHudScreenViewModel>().FlyStarCmd.Subscribe(_ => flights++);
+
+            Playing.WinLevel();
+
+            Assert.Equal(1, flights);
+            Assert.Equal(3, Playing.Screen<GameHudScreenViewModel>().StarCount);
         }
     }
 }

@@ -370,5 +370,85 @@ namespace AEX.Tests
             Assert.Equal(0, container.childCount);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void The_skill_picked_on_the_start_panel_goes_into_the_levels_mechanism_and_the_hud()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.OwnSkillIdArray.Add(1);
+            Playing.OpenStartPanel(0);
+            var panel = Playing.View<StartScreenView>();
+
+            panel.SkillButton.onClick.Invoke();
+            Assert.Equal(1, panel.StartScreen.SelectSkill);
+            panel.PlayButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.Equal(MainObjectSkillType.Jump, Playing.Game.Mechanism.MainObjectSkillType);
+            Assert.True(Playing.Game.Mechanism.IsActiveSkill);
+            Assert.Equal(MainObjectSkillType.Jump, Playing.Screen<GameHudScreenViewModel>().SkillType);
+            panel.SkillButton.onClick.Invoke();
+            Assert.Equal(0, panel.StartScreen.SelectSkill);
+        }
+
+        [Fact]
+        public void The_snail_of_a_level_starts_awake_facing_the_world_and_rolls_with_it()
+        {
+            var game = Playing.StartLevel(0);
+            var snail = Playing.View<MainObjectView>();
+
+            Assert.IsType<MainObject_Normal>(game.MainObject.Status);
+            Assert.False(snail.Body.isKinematic);
+            Assert.True(snail.SnailInGameVC.transform.localScale.x > 0f);
+            Assert.Equal(new Vector3(-6f, 3f, 0f), game.MainObject.Position);
+
+            game.MainObject.ExecuteAnim_ToBall();
+            Assert.True(snail.BallTran.GetComponent<SpriteRenderer>().enabled);
+            Assert.True(game.MainObject.had_turn_to_ball_already);
+        }
+
+        [Fact]
+        public void The_snail_of_a_pre_tutorial_level_sleeps_until_woken()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 0, SelectedLevelType = LevelType.Tutorial });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            var game = Playing.Game;
+
+            Assert.IsType<MainObject_Silent>(game.MainObject.Status);
+            Assert.True(Playing.View<MainObjectView>().Body.isKinematic);
+            game.MainObject.MainObjectStatusToNormal.OnNext(new MainObjectStatusToNormalCommand());
+            Assert.False(Playing.View<MainObjectView>().Body.isKinematic);
+        }
+
+        [Fact]
+        public void The_levels_wood_is_built_from_its_data_in_the_chapters_skin()
+        {
+            Playing.StartLevel(0);
+
+            var wood = GameObject.Find("WorldObjectsContainer/GizmoWood").GetComponent<sylalia.GizmoWood>();
+            Assert.Equal(4, wood.VertexGroup.childCount);
+            Assert.Equal(sylalia.GizmoWoodSkin.GARBAGE, wood.currentSkin);
+            Assert.Same(wood.GetComponent<Collider2D>(), Physics2D.OverlapPoint(new Vector2(2f, -4f)));
+            Assert.Equal("Level_001", wood.GetComponent<GizmoWoodView>().GizmoWood.LevelName);
+        }
+
+        [Fact]
+        public void Reaching_the_target_raises_the_fever_and_shows_a_combo_for_its_time()
+        {
+            var game = Playing.StartLevel(0);
+
+            Playing.BallMeets(Playing.View<TargetObjectView>());
+
+            var combo = game.ComboCollection.Single();
+            Assert.Equal(1, combo.Level);
+            Assert.Equal((float)Data.GeneralInfo.ComboTable[DataService.PropSizeList[game.Mechanism.PropB]]["intensity_second"], combo.LastSecond);
+            Assert.Single(game.FeverLevelIncreaseTime);
+            GameWorld.Step(Mathf.CeilToInt(combo.LastSecond * 60) + 30);
+            Assert.Empty(game.ComboCollection);
+        }
     }
 }
