@@ -343,6 +343,7 @@ namespace AEX.Tests
             GameWorld.Step(90);
             Assert.IsType<BlackHoleStage>(game.GameFlowState);
             Assert.True(Playing.Screen<BlackHoleScreenViewModel>().IsActive);
+            Assert.True(Playing.View<GamePlayScreenView>().BGPS.gameObject.activeSelf);
             Assert.Equal(2, game.bh_reward_count);
             var rewards = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("Reward_") && t.name.EndsWith("(Clone)")).ToList();
             foreach (var reward in rewards) Playing.BallMeets(reward);
@@ -449,6 +450,23 @@ namespace AEX.Tests
             Assert.Single(game.FeverLevelIncreaseTime);
             GameWorld.Step(Mathf.CeilToInt(combo.LastSecond * 60) + 30);
             Assert.Empty(game.ComboCollection);
+        }
+
+        [Fact]
+        public void The_uis_requests_reach_the_game_being_played()
+        {
+            var game = Playing.StartLevel(0);
+
+            GameWorld.Publish(new RequestPauseGameCommand());
+            Assert.IsType<Paused>(game.GameFlowState);
+            GameWorld.Publish(new RequestResumeGameCommand());
+            Assert.IsType<Running>(game.GameFlowState);
+            GameWorld.Publish(new RequestPlaybackStartCommand());
+            Assert.IsType<PlaybackPlaying>(game.PlaybackState);
+            GameWorld.Publish(new RequestEndGameCommand());
+            Assert.IsType<Finished>(game.GameFlowState);
+            GameWorld.Step();
+            Assert.Null(Playing.View<GameView>());
         }
     }
 }

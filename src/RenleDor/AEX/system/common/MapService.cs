@@ -31,6 +31,9 @@ namespace RenleDor.AEX
             this.OnEvent<RequestMapScreenCommand>().Subscribe(this.RequestMapScreenCommandHandler);
             this.OnEvent<RequestMapScreenIsActived>().Subscribe(this.RequestMapScreenIsActivedHandler);
             this.OnEvent<RequestMapResetCommand>().Subscribe(this.RequestMapResetCommandHandler);
+            // the game's shake and black-hole look of the play screen
+            this.OnEvent<GamePlayScreen_ShockCommand>().Subscribe(c => (this.GetMapScreenViewModel(typeof(GamePlayScreenViewModel)) as GamePlayScreenViewModel).GamePlayScreen_Shock.OnNext(c));
+            this.OnEvent<BG_BlackHoleStyleCommand>().Subscribe(c => (this.GetMapScreenViewModel(typeof(GamePlayScreenViewModel)) as GamePlayScreenViewModel).BG_BlackHoleStyle.OnNext(c));
             this.MapRoot.CurrentScreenTypeProperty.Subscribe<System.Type>(new Action<System.Type>(this.CurrentScreenChanged));
             this.MapRoot.Screens.Where<NotifyCollectionChangedEventArgs>(a => (a.Action == System.Collections.ObjectModel.NotifyCollectionChangedAction.Add)).Select<NotifyCollectionChangedEventArgs, MapCommonScreenViewModel>(a => (a.NewItems[0] as MapCommonScreenViewModel)).Subscribe<MapCommonScreenViewModel>(new Action<MapCommonScreenViewModel>(this.ScreenAdded));
         }
