@@ -45,6 +45,23 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_start_panels_close_goes_back_to_the_main_screen()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.StageInfoList[0].StageStatus = StageStatus.Clear;
+            Playing.OpenStartPanel(1);
+            Assert.True(Playing.Screen<LeaderboardScreenViewModel>().IsActive);
+
+            Playing.View<StartScreenView>().CloseButton.onClick.Invoke();
+            GameWorld.Step(5);
+
+            Assert.Equal(typeof(MainScreenViewModel), GameWorld.Resolve<MenuService>().MenuRoot.CurrentScreenType);
+            Assert.False(Playing.Screen<LeaderboardScreenViewModel>().IsActive);
+            Assert.Null(Playing.View<GameView>());
+        }
+
+        [Fact]
         public void Drawing_a_free_line_makes_a_live_line_path_counts_a_step_and_readies_the_next_path()
         {
             var game = Playing.StartLevel(0);
