@@ -95,6 +95,7 @@ namespace AEX.Host
             SceneObjects.Place<LevelManagerView>(world, "LevelContainer");
             var canvas = SceneObjects.Place<GraphicRaycaster>(root, "MapCanvas").transform;
             SceneObjects.Place<MapEffectRenderImage>(canvas);
+            SceneObjects.Place<HotAreaView>(canvas, "HotArea", "Left/HotAreas_LeftSprite:SpriteRenderer,CircleCollider2D", "Right/HotAreas_RightSprite:SpriteRenderer,CircleCollider2D");
             var map = SceneObjects.Place<MapRootView>(canvas, "MapRoot");
             SceneObjects.PlaceChild<LevelSelectScreenView>(map, "LevelSelectScreen");
             SceneObjects.PlaceChild<GamePlayScreenView>(map, "GamePlayScreen", "ScreenUIContainer=GameWorld");

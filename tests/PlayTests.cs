@@ -485,5 +485,34 @@ namespace AEX.Tests
             GameWorld.Step();
             Assert.Null(Playing.View<GameView>());
         }
+
+        [Fact]
+        public void A_tap_on_a_hot_area_uses_the_snails_skill_which_then_cools_down()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            Data.UserCommonInfo.OwnSkillIdArray.Add(2);
+            Playing.OpenStartPanel(30);
+            var panel = Playing.View<StartScreenView>();
+            panel.SkillButton.onClick.Invoke();
+            panel.PlayButton.onClick.Invoke();
+            GameWorld.Step(120);
+            var game = Playing.Game;
+            Assert.IsType<MainObject_SkillMoveForwardViewModel>(game.MainObject);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.velocity = new Vector2(2f, 0f);
+            var hotArea = GameWorld.Resolve<MapService>().MapRoot.HotArea;
+            Assert.IsType<HotArea_CD_Ready>(hotArea.CoolDownStatus);
+
+            Playing.Tap(GameObject.Find("HotAreas_LeftSprite").transform.position);
+            Assert.Equal(new Vector2(7f, 0f), snail.Body.velocity);
+            Assert.IsType<HotArea_CD_Waiting>(hotArea.CoolDownStatus);
+
+            Playing.Tap(GameObject.Find("HotAreas_RightSprite").transform.position);
+            Assert.Equal(new Vector2(7f, 0f), snail.Body.velocity);
+            GameWorld.Step(70);
+            Assert.IsType<HotArea_CD_Ready>(hotArea.CoolDownStatus);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json.Linq;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
@@ -24,6 +25,14 @@ namespace RenleDor.AEX
             viewModel.IsActiveSkill = viewModel.MainObjectSkillType == MainObjectSkillType.Jump
                 || viewModel.MainObjectSkillType == MainObjectSkillType.MoveForward
                 || viewModel.MainObjectSkillType == MainObjectSkillType.Drop;
+
+            // The skill's parameters (its row of the skill table); the level's snail becomes the skill's snail.
+            viewModel.SkillPara = (JObject)DataService.instance.GeneralInfo.SkillTable[((int)viewModel.MainObjectSkillType).ToString()];
+            var game = GameController.GetGame();
+            if (viewModel.MainObjectSkillType != MainObjectSkillType.None && game != null && game.Mechanism == viewModel)
+            {
+                game.SwitchMainObjectSkill.OnNext(new SwitchMainObjectSkillCommand { SkillType = viewModel.MainObjectSkillType });
+            }
         }
     }
 }

@@ -19,6 +19,7 @@ namespace RenleDor.AEX
         public override void InitializeHotArea(HotAreaViewModel viewModel)
         {
             base.InitializeHotArea(viewModel);
+            MapRoot.HotArea = viewModel;
         }
 
         public override void LeftAreaBeClicked(HotAreaViewModel viewModel)

@@ -19,6 +19,7 @@ namespace RenleDor.AEX
             EasyTouch.On_TouchStart += GameView.MouseButtonDownHandler;
             EasyTouch.On_TouchDown += GameView.MouseButtonMoveHandler;
             EasyTouch.On_TouchUp += GameView.MouseButtonUpHandler;
+            EasyTouch.On_TouchUp += GameView.On_TouchUp_HotAreaSkill;
             EasyTouch.On_TouchStart2Fingers += GameView.On_TouchStart2Fingers;
             EasyTouch.On_TouchDown2Fingers += GameView.On_TouchDown2Fingers;
             EasyTouchEx.On_TouchStartSingle2Fingers += GameView.On_TouchStartSingle2Fingers;
@@ -34,6 +35,7 @@ namespace RenleDor.AEX
             EasyTouch.On_TouchStart -= GameView.MouseButtonDownHandler;
             EasyTouch.On_TouchDown -= GameView.MouseButtonMoveHandler;
             EasyTouch.On_TouchUp -= GameView.MouseButtonUpHandler;
+            EasyTouch.On_TouchUp -= GameView.On_TouchUp_HotAreaSkill;
             EasyTouch.On_TouchStart2Fingers -= GameView.On_TouchStart2Fingers;
             EasyTouch.On_TouchDown2Fingers -= GameView.On_TouchDown2Fingers;
             EasyTouchEx.On_TouchStartSingle2Fingers -= GameView.On_TouchStartSingle2Fingers;
