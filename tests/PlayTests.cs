@@ -190,6 +190,10 @@ namespace AEX.Tests
             Assert.Equal(6, game.PlayerGenerateds.Count(p => p.State is Live));
             Assert.Equal(5, game.total_buy_step);
             Assert.Equal(4, game.RemainExtraStep);
+            GameWorld.Step(70);
+            Assert.Equal("4", Playing.View<GameHudDataView>().StepInfoText.text);
+            game.RemainExtraStep--;
+            Assert.Equal("3", Playing.View<GameHudDataView>().StepInfoText.text);
             Assert.Empty(GameWorld.Errors);
         }
 

@@ -43,7 +43,7 @@ namespace RenleDor.AEX
                     }
                      id = Observable.Timer(TimeSpan.FromSeconds(1.1), Scheduler.MainThreadIgnoreTimeScale).Subscribe(l =>
                     {
-                        Game.StopChangeStepText = true;
+                        Game.StopChangeStepText = false;
                         SetStepInfoText();
                     });
                 }
