@@ -239,5 +239,18 @@ namespace AEX.Tests
             Assert.Null(Playing.View<GameView>());
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void Watching_the_won_run_from_the_win_screen_hands_it_to_the_record_system()
+        {
+            Playing.StartLevel(0);
+            Playing.WinLevel();
+            GameWorld.Step(60);
+
+            Playing.View<WinScreenView>().WatchRecordButton.onClick.Invoke();
+            GameWorld.Step(60);
+
+            Assert.Equal(typeof(RecordHudScreenViewModel), Menu.MenuRoot.CurrentScreenType);
+        }
     }
 }
