@@ -29,10 +29,10 @@ namespace AEX.Host
             { typeof(StartScreenView), new string[0] },
             { typeof(GameHudScreenView), new[] { "GameHudLine/Box" } },
             { typeof(PauseScreenView), new string[0] },
-            { typeof(WinScreenView), new string[0] },
+            { typeof(WinScreenView), new[] { "Stars#3", "StarsPos#3" } },
             { typeof(LoseScreenView), new string[0] },
             { typeof(LevelUpScreenView), new string[0] },
-            { typeof(StepScreenView), new string[0] },
+            { typeof(StepScreenView), new[] { "BuyButtons#3" } },
             { typeof(BuyTipScreenView), new string[0] },
             { typeof(TipScreenView), new string[0] },
             { typeof(EnsureScreenView), new string[0] },
@@ -100,13 +100,15 @@ namespace AEX.Host
             camera.transform.position = new Vector3(0f, 0f, -10f);
             var world = new GameObject("GameWorld").transform;
             world.SetParent(root, false);
-            new GameObject("BackgroundContainer").transform.SetParent(world, false);
+            foreach (var name in new[] { "BackgroundContainer", "GrayContainer", "DrawTip" }) new GameObject(name).transform.SetParent(world, false);
+            new GameObject("StageDemoContainer").transform.SetParent(root, false);
             SceneObjects.Place<LevelManagerView>(world, "LevelContainer");
             var canvas = SceneObjects.Place<GraphicRaycaster>(root, "MapCanvas").transform;
             SceneObjects.Place<MapEffectRenderImage>(canvas);
+            SceneObjects.Place<HotAreaView>(canvas, "HotArea", "Left/HotAreas_LeftSprite:SpriteRenderer,CircleCollider2D", "Right/HotAreas_RightSprite:SpriteRenderer,CircleCollider2D");
             var map = SceneObjects.Place<MapRootView>(canvas, "MapRoot");
             SceneObjects.PlaceChild<LevelSelectScreenView>(map, "LevelSelectScreen");
-            SceneObjects.PlaceChild<GamePlayScreenView>(map, "GamePlayScreen");
+            SceneObjects.PlaceChild<GamePlayScreenView>(map, "GamePlayScreen", "ScreenUIContainer=GameWorld");
         }
 
         static void Menu(Transform root)
@@ -133,6 +135,7 @@ namespace AEX.Host
             board._LoseScreen = UnityEngine.Object.FindObjectOfType<LoseScreenView>();
             SceneObjects.Place<BubbleUISceneView>(canvas, "BubbleUIScene");
             SceneObjects.Place<BlackBGController>(canvas);
+            menu.GetComponentInChildren<GameHudScreenView>(true)._StepScreen = menu.GetComponentInChildren<StepScreenView>(true);
             SceneObjects.Place<GameHudDataView>(menu.transform);
             SceneObjects.Place<LevelManagerGUIView>(menu.transform);
             SceneObjects.Place<CompoundManager>(root);

@@ -21,6 +21,32 @@ namespace RenleDor.AEX
             LevelManagerRoot.CurrentGame.LastPathObjectNeedPay = viewModel;
         }
 
+        // A path the player made counts a step: the level's own while they last, then an extra one.
+        public override void FinishDesign(PathObjectViewModel viewModel)
+        {
+            base.FinishDesign(viewModel);
+            var game = GameController.GetGame();
+            if (viewModel.AutoGenerate || game == null)
+            {
+                return;
+            }
+            if (game.RemainStep == 0 && game.RemainExtraStep > 0)
+            {
+                game.RemainExtraStep--;
+            }
+            game.CurrentStep++;
+        }
+
+        // A line cut where the finger crossed it: the game makes two lines of its halves, and the cut one goes.
+        public override void PathObjectBreak(PathObjectViewModel viewModel, PathObjectBreakCommand arg)
+        {
+            base.PathObjectBreak(viewModel, arg);
+            GameController.GetGame().BreakPathObject.OnNext(new BreakPathObjectCommand { OriginPathObject = viewModel, RaycastHit = arg.RaycastHit });
+            viewModel.Disable.OnNext(new DisableCommand());
+            viewModel.isBreakDelete = true;
+            viewModel.Delete.OnNext(new DeleteCommand());
+        }
+
         public override void CreateCirclePath(PathObjectViewModel viewModel, CreateCirclePathCommand arg)
         {
             base.CreateCirclePath(viewModel, arg);

@@ -3,7 +3,7 @@
 //   { "name": "Level_000", "active": true,
 //     "components": [ { "type": "GameView", "fields": { "_TargetsViewFirst": true, "_MainObject": { "ref": "Ball" } } } ],
 //     "children": [ { "name": "TargetsContainer", "components": [], "children": [] } ] }
-// - Every key may be left out; "name" defaults to the file's name, "active" to true.
+// - Every key may be left out; "name" defaults to the file's name, "active" to true, "layer" to 0.
 // - "type": a type's full or short name, looked up in the loaded assemblies (the game's included).
 // - "fields": a field (or settable property) by name -> a number, string or bool; an enum's name or number; an array of
 //   numbers for a Vector2/3, Quaternion or Color; an array for an array or List field; or { "ref": "A/B" }: the object at
@@ -37,7 +37,7 @@ namespace UnityEngine
 
         static GameObject Node(JObject node, string name, Transform parent, List<KeyValuePair<Component, JObject>> described)
         {
-            var go = new GameObject((string)node["name"] ?? name, false) { activeFlag = (bool?)node["active"] ?? true };
+            var go = new GameObject((string)node["name"] ?? name, false) { activeFlag = (bool?)node["active"] ?? true, layer = (int?)node["layer"] ?? 0 };
             if (parent != null) go.transformRef.SetParent(parent, false);
             foreach (JObject c in node["components"] ?? new JArray())
             {
