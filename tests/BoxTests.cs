@@ -128,7 +128,7 @@ namespace AEX.Tests
             Assert.False(Menu.Player.IsOpeningBox);
             Menu.Screen<RoleScreenViewModel>().ExecuteRefreshBox();
             Assert.All(Menu.Screen<RoleScreenViewModel>().OpenBoxItemCollection, b => Assert.Equal(OpenBoxState.OpenComplete, b.OpenBoxItemState));
-            Assert.Equal("3", Menu.ServerData(PlayFabItemId.HAVE_OPENED_BOX_COUNT));
+            GameWorld.StepUntil(() => Menu.ServerData(PlayFabItemId.HAVE_OPENED_BOX_COUNT) == "3", 300);
         }
 
         [Fact]

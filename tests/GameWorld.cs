@@ -47,7 +47,7 @@ namespace AEX.Tests
         }
 
         // Boots a player who has passed the tutorial and the menus' guidance (the TII sections count as done) and steps
-        // until the start has asked for the map and the menu.
+        // until the map and the menu have started.
         // userData: what the server holds for this device's player before the game signs in (a returning player).
         public static void BootToMenu(Dictionary<string, string> userData = null)
         {
@@ -59,6 +59,8 @@ namespace AEX.Tests
             }
             StepUntil(() => Scenes.Contains("MenuScene"));
             foreach (var key in RenleDor.AEX.TIISettings.Instance.sections.Keys) RenleDor.AEX.TIIService.instance.SetKeyValue(key, true);
+            // the menu has started: the snail stands on the map and the main screen shows
+            StepUntil(() => RenleDor.AEX.MenuService.Instance.GameStartComplete && Resolve<RenleDor.AEX.MenuRootViewModel>("MenuRoot").CurrentScreenType == typeof(RenleDor.AEX.MainScreenViewModel));
         }
 
         public static T Resolve<T>(string name = null) where T : class

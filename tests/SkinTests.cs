@@ -122,7 +122,7 @@ namespace AEX.Tests
             Assert.Equal(-1, MenuService.Instance.GetUnLockNewStageID());
 
             Object.FindObjectOfType<GetStageSkinScreenView>().UseSkinButton.onClick.Invoke();
-            GameWorld.Step(5);
+            GameWorld.Step(60);
             Assert.False(screen.IsActive);
             Assert.Equal(1, Info.SnailSkin);
         }

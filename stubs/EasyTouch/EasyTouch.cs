@@ -37,6 +37,13 @@ namespace HedgehogTeam.EasyTouch
         public static void RaiseTouchDown(Gesture gesture) { On_TouchDown?.Invoke(gesture); }
         public static void RaiseTouchUp(Gesture gesture) { On_TouchUp?.Invoke(gesture); }
         public static void RaiseDoubleTap(Gesture gesture) { On_DoubleTap?.Invoke(gesture); }
+
+        // A fresh world: the subscribers of the one before are gone.
+        internal static void Reset()
+        {
+            On_TouchStart = On_TouchDown = On_TouchUp = On_DoubleTap = On_TouchStart2Fingers = On_TouchDown2Fingers = null;
+            EasyTouchEx.Reset();
+        }
     }
 
     // The per-finger two-finger events and the finger positions.
@@ -50,6 +57,8 @@ namespace HedgehogTeam.EasyTouch
         public static event Action<Gesture> On_TouchUpSecond2Fingers;
 
         public Vector2[] fingerPositions = new Vector2[2];
+
+        internal static void Reset() { On_TouchStartSingle2Fingers = On_TouchDownSingle2Fingers = On_TouchUpFirst2Fingers = On_TouchUpSecond2Fingers = null; }
 
         public Vector2[] GetTwoFingerPositions() { return (Vector2[])fingerPositions.Clone(); }
     }

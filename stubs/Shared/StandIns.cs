@@ -11,5 +11,6 @@ public static class StandIns
         Facebook.Unity.FB.Reset();
         UnityEngine.Social.Reset();
         EZReplayManager.Reset();
+        HedgehogTeam.EasyTouch.EasyTouch.Reset();
     }
 }
