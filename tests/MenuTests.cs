@@ -438,5 +438,24 @@ namespace AEX.Tests
             Assert.False(Screen<SettingScreenViewModel>().IsActive);
             Assert.Equal(typeof(MainScreenViewModel), MenuRoot.CurrentScreenType);
         }
+
+        [Fact]
+        public void The_maps_tutorial_entry_loads_the_tutorial_level_with_the_game_hud_over_the_play_screen()
+        {
+            BootMenu();
+
+            LevelSelect.ExecuteEnterTutorialCmd();
+            GameWorld.Step(2);
+
+            var loader = GameWorld.Resolve<LevelLoaderService>();
+            Assert.Equal(LevelType.Tutorial, loader.SelectedLevelType);
+            Assert.Equal(0, loader.SelectedLevelID);
+            Assert.True(GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot").CurrentLevel.IsTutorial);
+            Assert.True(Screen<GameHudScreenViewModel>().IsActive);
+            Assert.False(Screen<MainScreenViewModel>().IsActive);
+            Assert.Equal(typeof(GamePlayScreenViewModel), GameWorld.Resolve<MapRootViewModel>("MapRoot").CurrentScreenType);
+            Assert.NotNull(GameObject.Find("WorldObjectsContainer/GizmoWood"));
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

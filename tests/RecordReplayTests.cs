@@ -97,7 +97,7 @@ namespace AEX.Tests
         }
 
         // Passes once a level builds and plays (the level work: Level_000 and the start panel's play).
-        [Fact(Skip = "needs a played level: the level prefab and the start panel's play command of the level work")]
+        [Fact]
         public void A_played_levels_run_is_recorded_from_the_first_touch_uploaded_at_its_end_and_watched_back_from_the_win_screen()
         {
             BootToMenu();

@@ -261,6 +261,11 @@ namespace RenleDor.AEX
             submitLeveIDCommand.SelectedLevelID = 0;
             submitLeveIDCommand.SelectedLevelType = LevelType.Tutorial;
             this.Publish(submitLeveIDCommand);
+            // the play screen shows first, as the start panel's play does: the level is built into a shown world
+            this.Publish(new RequestMapScreenCommand
+            {
+                ScreenType = typeof(GamePlayScreenViewModel)
+            });
             this.Publish(new RequestLoadCurrentLevelCommand());
             MainScreenViewModel mainScreenViewModel = MenuService.Instance.GetMenuScreenViewModel(typeof(MainScreenViewModel)) as MainScreenViewModel;
             mainScreenViewModel.IsFixed = false;
@@ -278,10 +283,6 @@ namespace RenleDor.AEX
                 gameHudScreenViewModel.IsActive = true;
             }
             gameHudScreenViewModel.ExecuteInitFromGameControllerCmd();
-            this.Publish(new RequestMapScreenCommand
-            {
-                ScreenType = typeof(GamePlayScreenViewModel)
-            });
         }
     }
 }
