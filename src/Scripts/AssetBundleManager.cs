@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using uFrame.MVVM;
+using uFrame.MVVM.Services;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -69,8 +70,8 @@ namespace RenleDor.AEX
         }
 
         /// <summary>
-        /// A copy of the prefab with its view of type T and the view's model (its own, if none is given); given one, the
-        /// view is bound to it at once, else at its Start.
+        /// A copy of the prefab with its view of type T bound at once to the view's model (its own, if none is given): the
+        /// callers set the model and run its commands before the copy's first frame.
         /// </summary>
         public static T GetAssetsWithView<T>(string assetBundleName, string assetName, ViewModel viewModel, bool isUI = false, string urlId = "default") where T : ViewBase
         {
@@ -98,7 +99,7 @@ namespace RenleDor.AEX
             }
             else
             {
-                view.FetchViewModel();
+                ViewService.FetchViewModel(view);
             }
             return view;
         }

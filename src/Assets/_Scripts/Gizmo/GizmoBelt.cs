@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using RenleDor.AEX;
 using Newtonsoft.Json;
 
 namespace sylalia
@@ -78,6 +79,26 @@ namespace sylalia
                     Axises[i].localPosition = s.Axises[i].ParseSerialize();
                     Axises[i].localScale = Vector3.one * Radius * 2;
                 }
+            }
+
+            // The chain's outline: around both axises at the belt's radius.
+            Vector2 a = Axises[0].localPosition, b = Axises[1].localPosition;
+            var n = new Vector2(a.y - b.y, b.x - a.x).normalized * Radius;
+            ChainPhysics.EnsureComponent<PolygonCollider2D>().SetPath(0, new[] { a - n, b - n, b + n, a + n });
+        }
+
+        // The chain carries what touches it along the belt at its speed: a positive speed from the first axis toward the second.
+        void OnCollisionEnter2D(Collision2D coll)
+        {
+            OnCollisionStay2D(coll);
+        }
+
+        void OnCollisionStay2D(Collision2D coll)
+        {
+            var body = coll.gameObject.GetComponent<Rigidbody2D>();
+            if (body != null && !body.isKinematic)
+            {
+                body.velocity = (Axises[1].position - Axises[0].position).normalized * Speed;
             }
         }
     }

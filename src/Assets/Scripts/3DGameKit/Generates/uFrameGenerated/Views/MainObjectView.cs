@@ -71,6 +71,15 @@ namespace RenleDor.AEX
             Body.angularVelocity = 0f;
         }
 
+        // The snail goes in at one portal and comes out of its other end, on along that portal's direction at its speed.
+        public override void PassPortalExecuted(PassPortalCommand command)
+        {
+            base.PassPortalExecuted(command);
+            var exit = command.Argument.TargetGizmoPortal.transform;
+            BallTran.position = new Vector3(exit.position.x, exit.position.y, BallTran.position.z);
+            Body.velocity = (Vector2)exit.right * Body.velocity.magnitude;
+        }
+
         // The snail curls into its ball, or shows itself again.
         public override void Anim_ToBallExecuted(Anim_ToBallCommand command)
         {
