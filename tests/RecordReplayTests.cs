@@ -108,11 +108,18 @@ namespace AEX.Tests
             board.ExecuteClickPlayButtonCmd();
             GameWorld.Step(120);
             var game = GameController.GetGame();
-            Assert.Equal(new[] { "GizmoWood", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" }, Replay.marked.Select(m => m.name).OrderBy(n => n));
+            Assert.Equal(new[] { "Ball", "GizmoWood", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" }, Replay.marked.Select(m => m.name).OrderBy(n => n));
 
             Object.FindObjectOfType<GameView>().HandleOn_TouchStart(new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, position = new Vector2(100, 100), startPosition = new Vector2(100, 100) });
             Assert.Equal(new EZRMode(ViewMode.LIVE, ActionMode.RECORD), Replay.getCurrentMode());
-            GameWorld.Step(180);
+            var ball = Playing.Ball.transform;
+            var start = ball.position;
+            // the engine's part: the snail's ball rolls to the right
+            for (int i = 0; i < 180; i++)
+            {
+                ball.position += new Vector3(0.05f, 0, 0);
+                GameWorld.Step();
+            }
             game.ExecuteCollectOver();
             GameWorld.StepUntil(() => Data.StageInfoList[0].UserStatInfoList.Count > 0 && Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key != null);
             var key = Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key;
@@ -120,10 +127,16 @@ namespace AEX.Tests
 
             board.WinScreen.ExecuteWinWatchRecordCmd();
             GameWorld.StepUntil(() => Hud.RecordHudScreen.CompleteLoading);
-            Assert.Equal(new[] { "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" },
+            Assert.Equal(new[] { "Ball_0(Clone)", "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" },
                 Replay.marked.Select(m => m.clone.name).OrderBy(n => n));
             Assert.Same(GameObject.Find("EZReplayM_sParent").transform, Replay.marked[0].clone.transform.parent);
+            var ballClone = Replay.marked.Single(m => m.name == "Ball").clone.transform;
+            // the replay shows the ball rolling as recorded: 0.3 to the right a recorded position
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() == 10);
+            Assert.Equal(start.x + 3f, ballClone.position.x, 2);
+            Assert.Equal(start.y, ballClone.position.y, 2);
             GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
+            Assert.Equal(start.x + 0.3f * Replay.getCurrentPosition(), ballClone.position.x, 2);
             Assert.Equal(Replay.getMaxPositions() - 6, Replay.getCurrentPosition());
             Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }

@@ -35,6 +35,18 @@ namespace RenleDor.AEX
             BundleName = bundleName;
         }
 
+        // The snail's ball is recorded for the replay, as the stars and the stone mark themselves.
+        protected override System.Collections.IEnumerator Start()
+        {
+            if (!TutorialService.StandaloneMode &&
+                !TIIService.StandaloneMode &&
+                EZReplayManager.get.getCurrentMode() == EZReplayManager.eRecordModes.PLAY)
+            {
+                EZReplayManager.get.mark4Recording(BallTran.gameObject, "{AB}|stageball|" + BundleName);
+            }
+            return base.Start();
+        }
+
         protected override Vector3 CalculatePosition()
         {
             return BallTran.position;
