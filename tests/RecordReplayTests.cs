@@ -120,6 +120,7 @@ namespace AEX.Tests
                 ball.position += new Vector3(0.05f, 0, 0);
                 GameWorld.Step();
             }
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
             game.ExecuteCollectOver();
             GameWorld.StepUntil(() => Data.StageInfoList[0].UserStatInfoList.Count > 0 && Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key != null);
             var key = Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key;
@@ -127,7 +128,7 @@ namespace AEX.Tests
 
             board.WinScreen.ExecuteWinWatchRecordCmd();
             GameWorld.StepUntil(() => Hud.RecordHudScreen.CompleteLoading);
-            Assert.Equal(new[] { "Ball_0(Clone)", "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" },
+            Assert.Equal(new[] { "Ball_0(Clone)", "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)", "PathObject4(Clone)" },
                 Replay.marked.Select(m => m.clone.name).OrderBy(n => n));
             Assert.Same(GameObject.Find("EZReplayM_sParent").transform, Replay.marked[0].clone.transform.parent);
             var ballClone = Replay.marked.Single(m => m.name == "Ball").clone.transform;
@@ -136,8 +137,11 @@ namespace AEX.Tests
             Assert.Equal(start.x + 3f, ballClone.position.x, 2);
             Assert.Equal(start.y, ballClone.position.y, 2);
             GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
-            Assert.Equal(start.x + 0.3f * Replay.getCurrentPosition(), ballClone.position.x, 2);
+            Assert.Equal(start.x + 9f, ballClone.position.x, 2);
             Assert.Equal(Replay.getMaxPositions() - 6, Replay.getCurrentPosition());
+            // a second later the replay plays again from its start, the drawn path reset
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() < 10);
+            Assert.Equal(ActionMode.PLAY, Replay.getCurrentAction());
             Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }
 
