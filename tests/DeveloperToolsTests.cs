@@ -72,6 +72,22 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_consoles_restart_plays_the_level_again_with_the_snails_ball_marked_for_the_record_anew()
+        {
+            var game = Playing.StartLevel(1);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+
+            RunCode("restart");
+            GameWorld.Step(60);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(1, game.restart_time);
+            Assert.Equal(0, game.CurrentStep);
+            Assert.Contains("Ball", EZReplayManager.get.marked.Select(m => m.name));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_standalone_test_stage_switches_to_standalone_mode_asks_for_the_loading_and_stands_by_once_the_assets_are_loaded()
         {
             GameWorld.Boot();

@@ -35,16 +35,22 @@ namespace RenleDor.AEX
             BundleName = bundleName;
         }
 
-        // The snail's ball is recorded for the replay, as the stars and the stone mark themselves.
+        // The snail's ball is recorded for the replay, as the stars and the stone mark themselves; a restart marks it again.
         protected override System.Collections.IEnumerator Start()
         {
             if (!TutorialService.StandaloneMode &&
                 !TIIService.StandaloneMode &&
                 EZReplayManager.get.getCurrentMode() == EZReplayManager.eRecordModes.PLAY)
             {
-                EZReplayManager.get.mark4Recording(BallTran.gameObject, "{AB}|stageball|" + BundleName);
+                Mark4RecordingExecuted(null);
             }
             return base.Start();
+        }
+
+        public override void Mark4RecordingExecuted(Mark4RecordingCommand command)
+        {
+            base.Mark4RecordingExecuted(command);
+            EZReplayManager.get.mark4Recording(BallTran.gameObject, "{AB}|stageball|" + BundleName);
         }
 
         protected override Vector3 CalculatePosition()
