@@ -88,6 +88,20 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud()
+        {
+            Playing.StartLevel(0);
+
+            RunCode("sst");
+
+            Assert.Equal("level_001", RecordPlayService.Instance.ReplayInfo.StageId);
+            Assert.Equal(ActionMode.PLAY, EZReplayManager.get.getCurrentAction());
+            Assert.True(EZReplayManager.get.getCurrentPosition() > 0);
+            Assert.True(MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)).IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_standalone_test_stage_switches_to_standalone_mode_asks_for_the_loading_and_stands_by_once_the_assets_are_loaded()
         {
             GameWorld.Boot();

@@ -75,18 +75,23 @@ namespace RenleDor.AEX
             }
         }
 
-        // The level's own tutorial run, played by the record system.
+        // The level's own tutorial run, played by the record system for the level's number; once it plays the record HUD shows it (as DataService.StartStageTutorial).
         public override void PlayTutorialRerecordCmd(GameHudScreenViewModel viewModel)
         {
             base.PlayTutorialRerecordCmd(viewModel);
             var game = GameController.GetGame();
+            (menuService.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)) as RecordHudScreenViewModel).LevelNum = RecordService.ToRecordStageId(game.StageInfo.StageId);
             Publish(new RequestMenuScreenCommand { ScreenType = typeof(RecordHudScreenViewModel) });
             game.ExecuteReplayMode(false);
             Publish(new RP_PlayForTutorial
             {
                 StageId = game.StageInfo.StageId,
                 AssetBundleId = game.IsPreTutorialLevel ? "tutorialstagereplay" : null,
-                RequestMark = recordPlayService.recordRequestMark
+                RequestMark = recordPlayService.recordRequestMark,
+                Callback = s =>
+                {
+                    if (s == RP_CommandStatus.PlayStart) Publish(new RefreshScreenCommand());
+                }
             });
         }
     }
