@@ -329,6 +329,34 @@ namespace AEX.Tests
             Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }
 
+        // A pre-tutorial level's demo (tutorialstagereplay) is free: it plays to its end and again.
+        [Fact]
+        public void A_pre_tutorial_levels_replay_button_plays_its_free_demo_to_the_end_and_again()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(GameHudScreenViewModel) });
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 3, SelectedLevelType = LevelType.Tutorial });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            GameWorld.Step(120);
+
+            Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
+            GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
+
+            Assert.False(RecordPlayService.Instance.ReplayInfo.IsNonFreeTutorial);
+            Assert.True(Hud.RecordHudScreen.CompletePay);
+            Assert.Equal(34, Replay.getMaxPositions());
+            var ball = Replay.marked.Single(m => m.name == "Ball").clone.transform;
+            // the snail ran along the stars' row from the right and down to the stone at (-7, 1)
+            Assert.Equal(28, Replay.getCurrentPosition());
+            Assert.Equal(-6.81f, ball.position.x, 2);
+            Assert.Equal(1.05f, ball.position.y, 2);
+            GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PLAY && Replay.getCurrentPosition() == 3);
+            Assert.Equal(6.5f, ball.position.x, 2);
+            Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
+        }
+
         [Fact]
         public void A_stage_no_one_has_a_record_of_tells_the_player_there_is_no_replay()
         {
