@@ -88,9 +88,13 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud()
+        public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud_after_a_replay_was_left()
         {
             Playing.StartLevel(0);
+            Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
+            GameWorld.Step(60);
+            Object.FindObjectOfType<RecordHudScreenView>().RecordHudScreen.ExecuteRecordHudStopCmd();
+            GameWorld.Step(60);
 
             RunCode("sst");
 

@@ -132,7 +132,7 @@ namespace AEX.Tests
         {
             OpenSettings();
 
-            // the demo's replay data (rec_stage_*) and its load are the record system's, not the settings'
+            // the demo's load reads the current game's level data (R_LoadFromResource), which a fresh start's menu lacks
             try { Settings.ExecuteStartTutorialCmd(); } catch (NullReferenceException) { }
             GameWorld.Step(2);
             var demo = GameWorld.Resolve<RecordPlayService>().ReplayInfo;

@@ -2378,6 +2378,7 @@ namespace RenleDor.AEX
 
             var rpPlayFortutorial = new RP_PlayForTutorial();
             rpPlayFortutorial.StageId = "level_001";
+            rpPlayFortutorial.RequestMark = RecordPlayService.Instance.recordRequestMark;
             (MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)) as RecordHudScreenViewModel).LevelNum = RecordService.ToRecordStageId(rpPlayFortutorial.StageId);
             rpPlayFortutorial.Callback = (s) =>
             {
