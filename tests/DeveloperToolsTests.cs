@@ -72,6 +72,40 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_consoles_restart_plays_the_level_again_with_the_snails_ball_marked_for_the_record_anew()
+        {
+            var game = Playing.StartLevel(1);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+
+            RunCode("restart");
+            GameWorld.Step(60);
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(1, game.restart_time);
+            Assert.Equal(0, game.CurrentStep);
+            Assert.Contains("Ball", EZReplayManager.get.marked.Select(m => m.name));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud_after_a_replay_was_left()
+        {
+            Playing.StartLevel(0);
+            Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
+            GameWorld.Step(60);
+            Object.FindObjectOfType<RecordHudScreenView>().RecordHudScreen.ExecuteRecordHudStopCmd();
+            GameWorld.Step(60);
+
+            RunCode("sst");
+
+            Assert.Equal("level_001", RecordPlayService.Instance.ReplayInfo.StageId);
+            Assert.Equal(ActionMode.PLAY, EZReplayManager.get.getCurrentAction());
+            Assert.True(EZReplayManager.get.getCurrentPosition() > 0);
+            Assert.True(MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)).IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_standalone_test_stage_switches_to_standalone_mode_asks_for_the_loading_and_stands_by_once_the_assets_are_loaded()
         {
             GameWorld.Boot();

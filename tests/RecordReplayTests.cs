@@ -108,11 +108,19 @@ namespace AEX.Tests
             board.ExecuteClickPlayButtonCmd();
             GameWorld.Step(120);
             var game = GameController.GetGame();
-            Assert.Equal(new[] { "GizmoWood", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" }, Replay.marked.Select(m => m.name).OrderBy(n => n));
+            Assert.Equal(new[] { "Ball", "GizmoWood", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" }, Replay.marked.Select(m => m.name).OrderBy(n => n));
 
             Object.FindObjectOfType<GameView>().HandleOn_TouchStart(new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, position = new Vector2(100, 100), startPosition = new Vector2(100, 100) });
             Assert.Equal(new EZRMode(ViewMode.LIVE, ActionMode.RECORD), Replay.getCurrentMode());
-            GameWorld.Step(180);
+            var ball = Playing.Ball.transform;
+            var start = ball.position;
+            // the engine's part: the snail's ball rolls to the right
+            for (int i = 0; i < 180; i++)
+            {
+                ball.position += new Vector3(0.05f, 0, 0);
+                GameWorld.Step();
+            }
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
             game.ExecuteCollectOver();
             GameWorld.StepUntil(() => Data.StageInfoList[0].UserStatInfoList.Count > 0 && Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key != null);
             var key = Data.StageInfoList[0].UserStatInfoList[0].replay_s3_key;
@@ -120,11 +128,20 @@ namespace AEX.Tests
 
             board.WinScreen.ExecuteWinWatchRecordCmd();
             GameWorld.StepUntil(() => Hud.RecordHudScreen.CompleteLoading);
-            Assert.Equal(new[] { "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)" },
+            Assert.Equal(new[] { "Ball_0(Clone)", "GizmoWood_Clone(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_star(Clone)", "ig_stone(Clone)", "PathObject4(Clone)" },
                 Replay.marked.Select(m => m.clone.name).OrderBy(n => n));
             Assert.Same(GameObject.Find("EZReplayM_sParent").transform, Replay.marked[0].clone.transform.parent);
+            var ballClone = Replay.marked.Single(m => m.name == "Ball").clone.transform;
+            // the replay shows the ball rolling as recorded: 0.3 to the right a recorded position
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() == 10);
+            Assert.Equal(start.x + 3f, ballClone.position.x, 2);
+            Assert.Equal(start.y, ballClone.position.y, 2);
             GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
+            Assert.Equal(start.x + 9f, ballClone.position.x, 2);
             Assert.Equal(Replay.getMaxPositions() - 6, Replay.getCurrentPosition());
+            // a second later the replay plays again from its start, the drawn path reset
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() < 10);
+            Assert.Equal(ActionMode.PLAY, Replay.getCurrentAction());
             Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }
 
@@ -282,6 +299,62 @@ namespace AEX.Tests
 
             Assert.StartsWith("ConditionalCheckFailedException", failure);
             Assert.Equal(0, DynamoRow(Data.UserCommonInfo.PlayFabId, "level_002").user_stat_info_list[0].like);
+        }
+
+        // The level's data names its demo (TIIReplaySuff), the record shipped under t3stagereplay: the snail rolls down the
+        // drawn line through the stars to the stone, where the demo waits to be paid for.
+        [Fact]
+        public void The_huds_tutorial_replay_button_plays_the_levels_shipped_demo_frame_by_frame()
+        {
+            Playing.StartLevel(0);
+
+            Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
+            GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PLAY);
+
+            var info = RecordPlayService.Instance.ReplayInfo;
+            Assert.Equal("PogoTutorial", info.PlayFabId);
+            Assert.Equal("level_001", info.StageId);
+            Assert.True(info.IsNonFreeTutorial);
+            Assert.True(Hud.RecordHudScreen.IsTutorial);
+            Assert.Equal(1, Hud.RecordHudScreen.NeedTicket);
+            Assert.Equal(46, Replay.getMaxPositions());
+            var ball = Replay.marked.Single(m => m.name == "Ball").clone.transform;
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() == 15);
+            Assert.Equal(-0.5f, ball.position.x, 2);
+            Assert.Equal(0.25f, ball.position.y, 2);
+            GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PAUSED);
+            Assert.Equal(40, Replay.getCurrentPosition());
+            Assert.Equal(6f, ball.position.x, 2);
+            Assert.Equal(-3f, ball.position.y, 2);
+            Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
+        }
+
+        // A pre-tutorial level's demo (tutorialstagereplay) is free: it plays to its end and again.
+        [Fact]
+        public void A_pre_tutorial_levels_replay_button_plays_its_free_demo_to_the_end_and_again()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Step(5);
+            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(GameHudScreenViewModel) });
+            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 3, SelectedLevelType = LevelType.Tutorial });
+            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            GameWorld.Step(120);
+
+            Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
+            GameWorld.StepUntil(() => Hud.RecordHudScreen.PlayComplete);
+
+            Assert.False(RecordPlayService.Instance.ReplayInfo.IsNonFreeTutorial);
+            Assert.True(Hud.RecordHudScreen.CompletePay);
+            Assert.Equal(34, Replay.getMaxPositions());
+            var ball = Replay.marked.Single(m => m.name == "Ball").clone.transform;
+            // the snail ran along the stars' row from the right and down to the stone at (-7, 1)
+            Assert.Equal(28, Replay.getCurrentPosition());
+            Assert.Equal(-6.81f, ball.position.x, 2);
+            Assert.Equal(1.05f, ball.position.y, 2);
+            GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PLAY && Replay.getCurrentPosition() == 3);
+            Assert.Equal(6.5f, ball.position.x, 2);
+            Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }
 
         [Fact]
