@@ -1,4 +1,4 @@
-// Interacting with the gizmos of a played level (issue 9, area 4 job 12): levels 11 to 18 hold one kind each.
+// Interacting with the gizmos of a played level: levels 11 to 18 hold one kind each.
 using System.Linq;
 using RenleDor.AEX;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The end of a played level (issue 9): falling out of the world, the lose and win screens' choices, the next level.
+// The end of a played level: falling out of the world, the lose and win screens' choices, the next level.
 using RenleDor.AEX;
 using UnityEngine;
 using Xunit;

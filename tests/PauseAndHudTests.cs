@@ -1,4 +1,4 @@
-// The game HUD and the pause screen of a played level (issue 9): pause, resume, restart, quit, sound and effects, the HUD's replay.
+// The game HUD and the pause screen of a played level: pause, resume, restart, quit, sound and effects, the HUD's replay.
 using RenleDor.AEX;
 using UniRx;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Playing a level (issue 9) and starting it from the start panel: the level built from its data, drawing, the snail, the end.
+// Playing a level and starting it from the start panel: the level built from its data, drawing, the snail, the end.
 using System.Linq;
 using RenleDor.AEX;
 using UnityEngine;

@@ -96,7 +96,6 @@ namespace AEX.Tests
             return row;
         }
 
-        // Passes once a level builds and plays (the level work: Level_000 and the start panel's play).
         [Fact]
         public void A_played_levels_run_is_recorded_from_the_first_touch_uploaded_at_its_end_and_watched_back_from_the_win_screen()
         {
