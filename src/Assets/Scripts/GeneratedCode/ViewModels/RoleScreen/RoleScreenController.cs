@@ -1,5 +1,4 @@
 using System.Linq;
-using I2.Loc;
 using Newtonsoft.Json.Linq;
 using uFrame.IOC;
 
@@ -70,7 +69,7 @@ namespace RenleDor.AEX
                 item.IsOwn = info.OwnSnailSkinIdArray.Contains(item.SkinId);
                 item.IsSelect = item.SkinId == info.SnailSkin;
                 item.SkinLevel = skin.Value["level"].Value<int>();
-                item.SkinName = ScriptLocalization.Get(skin.Value["name"].Value<string>());
+                item.ExecuteRefreshItemFont();
                 viewModel.SkinItemCollection.Add(item);
             }
             viewModel.SelectSkin = info.SnailSkin;
