@@ -17,7 +17,7 @@ namespace RenleDor.AEX
         }
 
         // At the menu's start (MenuService.GameStartBindScreens), before the props' use states are first set; the magic
-        // panel's compound items and the box slots start with the screen.
+        // panel's compound items start with the screen, the box slots with its first refresh (RefreshScreenCmd).
         public override void InitScreenAfterBindCmd(MenuCommonScreenViewModel viewModel)
         {
             base.InitScreenAfterBindCmd(viewModel);
@@ -53,7 +53,6 @@ namespace RenleDor.AEX
             };
             roleScreen.ExecuteInitRoleScreenCmd();
             CompoundManager.Instance.InitCompoundInfo(roleScreen);
-            roleScreen.ExecuteRefreshBox();
         }
 
         // One item a skin of the skin table, owned or not, the equipped one selected; the props' counts.
