@@ -5,5 +5,11 @@ namespace RenleDor.AEX
         public DiamondScreenController()
         {
         }
+
+        public override void InitShopSubScreenCmd(ShopSubScreenViewModel viewModel)
+        {
+            base.InitShopSubScreenCmd(viewModel);
+            InitGoods<DiamondGoodsItemViewModel>(viewModel, dataService.GeneralInfo.DiamondPriceTable);
+        }
     }
 }

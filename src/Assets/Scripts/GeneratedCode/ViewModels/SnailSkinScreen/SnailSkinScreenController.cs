@@ -5,5 +5,11 @@ namespace RenleDor.AEX
         public SnailSkinScreenController()
         {
         }
+
+        public override void InitShopSubScreenCmd(ShopSubScreenViewModel viewModel)
+        {
+            base.InitShopSubScreenCmd(viewModel);
+            InitGoods<ShopSkinGoodsItemViewModel>(viewModel, dataService.GeneralInfo.ShellPriceTable);
+        }
     }
 }

@@ -18,19 +18,14 @@ namespace RenleDor.AEX
             ((ShopSubScreenViewModel)viewModel).ExecuteInitShopSubScreenCmd();
         }
 
-        // the tab's goods: one for each row of its price table, the row's index its GoodsId
-        public override void InitShopSubScreenCmd(ShopSubScreenViewModel viewModel)
+        // the tab's goods (each tab's controller names its goods and price table): one for each row of the table, the row's
+        // index its GoodsId
+        protected void InitGoods<T>(ShopSubScreenViewModel viewModel, JArray table) where T : ShopGoodsItemRootViewModel
         {
-            base.InitShopSubScreenCmd(viewModel);
-            JArray table = viewModel is DiamondScreenViewModel ? dataService.GeneralInfo.DiamondPriceTable
-                : viewModel is GiftBoxScreenViewModel ? dataService.GeneralInfo.GiftPriceTable
-                : viewModel is SnailSkinScreenViewModel ? dataService.GeneralInfo.ShellPriceTable : null;
             viewModel.GoodsCollections.Clear();
             for (int i = 0; table != null && i < table.Count; i++)
             {
-                ShopGoodsItemRootViewModel goods = viewModel is DiamondScreenViewModel ? CreateViewModel<DiamondGoodsItemViewModel>()
-                    : viewModel is GiftBoxScreenViewModel ? (ShopGoodsItemRootViewModel)CreateViewModel<GiftBoxGoodsItemViewModel>()
-                    : CreateViewModel<ShopSkinGoodsItemViewModel>();
+                T goods = CreateViewModel<T>();
                 goods.GoodsId = i;
                 goods.ExecuteInitShopGoodsCmd();
                 viewModel.GoodsCollections.Add(goods);

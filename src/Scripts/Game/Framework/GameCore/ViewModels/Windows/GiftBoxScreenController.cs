@@ -5,5 +5,11 @@ namespace RenleDor.AEX
         public GiftBoxScreenController()
         {
         }
+
+        public override void InitShopSubScreenCmd(ShopSubScreenViewModel viewModel)
+        {
+            base.InitShopSubScreenCmd(viewModel);
+            InitGoods<GiftBoxGoodsItemViewModel>(viewModel, dataService.GeneralInfo.GiftPriceTable);
+        }
     }
 }
