@@ -121,12 +121,14 @@ namespace AEX.Host
             {
                 var view = SceneObjects.PlaceChild(menu, screen.Key, screen.Key.Name.Replace("View", ""), screen.Value);
                 if (screen.Key == typeof(CenterScreenView))
+                {
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
+                    RoleScreenItems(view.GetComponentInChildren<RoleScreenView>());
+                }
                 if (screen.Key == typeof(ShopScreenView))
                     foreach (var tab in ShopScreens) SceneObjects.PlaceChild(view, tab, tab.Name.Replace("View", ""));
                 if (screen.Key == typeof(MainScreenView))
                     for (int i = 0; i < 3; i++) SceneObjects.PlaceChild<TaskInfoView>(view, "TaskInfo" + (i + 1));
-                if (screen.Key == typeof(CenterScreenView)) RoleScreenItems(view.GetComponentInChildren<RoleScreenView>());
             }
             // the leaderboard's panels, as the scene sets them
             var board = UnityEngine.Object.FindObjectOfType<LeaderboardScreenView>();
