@@ -27,7 +27,6 @@ public class MiscUserDataManager : Singleton<MiscUserDataManager>
     {
         base.InitializeSingleton();
 
-
         data = new Container();
         isReady = false;
     }
