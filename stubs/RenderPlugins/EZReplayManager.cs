@@ -170,17 +170,12 @@ public class EZReplayManager
     // Answered on the next frame; replay_broken_int tells the callback whether the data loaded (0) or not (1).
     public void loadFromStreamAsync(byte[] bytes, Action onLoaded)
     {
-        var frame = Time.frameCount;
-        Action load = null;
-        load = () =>
+        NextFrame.Post(() =>
         {
-            if (Time.frameCount == frame) return;
-            PlayerLoop.Frame -= load;
             try { loadFromStream(bytes); replay_broken_int = 0; }
             catch (Exception) { replay_broken_int = 1; }
             if (onLoaded != null) onLoaded();
-        };
-        PlayerLoop.Frame += load;
+        });
     }
 
     void Tick()
