@@ -95,13 +95,8 @@ namespace UnityEngine
             foreach (var mb in go.GetComponents<MonoBehaviour>())
             {
                 if (mb == null || !mb.isActiveAndEnabled) continue;
-                for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    var m = t.GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
-                    if (m == null) continue;
-                    m.Invoke(mb, new[] { arg });
-                    break;
-                }
+                var m = World.Find(mb.GetType(), message, 1);
+                if (m != null) m.Invoke(mb, new[] { arg });
             }
         }
 
