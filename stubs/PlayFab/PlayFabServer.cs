@@ -18,6 +18,9 @@ namespace PlayFab
         // Stand-in only: the title's virtual currencies, each with the balance a new player starts with (same file).
         public static readonly Dictionary<string, int> VirtualCurrencies = new Dictionary<string, int>();
 
+        // The server's content, read once.
+        static readonly JObject content = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(PlayFabServer).Assembly.Location), "PlayFab", "PlayFabServer.json")));
+
         static PlayFabServer() { Reset(); }
 
         // Stand-in only: starts the server afresh: forgets every player and signs out; the title data and the currencies are the shipped content again.
@@ -33,7 +36,6 @@ namespace PlayFab
                 nextStamp = 0;
                 TitleData.Clear();
                 VirtualCurrencies.Clear();
-                var content = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(PlayFabServer).Assembly.Location), "PlayFab", "PlayFabServer.json")));
                 foreach (var item in ((JObject)content["TitleData"]).Properties())
                     TitleData[item.Name] = item.Value.Type == JTokenType.String ? (string)item.Value : item.Value.ToString(Formatting.None);
                 foreach (var item in ((JObject)content["VirtualCurrencies"]).Properties())
