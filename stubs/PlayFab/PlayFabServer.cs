@@ -77,14 +77,16 @@ namespace PlayFab
         internal static LoginResult LoginWithCustomId(string customId, bool createAccount)
         {
             if (string.IsNullOrEmpty(customId)) throw new Refusal(PlayFabErrorCode.InvalidParams, "CustomId is required.");
-            var player = players.FirstOrDefault(p => p.CustomIds.Contains(customId));
+            return SignInOrCreate(p => p.CustomIds.Contains(customId), createAccount, p => p.CustomIds.Add(customId));
+        }
+
+        // Signs in the player the sign-in names; none: a new one, given the sign-in, where createAccount asks for it.
+        static LoginResult SignInOrCreate(Func<Player, bool> named, bool createAccount, Action<Player> give)
+        {
+            var player = players.FirstOrDefault(named);
             bool created = player == null;
             if (created && !createAccount) throw new Refusal(PlayFabErrorCode.AccountNotFound, "User not found.");
-            if (created)
-            {
-                player = Create();
-                player.CustomIds.Add(customId);
-            }
+            if (created) give(player = Create());
             return SignIn(player, created);
         }
 
@@ -122,16 +124,7 @@ namespace PlayFab
         internal static LoginResult LoginWithFacebook(string accessToken, bool createAccount)
         {
             var user = FacebookUser(accessToken);
-            var player = players.FirstOrDefault(p => p.FacebookId == user.UserId);
-            bool created = player == null;
-            if (created && !createAccount) throw new Refusal(PlayFabErrorCode.AccountNotFound, "User not found.");
-            if (created)
-            {
-                player = Create();
-                player.FacebookId = user.UserId;
-                player.FacebookName = user.UserName;
-            }
-            return SignIn(player, created);
+            return SignInOrCreate(p => p.FacebookId == user.UserId, createAccount, p => { p.FacebookId = user.UserId; p.FacebookName = user.UserName; });
         }
 
         internal static LinkFacebookAccountResult LinkFacebook(string accessToken)
