@@ -49,9 +49,12 @@ namespace UnityEngine
         // An engine or plug-in component a placeholder can grow.
         public static bool StandsIn(Type type)
         {
-            return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type.Assembly == typeof(Object).Assembly
-                && !(type.Namespace ?? "").StartsWith("uFrame") && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
+            return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && Engine(type)
+                && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
         }
+
+        // An engine or plug-in type, not uFrame's or the game's.
+        static bool Engine(Type type) { return type.Assembly == typeof(Object).Assembly && !(type.Namespace ?? "").StartsWith("uFrame"); }
 
         // A blank placeholder GameObject, child of owner.
         internal static GameObject Child(GameObject owner, string name)
@@ -63,14 +66,10 @@ namespace UnityEngine
 
         static Object Blank(Type type, string name, GameObject owner, Func<Type, Object> placed)
         {
-            bool engine = type.Assembly == typeof(Object).Assembly && !(type.Namespace ?? "").StartsWith("uFrame");
-            if (!engine) return placed != null && typeof(Component).IsAssignableFrom(type) ? placed(type) : null;
-            if (type.IsAbstract || type == typeof(Object) || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-            {
-                var child = Child(owner, name);
-                return type == typeof(GameObject) ? child : (Object)child.GetComponent(type);
-            }
+            if (type == typeof(GameObject)) return Child(owner, name);
+            if (StandsIn(type)) return Child(owner, name).GetComponent(type);
+            if (typeof(Component).IsAssignableFrom(type)) return placed != null && !Engine(type) ? placed(type) : null;
+            if (!Engine(type) || type.IsAbstract || type == typeof(Object)) return null;
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = name;
