@@ -29,8 +29,6 @@ namespace AEX.Tests
             GameWorld.Step(5);
         }
 
-        static T Screen<T>() where T : class { return MenuService.Instance.GetMenuScreenViewModel(typeof(T)) as T; }
-
         // The replay hand's clone in the replay, where a replay shows it.
         static Transform HandClone { get { return Replay.marked.First(m => m.prefabLoadPath.EndsWith("ig_replay_hand")).clone.transform; } }
 
@@ -100,10 +98,8 @@ namespace AEX.Tests
         public void A_played_levels_run_is_recorded_from_the_first_touch_uploaded_at_its_end_and_watched_back_from_the_win_screen()
         {
             BootToMenu();
-            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 0, SelectedLevelType = LevelType.Normal });
-            GameWorld.Publish(new RequestLeaderBoardRightScreenCommand { ScreenType = typeof(StartScreenViewModel), OpenType = 1, NeedRefreshLeaderBoard = true });
-            GameWorld.Step(5);
-            var board = Screen<LeaderboardScreenViewModel>();
+            Playing.OpenStartPanel(0);
+            var board = Playing.Screen<LeaderboardScreenViewModel>();
             board.ExecuteClickPlayButtonCmd();
             GameWorld.Step(120);
             var game = GameController.GetGame();
@@ -191,7 +187,7 @@ namespace AEX.Tests
             SaveAndUpload(2);
             GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(CenterScreenViewModel) });
             GameWorld.Step(5);
-            Screen<CenterScreenViewModel>().ExecuteChangeCurrentScreenType(typeof(VideoScreenViewModel));
+            Playing.Screen<CenterScreenViewModel>().ExecuteChangeCurrentScreenType(typeof(VideoScreenViewModel));
             GameWorld.Step(5);
 
             var gallery = Object.FindObjectOfType<VideoScreenView>();
@@ -239,8 +235,8 @@ namespace AEX.Tests
             GameWorld.Step(2);
             Assert.Equal(new EZRMode(ViewMode.LIVE, ActionMode.STOPPED), Replay.getCurrentMode());
             Assert.Equal(0, GameObject.Find("EZReplayM_sParent").transform.childCount);
-            Assert.True(Screen<CenterScreenViewModel>().IsActive);
-            Assert.True(Screen<MainScreenViewModel>().IsActive);
+            Assert.True(Playing.Screen<CenterScreenViewModel>().IsActive);
+            Assert.True(Playing.Screen<MainScreenViewModel>().IsActive);
             Assert.Empty(GameWorld.Errors);
         }
 
@@ -256,7 +252,7 @@ namespace AEX.Tests
             Data.LoginWithUser("another-device", s => { }, f => { });
             GameWorld.StepUntil(() => Data.UserCommonInfo.PlayFabId != first);
             GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 1, SelectedLevelType = LevelType.Normal });
-            var board = Screen<LeaderboardScreenViewModel>();
+            var board = Playing.Screen<LeaderboardScreenViewModel>();
             board.ExecuteUpdateLeaderboardData();
             GameWorld.StepUntil(() => board.LeaderBoardAroundDic.ContainsKey("level_002"));
 

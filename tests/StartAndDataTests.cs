@@ -17,15 +17,6 @@ namespace AEX.Tests
     {
         static DataService Data { get { return DataService.instance; } }
 
-        static int ServerBalance(string currency)
-        {
-            int balance = -1;
-            PlayFabClientAPI.GetPlayerCombinedInfo(new GetPlayerCombinedInfoRequest { InfoRequestParameters = new GetPlayerCombinedInfoRequestParams { GetUserVirtualCurrency = true } },
-                result => balance = result.InfoResultPayload.UserVirtualCurrency[currency], error => { });
-            GameWorld.Step();
-            return balance;
-        }
-
         // The game's full restart, stepped until the new kernel's scene flow has asked for the menu again.
         static void RestartFullGame()
         {
@@ -103,7 +94,7 @@ namespace AEX.Tests
 
             GameWorld.Publish(new D_Save());
             GameWorld.Step(120);
-            Assert.Equal(15, ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
+            Assert.Equal(15, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
 
             RestartFullGame();
             Assert.Equal(15, Data.UserCommonInfo.Diamond);
