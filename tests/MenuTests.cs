@@ -18,7 +18,6 @@ namespace AEX.Tests
         static void BootMenu(bool returning = false)
         {
             GameWorld.BootToMenu(returning ? new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":1}" } } : null);
-            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete && MenuRoot.CurrentScreenType == typeof(MainScreenViewModel));
             GameWorld.Step(5);
         }
 

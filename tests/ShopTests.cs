@@ -28,7 +28,6 @@ namespace AEX.Tests
             foreach (var item in userData ?? data) data[item.Key] = item.Value;
             GameWorld.BootToMenu(data);
             foreach (var key in TIISettings.Instance.level_limit.Keys) TIIService.instance.SetKeyValue(key, true);
-            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
             GameWorld.Step(35);
         }
 

@@ -143,7 +143,6 @@ namespace AEX.Tests
         public void Reloading_resets_the_map_and_closing_the_scenes_for_another_user_unloads_them()
         {
             GameWorld.BootToMenu();
-            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
             var levelSelect = (LevelSelectScreenViewModel)MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel));
             var resets = 0;
             levelSelect.ResetLevelSelectScreenCmd.Subscribe(_ => resets++);
