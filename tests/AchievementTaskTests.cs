@@ -112,16 +112,10 @@ namespace AEX.Tests
             var saved = JsonConvert.DeserializeObject<List<AchievementDynamicItem>>(Menu.ServerData(PlayFabItemId.ACHIEVEMENT_DYNAMIC_INFO));
             Assert.Equal(1, saved.Single(a => a.AchievementID == "a014").CurrentLevel);
             Assert.False(AchievementService.Instance.AchievementData.NeedUpload);
-            IAchievementList reported = null;
-            Social.LoadAchievements(list => reported = new IAchievementList(list));
+            string[] reported = null;
+            Social.LoadAchievements(list => reported = list.Select(a => a.id).ToArray());
             GameWorld.Step();
-            Assert.Equal(new[] { "a014_1" }, reported.Ids);
-        }
-
-        class IAchievementList
-        {
-            public readonly string[] Ids;
-            public IAchievementList(UnityEngine.SocialPlatforms.IAchievement[] list) { Ids = list.Select(a => a.id).ToArray(); }
+            Assert.Equal(new[] { "a014_1" }, reported);
         }
 
         // A player at level 6 whose saved tasks are these, pushed at T0 (a fixed day at 10:00), the clock set to "at".
