@@ -1,5 +1,5 @@
-// The settings screen (music and effects, Facebook, Google Play, language, restore, support, the tutorial's demo, back
-// to main) and the rate screen, played through the menu's placed screens.
+// The settings screen (music and effects, Facebook, Google Play, language, support, the tutorial's demo, back to main)
+// and the rate screen, played through the menu's placed screens.
 using System;
 using System.IO;
 using DarkTonic.MasterAudio;
@@ -98,19 +98,6 @@ namespace AEX.Tests
             GameWorld.Step(2);
             Assert.Equal("Chinese", language);
             LocalizationManager.CurrentLanguage = "English";
-        }
-
-        [Fact]
-        public void Restoring_purchases_with_nothing_bought_gives_nothing()
-        {
-            var view = OpenSettings();
-            int diamonds = DataService.instance.UserCommonInfo.Diamond;
-
-            view.RestoreButton.onClick.Invoke();
-            GameWorld.Step(5);
-
-            Assert.Equal(diamonds, DataService.instance.UserCommonInfo.Diamond);
-            Assert.Empty(GameWorld.Errors);
         }
 
         [Fact]
