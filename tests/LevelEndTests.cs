@@ -115,32 +115,20 @@ namespace AEX.Tests
             Assert.Empty(GameWorld.Errors);
         }
 
+        // A best of one star: the second and third stars earn theirs (20 + 30), the first, already had, nothing.
         [Fact]
-        public void A_first_three_star_win_earns_the_experience_of_each_star()
+        public void A_three_star_win_earns_the_experience_of_each_star_beyond_the_levels_best()
         {
             GameWorld.BootToMenu();
             GameWorld.Step(5);
             Data.UserCommonInfo.LineLevel = 1;
+            Data.StageInfoList[0].MaxStar = 1;
             Playing.StartLevel(0, boot: false);
 
             Playing.WinLevel();
 
-            Assert.Equal(60, Data.UserCommonInfo.TotalExp);
+            Assert.Equal(50, Data.UserCommonInfo.TotalExp);
             Assert.Equal(1, Data.UserCommonInfo.LineLevel);
-        }
-
-        [Fact]
-        public void Only_the_stars_beyond_the_levels_best_earn_experience()
-        {
-            GameWorld.BootToMenu();
-            GameWorld.Step(5);
-            Data.UserCommonInfo.LineLevel = 1;
-            Data.StageInfoList[0].MaxStar = 2;
-            Playing.StartLevel(0, boot: false);
-
-            Playing.WinLevel();
-
-            Assert.Equal(30, Data.UserCommonInfo.TotalExp);
         }
 
         [Fact]
