@@ -301,9 +301,7 @@ namespace AEX.Tests
         {
             var game = Playing.StartLevel(30);
             var view = Playing.View<GameView>();
-            var at = Playing.ToScreen(new Vector2(0f, 0.5f));
-            var g = new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, startPosition = at, position = at };
-            Input.MoveMouse(at);
+            var g = Playing.Finger(new Vector2(0f, 0.5f));
             HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(g);
             GameWorld.Step();
 
@@ -330,10 +328,9 @@ namespace AEX.Tests
             var view = Playing.View<GameView>();
             var fingers = HedgehogTeam.EasyTouch.EasyTouchEx.instance.fingerPositions;
             var g = new HedgehogTeam.EasyTouch.Gesture { touchCount = 2 };
-            fingers[0] = Playing.ToScreen(new Vector2(-1f, 0f));
+            var first = Playing.Finger(new Vector2(-1f, 0f));
+            fingers[0] = first.position;
             fingers[1] = Playing.ToScreen(new Vector2(1f, 1f));
-            var first = new HedgehogTeam.EasyTouch.Gesture { touchCount = 1, startPosition = fingers[0], position = fingers[0] };
-            Input.MoveMouse(fingers[0]);
             HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(first);
             GameWorld.Step();
 

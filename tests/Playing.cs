@@ -66,6 +66,14 @@ namespace AEX.Tests
             return new Vector2(((world.x - c.x) / w + 1f) / 2f * UnityEngine.Screen.width, ((world.y - c.y) / h + 1f) / 2f * UnityEngine.Screen.height);
         }
 
+        // The player's finger at the world point, the mouse with it.
+        public static Gesture Finger(Vector2 world)
+        {
+            var at = ToScreen(world);
+            Input.MoveMouse(at);
+            return new Gesture { touchCount = 1, startPosition = at, position = at };
+        }
+
         // One finger down at the first point, through the others a frame each, and up.
         public static void Draw(params Vector2[] points) { Draw(0.05f, points); }
 
@@ -78,8 +86,7 @@ namespace AEX.Tests
 
         static void Draw(float stepTime, Vector2[] points)
         {
-            var g = new Gesture { touchCount = 1, startPosition = ToScreen(points[0]), position = ToScreen(points[0]) };
-            Input.MoveMouse(g.position);
+            var g = Finger(points[0]);
             EasyTouch.RaiseTouchStart(g);
             GameWorld.Step();
             foreach (var p in points)
@@ -99,8 +106,7 @@ namespace AEX.Tests
         // A finger's tap at the world point.
         public static void Tap(Vector2 world)
         {
-            var g = new Gesture { touchCount = 1, startPosition = ToScreen(world), position = ToScreen(world) };
-            Input.MoveMouse(g.position);
+            var g = Finger(world);
             EasyTouch.RaiseTouchStart(g);
             EasyTouch.RaiseTouchUp(g);
             GameWorld.Step();
@@ -109,9 +115,7 @@ namespace AEX.Tests
         // Two quick taps at the world point.
         public static void DoubleTap(Vector2 world)
         {
-            var g = new Gesture { touchCount = 1, startPosition = ToScreen(world), position = ToScreen(world) };
-            Input.MoveMouse(g.position);
-            EasyTouch.RaiseDoubleTap(g);
+            EasyTouch.RaiseDoubleTap(Finger(world));
             GameWorld.Step();
         }
 
