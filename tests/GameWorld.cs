@@ -63,6 +63,14 @@ namespace AEX.Tests
             StepUntil(() => RenleDor.AEX.MenuService.Instance.GameStartComplete && Resolve<RenleDor.AEX.MenuRootViewModel>("MenuRoot").CurrentScreenType == typeof(RenleDor.AEX.MainScreenViewModel));
         }
 
+        // The game's full restart, stepped until the new kernel's scene flow has asked for the menu again.
+        public static void RestartFullGame()
+        {
+            Scenes.Clear();
+            RenleDor.AEX.DataService.instance.RestartFullGame();
+            StepUntil(() => Scenes.Contains("MenuScene"));
+        }
+
         public static T Resolve<T>(string name = null) where T : class
         {
             return uFrameKernel.Container.Resolve<T>(name);

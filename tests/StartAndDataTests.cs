@@ -17,14 +17,6 @@ namespace AEX.Tests
     {
         static DataService Data { get { return DataService.instance; } }
 
-        // The game's full restart, stepped until the new kernel's scene flow has asked for the menu again.
-        static void RestartFullGame()
-        {
-            GameWorld.Scenes.Clear();
-            Data.RestartFullGame();
-            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
-        }
-
         [Fact]
         public void The_start_loads_the_level_data_then_the_players_data_and_asks_for_the_map_and_the_menu_counting_the_loading()
         {
@@ -96,7 +88,7 @@ namespace AEX.Tests
             GameWorld.Step(120);
             Assert.Equal(15, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
 
-            RestartFullGame();
+            GameWorld.RestartFullGame();
             Assert.Equal(15, Data.UserCommonInfo.Diamond);
             Assert.Equal(3, Data.UserCommonInfo.SnailSkin);
         }
@@ -113,7 +105,7 @@ namespace AEX.Tests
             Application.logMessageReceived += count;
             try
             {
-                RestartFullGame();
+                GameWorld.RestartFullGame();
             }
             finally
             {
@@ -131,7 +123,7 @@ namespace AEX.Tests
             var before = Data;
             var playFabId = Data.UserCommonInfo.PlayFabId;
 
-            RestartFullGame();
+            GameWorld.RestartFullGame();
 
             Assert.NotSame(before, Data);
             Assert.True(uFrameKernel.IsKernelLoaded);

@@ -259,9 +259,7 @@ namespace AEX.Tests
             GameWorld.Step(120);
 
             TIIService.instance.dynamicData.Clear();
-            GameWorld.Scenes.Clear();
-            DataService.instance.RestartFullGame();
-            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
+            GameWorld.RestartFullGame();
             Assert.True(TIIService.instance.DoesDDExistAndTrue("ts3"));
             Assert.False(TIIService.instance.DoesDDExistAndTrue("ts1ex"));
         }
