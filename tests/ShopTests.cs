@@ -25,7 +25,7 @@ namespace AEX.Tests
         internal static void Start(Dictionary<string, string> userData = null)
         {
             var data = new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":1}" } };
-            foreach (var item in userData ?? data) data[item.Key] = item.Value;
+            if (userData != null) foreach (var item in userData) data[item.Key] = item.Value;
             GameWorld.BootToMenu(data);
             foreach (var key in TIISettings.Instance.level_limit.Keys) TIIService.instance.SetKeyValue(key, true);
             GameWorld.Step(35);
