@@ -17,23 +17,6 @@ namespace AEX.Tests
     {
         static DataService Data { get { return DataService.instance; } }
 
-        static int ServerBalance(string currency)
-        {
-            int balance = -1;
-            PlayFabClientAPI.GetPlayerCombinedInfo(new GetPlayerCombinedInfoRequest { InfoRequestParameters = new GetPlayerCombinedInfoRequestParams { GetUserVirtualCurrency = true } },
-                result => balance = result.InfoResultPayload.UserVirtualCurrency[currency], error => { });
-            GameWorld.Step();
-            return balance;
-        }
-
-        // The game's full restart, stepped until the new kernel's scene flow has asked for the menu again.
-        static void RestartFullGame()
-        {
-            GameWorld.Scenes.Clear();
-            Data.RestartFullGame();
-            GameWorld.StepUntil(() => GameWorld.Scenes.Contains("MenuScene"));
-        }
-
         [Fact]
         public void The_start_loads_the_level_data_then_the_players_data_and_asks_for_the_map_and_the_menu_counting_the_loading()
         {
@@ -103,9 +86,9 @@ namespace AEX.Tests
 
             GameWorld.Publish(new D_Save());
             GameWorld.Step(120);
-            Assert.Equal(15, ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
+            Assert.Equal(15, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
 
-            RestartFullGame();
+            GameWorld.RestartFullGame();
             Assert.Equal(15, Data.UserCommonInfo.Diamond);
             Assert.Equal(3, Data.UserCommonInfo.SnailSkin);
         }
@@ -122,7 +105,7 @@ namespace AEX.Tests
             Application.logMessageReceived += count;
             try
             {
-                RestartFullGame();
+                GameWorld.RestartFullGame();
             }
             finally
             {
@@ -140,7 +123,7 @@ namespace AEX.Tests
             var before = Data;
             var playFabId = Data.UserCommonInfo.PlayFabId;
 
-            RestartFullGame();
+            GameWorld.RestartFullGame();
 
             Assert.NotSame(before, Data);
             Assert.True(uFrameKernel.IsKernelLoaded);
@@ -152,7 +135,6 @@ namespace AEX.Tests
         public void Reloading_resets_the_map_and_closing_the_scenes_for_another_user_unloads_them()
         {
             GameWorld.BootToMenu();
-            GameWorld.StepUntil(() => MenuService.Instance.GameStartComplete);
             var levelSelect = (LevelSelectScreenViewModel)MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel));
             var resets = 0;
             levelSelect.ResetLevelSelectScreenCmd.Subscribe(_ => resets++);
