@@ -144,6 +144,28 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_test_levels_panel_builds_the_designers_level_with_its_gizmos_their_parts_and_the_snail()
+        {
+            GameWorld.BootToMenu();
+            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            GameWorld.Step();
+            panel.transform.Find("_StartLevelFromJsonButton").GetComponent<Button>().onClick.Invoke();
+            GameWorld.Step(120);
+
+            var level = Object.FindObjectOfType<LevelManagerView>().LevelContainer.GetChild(0).GetComponent<GameView>();
+            Assert.Same(Object.FindObjectOfType<MainObjectView>().MainObject, level.Game.MainObject);
+            Func<string, Transform> find = name => level.transform.Find("WorldObjectsContainer/" + name);
+            Assert.Same(find("GizmoCommon(Clone)").GetComponent<CommonGizmoView>().ViewModelObject, find("GizmoCommon(Clone)/Structure001(Clone)").GetComponent<GizmoPartView>().GizmoPart.ParentGizmo);
+            var rotate = find("GizmoRotate(Clone)");
+            Assert.Same(rotate.GetComponent<RotateGizmoView>().ViewModelObject, rotate.Find("Center/RotateStructure(Clone)").GetComponent<GizmoPartView>().GizmoPart.ParentGizmo);
+            Assert.Equal(new Vector3(3.89f, -0.26f, 0f), rotate.position);
+            Assert.Equal(new Vector3(-3.58f, 2.83f, 0f), find("GizmoConvyingBelt(Clone)").position);
+            var zone = level.transform.Find("ProhibitedZoneContainer/ProhibitedZone(Clone)");
+            Assert.Equal(new Vector3(8f, 3f, 0f), zone.GetChild(zone.childCount - 2).position);
+        }
+
+        [Fact]
         public void The_test_levels_panel_runs_the_games_data_commands_from_its_buttons_and_shows_their_answers()
         {
             GameWorld.BootToMenu();

@@ -52,7 +52,7 @@ namespace AEX.Tests
         {
             Playing.StartLevel(12);
             var gizmo = Gizmo("GizmoRotate(Clone)");
-            var structure = gizmo.GetChild(0);
+            var structure = gizmo.GetChild(gizmo.childCount - 1);   // after the prefab's own centre
             var hinge = gizmo.GetComponent<HingeJoint2D>();
             Assert.Equal(new Vector3(3f, -3f, 0f), gizmo.position);
             Assert.Equal(new Vector3(4f, -3f, 0f), structure.position);

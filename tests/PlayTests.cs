@@ -297,6 +297,26 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void A_quick_stroke_across_a_line_cuts_it_in_two_and_is_no_path_itself()
+        {
+            var game = Playing.StartLevel(30);
+            Playing.DrawLine(new Vector2(-5f, 2f), new Vector2(-5f, -2f));
+            var line = game.PlayerGenerateds.First();
+
+            Playing.Swipe(new Vector2(-6f, 0f), new Vector2(-4f, 0f));
+
+            Assert.DoesNotContain(line, game.PlayerGenerateds);
+            var pieces = game.PlayerGenerateds.Where(p => p.CurrentPath.Count > 0).ToList();
+            Assert.Equal(2, pieces.Count);
+            Assert.All(pieces, p => Assert.Equal(PathObjectType.Line, p.PathObjectType));
+            // cut where the stroke crossed it: an upper half and a lower one
+            Assert.Contains(pieces, p => p.CurrentPath.Max(v => v.y) > 1.9f && p.CurrentPath.Min(v => v.y) > -0.3f);
+            Assert.Contains(pieces, p => p.CurrentPath.Min(v => v.y) < -1.9f && p.CurrentPath.Max(v => v.y) < 0.3f);
+            Assert.Equal(1, game.CurrentStep);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void A_long_tap_grows_a_circle_that_is_made_a_round_solid_where_the_finger_lifts()
         {
             var game = Playing.StartLevel(30);

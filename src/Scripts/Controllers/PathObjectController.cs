@@ -21,6 +21,14 @@ namespace RenleDor.AEX
             LevelManagerRoot.CurrentGame.LastPathObjectNeedPay = viewModel;
         }
 
+        // A stroke begun is a line in its normal mode: a quick one across another path cuts it (PathObjectView.CheckForPathObjectMode).
+        public override void StartDesign(PathObjectViewModel viewModel)
+        {
+            base.StartDesign(viewModel);
+            viewModel.PathObjectType = PathObjectType.Line;
+            viewModel.PathObjectMode = PathObjectMode.NormalMode;
+        }
+
         // A path the player made counts a step: the level's own while they last, then an extra one.
         public override void FinishDesign(PathObjectViewModel viewModel)
         {
