@@ -47,14 +47,28 @@ namespace sylalia
             float[] us = { 0f, Border.Left / texW, 1f - Border.Right / texW, 1f };
             float[] vs = { 0f, Border.Bottom / texH, 1f - Border.Top / texH, 1f };
 
+            // the child undoes the parent's scale so the margins stay their size
+            for (int i = 0; i < 4; i++)
+            {
+                xs[i] /= NonZero(scale.x);
+                ys[i] /= NonZero(scale.y);
+            }
+            var filter = SlicedFilter();
+            SetSlicedMesh(filter, xs, ys, us, vs);
+            var renderer = filter.GetComponent<MeshRenderer>();
+            if (BoardMaterial != null) renderer.sharedMaterial = BoardMaterial;
+        }
+
+        // The nine quads between the grid lines xs by ys (their texture coordinates us by vs), made the filter's mesh.
+        public static void SetSlicedMesh(MeshFilter filter, float[] xs, float[] ys, float[] us, float[] vs)
+        {
             var vertices = new Vector3[16];
             var uv = new Vector2[16];
             for (int row = 0; row < 4; row++)
             {
                 for (int col = 0; col < 4; col++)
                 {
-                    // the child undoes the parent's scale so the margins stay their size
-                    vertices[row * 4 + col] = new Vector3(xs[col] / NonZero(scale.x), ys[row] / NonZero(scale.y), 0f);
+                    vertices[row * 4 + col] = new Vector3(xs[col], ys[row], 0f);
                     uv[row * 4 + col] = new Vector2(us[col], vs[row]);
                 }
             }
@@ -74,15 +88,12 @@ namespace sylalia
                 }
             }
 
-            var filter = SlicedFilter();
             var mesh = filter.sharedMesh ?? new Mesh();
             mesh.Clear();
             mesh.vertices = vertices;
             mesh.uv = uv;
             mesh.triangles = triangles;
             filter.sharedMesh = mesh;
-            var renderer = filter.GetComponent<MeshRenderer>();
-            if (BoardMaterial != null) renderer.sharedMaterial = BoardMaterial;
         }
 
         private static float NonZero(float f)

@@ -36,44 +36,12 @@ namespace RenleDor.AEX
             float[] us = { 0f, u, 1f - u, 1f };
             float[] vs = { 0f, v, 1f - v, 1f };
 
-            var vertices = new Vector3[16];
-            var uv = new Vector2[16];
-            for (int row = 0; row < 4; row++)
-            {
-                for (int col = 0; col < 4; col++)
-                {
-                    vertices[row * 4 + col] = new Vector3(xs[col], ys[row], 0f);
-                    uv[row * 4 + col] = new Vector2(us[col], vs[row]);
-                }
-            }
-
-            var triangles = new int[9 * 6];
-            int t = 0;
-            for (int row = 0; row < 3; row++)
-            {
-                for (int col = 0; col < 3; col++)
-                {
-                    int i = row * 4 + col;
-                    triangles[t++] = i;
-                    triangles[t++] = i + 4;
-                    triangles[t++] = i + 5;
-                    triangles[t++] = i;
-                    triangles[t++] = i + 5;
-                    triangles[t++] = i + 1;
-                }
-            }
-
             var filter = GetComponent<MeshFilter>() ?? gameObject.AddComponent<MeshFilter>();
             if (GetComponent<MeshRenderer>() == null)
             {
                 gameObject.AddComponent<MeshRenderer>();
             }
-            var mesh = filter.sharedMesh ?? new Mesh();
-            mesh.Clear();
-            mesh.vertices = vertices;
-            mesh.uv = uv;
-            mesh.triangles = triangles;
-            filter.sharedMesh = mesh;
+            sylalia.SlicedSprite.SetSlicedMesh(filter, xs, ys, us, vs);
         }
     }
 }
