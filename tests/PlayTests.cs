@@ -321,7 +321,8 @@ namespace AEX.Tests
         {
             var game = Playing.StartLevel(30);
             var view = Playing.View<GameView>();
-            var g = Playing.Finger(new Vector2(0f, 0.5f));
+            var at = new Vector2(3f, 1f);
+            var g = Playing.Finger(at);
             HedgehogTeam.EasyTouch.EasyTouch.RaiseTouchStart(g);
             GameWorld.Step();
 
@@ -335,8 +336,10 @@ namespace AEX.Tests
             var circle = game.PlayerGenerateds.First();
             Assert.IsType<Live>(circle.State);
             Assert.Equal(PathObjectType.Solid, circle.PathObjectType);
-            Assert.Equal(new Vector3(0f, 0.5f, 0f), (Vector3)circle.CircleCentre);
-            Assert.NotNull(Physics2D.OverlapPoint(new Vector2(0f, 0.5f)));
+            Assert.InRange(Vector2.Distance(at, circle.CircleCentre), 0f, 0.01f);
+            // its body stands where it is drawn: a double tap there deletes it
+            Playing.DoubleTap(at);
+            Assert.DoesNotContain(circle, game.PlayerGenerateds);
             Assert.Equal(1, game.CurrentStep);
             Assert.Empty(GameWorld.Errors);
         }

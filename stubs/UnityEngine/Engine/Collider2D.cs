@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
         public PhysicsMaterial2D sharedMaterial { get; set; }
+        // The shape's centre in the collider's own space.
+        public Vector2 offset { get; set; }
 
         // The Rigidbody2D on this GameObject or the nearest parent that has one.
         public Rigidbody2D attachedRigidbody
@@ -29,7 +31,7 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled) return false;
             Vector3 local = transform.worldToLocalMatrix.MultiplyPoint3x4(new Vector3(point.x, point.y, transform.position.z));
-            return ContainsLocal(new Vector2(local.x, local.y));
+            return ContainsLocal(new Vector2(local.x, local.y) - offset);
         }
 
         internal virtual bool ContainsLocal(Vector2 p) { return false; }
@@ -37,7 +39,7 @@ namespace UnityEngine
         // The outline in world space (a circle as a 32-gon), for Physics2D's queries.
         internal virtual List<Vector2[]> WorldPaths() { return new List<Vector2[]>(); }
 
-        internal Vector2 ToWorld(Vector2 local) { return Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale).MultiplyPoint3x4(local); }
+        internal Vector2 ToWorld(Vector2 local) { return Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale).MultiplyPoint3x4(local + offset); }
     }
 
     public sealed class CircleCollider2D : Collider2D

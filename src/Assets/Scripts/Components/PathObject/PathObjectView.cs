@@ -1673,6 +1673,7 @@ namespace RenleDor.AEX
                 if (is_force_circle && !replace3p){
                     CircleCollider2D collider = gameObject.AddComponent<CircleCollider2D>();
                     collider.radius = r.Radius + 0.05f;
+                    collider.offset = r.AverageCenter;
                     collider.sharedMaterial = bounce;
                     Publish(new Achievement_SetValueCommand() { AchievementID = "a001", Value = 1, IsIncrease = true, DoUpload = false});
 
