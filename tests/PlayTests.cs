@@ -85,6 +85,8 @@ namespace AEX.Tests
             var stars = Object.FindObjectsOfType<CollectableObjectView>();
 
             Playing.BallMeets(stars[0]);
+            // met again once picked (its collider off): no second star
+            Playing.BallMeets(stars[0]);
             Playing.BallMeets(stars[1]);
 
             Assert.Equal(2, game.CurrentStar);

@@ -74,9 +74,10 @@ namespace UnityEngine
 
         // Stand-in only, for tests: the engine's part when two colliders begin (enter) or end (leave) to touch. The GameObject of each,
         // and that of its body if another, gets OnTriggerEnter2D/Exit2D with the other collider when either is a trigger, else
-        // OnCollisionEnter2D/Exit2D with a contact between them.
+        // OnCollisionEnter2D/Exit2D with a contact between them. A disabled collider (or one on an inactive GameObject) touches nothing.
         public static void Contact(Collider2D a, Collider2D b, bool enter = true)
         {
+            if (!a.isActiveAndEnabled || !b.isActiveAndEnabled) return;
             bool trigger = a.isTrigger || b.isTrigger;
             string message = "On" + (trigger ? "Trigger" : "Collision") + (enter ? "Enter" : "Exit") + "2D";
             foreach (var (self, other) in new[] { (a, b), (b, a) })
