@@ -1,6 +1,7 @@
 using UnityEngine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters.Unity;
+using RenleDor.AEX;
 
 namespace sylalia
 {
@@ -72,6 +73,9 @@ namespace sylalia
                 rageSpline.spline.points[i] = new RageSplinePoint(point.point, point.inCtrl, point.outCtrl, point.widthMultiplier, point.natural);
             }
             rageSpline.RefreshMesh();
+
+            // the blob's body: the outline its spline's points draw
+            gameObject.EnsureComponent<PolygonCollider2D>().SetPath(0, System.Array.ConvertAll(rageSpline.spline.points, p => (Vector2)p.point));
 
             transform.localPosition = ss.position;
             transform.localRotation = Quaternion.identity;
