@@ -48,15 +48,17 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_rotating_gizmo_holds_its_structure_at_the_hinges_offset_and_turns_it_on_its_motor()
+        public void The_rotating_gizmo_holds_its_structure_at_the_hinges_offset_stops_a_line_at_it_and_turns_it_on_its_motor()
         {
-            Playing.StartLevel(12);
+            var game = Playing.StartLevel(12);
             var gizmo = Gizmo("GizmoRotate(Clone)");
             var structure = gizmo.GetChild(gizmo.childCount - 1);   // after the prefab's own centre
             var hinge = gizmo.GetComponent<HingeJoint2D>();
             Assert.Equal(new Vector3(3f, -3f, 0f), gizmo.position);
             Assert.Equal(new Vector3(4f, -3f, 0f), structure.position);
             Assert.True(hinge.useMotor);
+            Playing.DrawLine(new Vector2(4f, -0.5f), new Vector2(4f, -5.5f));
+            Assert.All(game.PlayerGenerateds.First().CurrentPath, p => Assert.True(p.y > -3f));
 
             // the engine's part: the motor turns the gizmo's body at its speed for three seconds
             gizmo.Rotate(0f, 0f, hinge.motor.motorSpeed * 3f);
@@ -66,9 +68,9 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_moving_gizmo_moves_its_structure_along_its_route_in_the_steps_time()
+        public void The_moving_gizmo_moves_its_structure_along_its_route_in_the_steps_time_and_a_line_stops_at_it()
         {
-            Playing.StartLevel(13);
+            var game = Playing.StartLevel(13);
             var moving = Playing.View<MovingGizmoView>().MovingTransform;
             Assert.Equal(new Vector3(-3f, 1f, 0f), moving.position);
 
@@ -76,6 +78,8 @@ namespace AEX.Tests
             Assert.Equal(new Vector3(-3f, 1f, 0f), moving.position);
             GameWorld.Step(4 * 60);
             Assert.Equal(new Vector3(3f, 1f, 0f), moving.position);
+            Playing.DrawLine(new Vector2(3f, 3.5f), new Vector2(3f, -1.5f));
+            Assert.All(game.PlayerGenerateds.First().CurrentPath, p => Assert.True(p.y > 1f));
             Assert.Empty(GameWorld.Errors);
         }
 
@@ -99,15 +103,17 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_blob_stands_where_its_data_puts_it_with_its_outline_and_a_free_body()
+        public void The_blob_stands_where_its_data_puts_it_with_its_outline_and_a_free_body_that_stops_a_line()
         {
-            Playing.StartLevel(15);
+            var game = Playing.StartLevel(15);
             var blob = Gizmo("GizmoBlob");
 
             Assert.Equal(new Vector3(2f, 0f, 0f), blob.position);
             Assert.Equal(new Vector3(1f, 1f, 0f), blob.GetComponent<RageSpline>().spline.points[2].point);
             Assert.False(blob.GetComponent<Rigidbody2D>().isKinematic);
             Assert.Equal("Level_016", blob.GetComponent<GizmoBlobView>().Gizmo.LevelName);
+            Playing.DrawLine(new Vector2(2f, 3f), new Vector2(2f, -2f));
+            Assert.All(game.PlayerGenerateds.First().CurrentPath, p => Assert.True(p.y > 1f));
             Assert.Empty(GameWorld.Errors);
         }
 
