@@ -148,7 +148,7 @@ namespace AEX.Tests
         {
             GameWorld.BootToMenu();
             GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
-            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
             GameWorld.Step();
             panel.transform.Find("_StartLevelFromJsonButton").GetComponent<Button>().onClick.Invoke();
             GameWorld.Step(120);
@@ -166,10 +166,25 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_test_levels_panel_starts_the_level_set_on_it()
+        {
+            GameWorld.BootToMenu();
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
+            panel._LevelId = 7;
+            GameWorld.Step(5);
+            panel.transform.Find("_StartLevelButton").GetComponent<Button>().onClick.Invoke();
+            GameWorld.Step(60);
+
+            Assert.Equal("level_008", Playing.Game.StageInfo.StageId);
+            Assert.IsType<Running>(Playing.Game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_test_levels_panel_runs_the_games_data_commands_from_its_buttons_and_shows_their_answers()
         {
             GameWorld.BootToMenu();
-            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
             GameWorld.Step();
             Action<string> click = button => panel.transform.Find("_" + button + "Button").GetComponent<Button>().onClick.Invoke();
             var text = panel.transform.Find("_PlayFabDebugTextInput").GetComponent<Text>();

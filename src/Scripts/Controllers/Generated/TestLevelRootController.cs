@@ -37,6 +37,7 @@ namespace RenleDor.AEX
         {
             base.StartLevel(viewModel);
             Publish(new SubmitSelectedLevelID { SelectedLevelID = viewModel.LevelId, SelectedLevelType = LevelType.Normal });
+            Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
             Publish(new RequestLoadCurrentLevelCommand());
         }
 
