@@ -88,6 +88,21 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_consoles_win_ends_the_running_level_won_as_reaching_the_target_does()
+        {
+            var game = Playing.StartLevel(6);
+
+            RunCode("win");
+            Assert.IsType<CollectingGame>(game.GameFlowState);
+            GameWorld.StepUntil(() => game.gainobjects_begin_auto_fly);
+            Playing.Tap(Playing.View<GainObjectView>().transform.position);
+            GameWorld.StepUntil(() => game.GameFlowState is Finished);
+
+            Assert.Equal(StageStatus.Clear, Data.StageInfoList[6].StageStatus);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud_after_a_replay_was_left()
         {
             Playing.StartLevel(0);

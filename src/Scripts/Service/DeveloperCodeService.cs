@@ -52,7 +52,7 @@ namespace RenleDor.AEX
         public MenuRootViewModel MenuRoot;
         [Inject("MapRoot")]
         public MapRootViewModel MapRoot;
-        [Inject("LevelManager")]
+        [Inject("LevelManagerRoot")]
         public LevelManagerViewModel LevelManagerRoot;
         
         [Inject]
