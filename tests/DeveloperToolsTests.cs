@@ -159,16 +159,17 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_test_levels_panel_builds_the_designers_level_with_its_gizmos_their_parts_and_the_snail()
+        public void The_test_levels_panel_builds_the_designers_level_in_place_of_the_level_standing_with_its_gizmos_their_parts_and_the_snail()
         {
-            GameWorld.BootToMenu();
-            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
+            Playing.StartLevel(6);
             var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
             GameWorld.Step();
             panel.transform.Find("_StartLevelFromJsonButton").GetComponent<Button>().onClick.Invoke();
             GameWorld.Step(120);
 
-            var level = Object.FindObjectOfType<LevelManagerView>().LevelContainer.GetChild(0).GetComponent<GameView>();
+            var container = Object.FindObjectOfType<LevelManagerView>().LevelContainer;
+            Assert.Equal(1, container.childCount);
+            var level = container.GetChild(0).GetComponent<GameView>();
             Assert.Same(Object.FindObjectOfType<MainObjectView>().MainObject, level.Game.MainObject);
             Func<string, Transform> find = name => level.transform.Find("WorldObjectsContainer/" + name);
             Assert.Same(find("GizmoCommon(Clone)").GetComponent<CommonGizmoView>().ViewModelObject, find("GizmoCommon(Clone)/Structure001(Clone)").GetComponent<GizmoPartView>().GizmoPart.ParentGizmo);

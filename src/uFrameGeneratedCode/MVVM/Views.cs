@@ -1107,6 +1107,7 @@ namespace RenleDor.AEX {
                 son.transform.localPosition = position;
             }
 
+            LevelManager.ExecuteClearLevelContainer();
             level.transform.parent = LevelContainer;
         }
     }
