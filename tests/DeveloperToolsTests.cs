@@ -88,6 +88,21 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_consoles_win_ends_the_running_level_won_as_reaching_the_target_does()
+        {
+            var game = Playing.StartLevel(6);
+
+            RunCode("win");
+            Assert.IsType<CollectingGame>(game.GameFlowState);
+            GameWorld.StepUntil(() => game.gainobjects_begin_auto_fly);
+            Playing.Tap(Playing.View<GainObjectView>().transform.position);
+            GameWorld.StepUntil(() => game.GameFlowState is Finished);
+
+            Assert.Equal(StageStatus.Clear, Data.StageInfoList[6].StageStatus);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_consoles_sst_plays_the_stage_tutorial_of_level_one_on_the_record_hud_after_a_replay_was_left()
         {
             Playing.StartLevel(0);
@@ -144,16 +159,17 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_test_levels_panel_builds_the_designers_level_with_its_gizmos_their_parts_and_the_snail()
+        public void The_test_levels_panel_builds_the_designers_level_in_place_of_the_level_standing_with_its_gizmos_their_parts_and_the_snail()
         {
-            GameWorld.BootToMenu();
-            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
-            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            Playing.StartLevel(6);
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
             GameWorld.Step();
             panel.transform.Find("_StartLevelFromJsonButton").GetComponent<Button>().onClick.Invoke();
             GameWorld.Step(120);
 
-            var level = Object.FindObjectOfType<LevelManagerView>().LevelContainer.GetChild(0).GetComponent<GameView>();
+            var container = Object.FindObjectOfType<LevelManagerView>().LevelContainer;
+            Assert.Equal(1, container.childCount);
+            var level = container.GetChild(0).GetComponent<GameView>();
             Assert.Same(Object.FindObjectOfType<MainObjectView>().MainObject, level.Game.MainObject);
             Func<string, Transform> find = name => level.transform.Find("WorldObjectsContainer/" + name);
             Assert.Same(find("GizmoCommon(Clone)").GetComponent<CommonGizmoView>().ViewModelObject, find("GizmoCommon(Clone)/Structure001(Clone)").GetComponent<GizmoPartView>().GizmoPart.ParentGizmo);
@@ -166,10 +182,25 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_test_levels_panel_starts_the_level_set_on_it()
+        {
+            GameWorld.BootToMenu();
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
+            panel._LevelId = 7;
+            GameWorld.Step(5);
+            panel.transform.Find("_StartLevelButton").GetComponent<Button>().onClick.Invoke();
+            GameWorld.Step(60);
+
+            Assert.Equal("level_008", Playing.Game.StageInfo.StageId);
+            Assert.IsType<Running>(Playing.Game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void The_test_levels_panel_runs_the_games_data_commands_from_its_buttons_and_shows_their_answers()
         {
             GameWorld.BootToMenu();
-            var panel = SceneObjects.Place<TestLevelRootViewBase>(null, "TestLevelRoot");
+            var panel = SceneObjects.Place<TestLevelRootView>(null, "TestLevelRoot");
             GameWorld.Step();
             Action<string> click = button => panel.transform.Find("_" + button + "Button").GetComponent<Button>().onClick.Invoke();
             var text = panel.transform.Find("_PlayFabDebugTextInput").GetComponent<Text>();
