@@ -535,5 +535,16 @@ namespace AEX.Tests
             Assert.IsType<HotArea_CD_Ready>(hotArea.CoolDownStatus);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void A_hot_area_tap_of_the_half_gravity_skill_halves_the_worlds_gravity()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.HalfGravity);
+
+            Playing.Tap(GameObject.Find("HotAreas_LeftSprite").transform.position);
+
+            Assert.Equal(new Vector2(0f, -4.905f), Physics2D.gravity);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

@@ -22,8 +22,9 @@ namespace AEX.Tests
             GameWorld.Step(5);
         }
 
-        // A player past the tutorial at the menu, who has cleared the levels before this one, opens its start panel and presses play.
-        public static GameViewModel StartLevel(int levelId, bool boot = true)
+        // A player past the tutorial at the menu, who has cleared the levels before this one, opens its start panel, picks the
+        // skill (one he owns) and presses play.
+        public static GameViewModel StartLevel(int levelId, bool boot = true, MainObjectSkillType skill = MainObjectSkillType.None)
         {
             if (boot) GameWorld.BootToMenu();
             GameWorld.Step(5);
@@ -31,8 +32,11 @@ namespace AEX.Tests
             // the drawing operations those levels opened (LevelManagerView.try_open_user_operate)
             foreach (var limit in TIISettings.Instance.level_limit)
                 if (limit.Value <= levelId) TIIService.instance.SetKeyValue(limit.Key, true);
+            if (skill != MainObjectSkillType.None) DataService.instance.UserCommonInfo.OwnSkillIdArray.Add((int)skill);
             OpenStartPanel(levelId);
-            View<StartScreenView>().PlayButton.onClick.Invoke();
+            var panel = View<StartScreenView>();
+            while (panel.StartScreen.SelectSkill != (int)skill) panel.SkillButton.onClick.Invoke();
+            panel.PlayButton.onClick.Invoke();
             var shown = Time.time + 2f;
             GameWorld.StepUntil(() => Time.time > shown);
             return Game;

@@ -21,10 +21,11 @@ namespace RenleDor.AEX
                 viewModel.MainObjectSkillType = gameService.SkillType;
             }
 
-            // Jump, MoveForward and Drop are used by tapping the hot areas; the other skills work by themselves.
+            // Jump, MoveForward, Drop and HalfGravity are used by tapping the hot areas; the other skills work by themselves.
             viewModel.IsActiveSkill = viewModel.MainObjectSkillType == MainObjectSkillType.Jump
                 || viewModel.MainObjectSkillType == MainObjectSkillType.MoveForward
-                || viewModel.MainObjectSkillType == MainObjectSkillType.Drop;
+                || viewModel.MainObjectSkillType == MainObjectSkillType.Drop
+                || viewModel.MainObjectSkillType == MainObjectSkillType.HalfGravity;
 
             // The skill's parameters (its row of the skill table); the level's snail becomes the skill's snail.
             viewModel.SkillPara = (JObject)DataService.instance.GeneralInfo.SkillTable[((int)viewModel.MainObjectSkillType).ToString()];
