@@ -10,9 +10,9 @@ namespace AEX.Tests
     {
         static MenuService Menu { get { return GameWorld.Resolve<MenuService>(); } }
 
-        static GameViewModel PauseLevel(int levelId)
+        static GameViewModel PauseLevel(int levelId, MainObjectSkillType skill = MainObjectSkillType.None)
         {
-            var game = Playing.StartLevel(levelId);
+            var game = Playing.StartLevel(levelId, skill: skill);
             Playing.View<GameHudScreenView>().PauseButton.onClick.Invoke();
             GameWorld.Step(5);
             return game;
@@ -57,9 +57,9 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void Resume_brings_back_the_hud_and_the_running_game()
+        public void Resume_brings_back_the_hud_and_the_running_game_of_a_skill_snail()
         {
-            var game = PauseLevel(0);
+            var game = PauseLevel(30, MainObjectSkillType.MoveForward);
 
             Playing.View<PauseScreenView>().ResumeButton.onClick.Invoke();
             GameWorld.Step(40);
@@ -118,9 +118,9 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_huds_replay_button_restarts_the_level_for_a_life()
+        public void The_huds_replay_button_restarts_the_level_of_a_skill_snail_for_a_life()
         {
-            var game = Playing.StartLevel(30);
+            var game = Playing.StartLevel(30, skill: MainObjectSkillType.MoveForward);
             Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
 
             Playing.View<GameHudScreenView>().ReplayButton.onClick.Invoke();

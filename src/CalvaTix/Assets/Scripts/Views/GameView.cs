@@ -314,7 +314,7 @@ namespace RenleDor.AEX
                         var delta_time = time_after_change - time_before_change;
                         Game.CurrentFreeTime += delta_time;
                     }).DisposeWhenChanged(Game.GameFlowStateProperty);
-            Transform Ball = transform.Find("Ball_Normal(Clone)/Ball");
+            Transform Ball = GetComponentInChildren<MainObjectView>(true).BallTran;
             Ball.localScale = Vector3.one;
             SpriteRenderer v = Ball.GetComponent<SpriteRenderer>();
             v.color = new UnityEngine.Color(1,1,1,1);
@@ -2571,7 +2571,7 @@ namespace RenleDor.AEX
                     Game.Targets.Add(new_tpvm);
                 }
                 //游戏开始就禁止球的拖尾
-                Transform ball = transform.FindChild("Ball_Normal(Clone)/Ball");
+                Transform ball = GetComponentInChildren<MainObjectView>(true).BallTran;
                 TrailRenderer tr = ball.GetComponent<TrailRenderer>();
                 if (tr != null)
                 {
@@ -2587,7 +2587,7 @@ namespace RenleDor.AEX
                                 tr.enabled = true;
                         }).DisposeWith(ball.gameObject);
                 }
-                Transform ball_normal = transform.FindChild("Ball_Normal(Clone)");
+                Transform ball_normal = GetComponentInChildren<MainObjectView>(true).transform;
                 WorldObjectsContainerTransform = transform.Find("WorldObjectsContainer");
 
 
