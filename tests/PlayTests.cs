@@ -537,6 +537,32 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void A_hot_area_tap_of_the_jump_skill_pushes_the_snail_up_by_the_skill_tables_force()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.Jump);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.velocity = new Vector2(2f, 0f);
+
+            Playing.Tap(GameObject.Find("HotAreas_LeftSprite").transform.position);
+
+            Assert.Equal(new Vector2(2f, 5f), snail.Body.velocity);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_hot_area_tap_of_the_drop_skill_pushes_the_snail_down_by_the_skill_tables_force()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.Drop);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.velocity = new Vector2(2f, 0f);
+
+            Playing.Tap(GameObject.Find("HotAreas_RightSprite").transform.position);
+
+            Assert.Equal(new Vector2(2f, -5f), snail.Body.velocity);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void A_hot_area_tap_of_the_half_gravity_skill_halves_the_worlds_gravity()
         {
             Playing.StartLevel(54, skill: MainObjectSkillType.HalfGravity);
