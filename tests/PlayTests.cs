@@ -572,5 +572,18 @@ namespace AEX.Tests
             Assert.Equal(new Vector2(0f, -4.905f), Physics2D.gravity);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void The_star_magnet_skill_gives_the_ball_a_magnet_of_the_skill_tables_radius_that_picks_up_the_stars_it_meets()
+        {
+            var game = Playing.StartLevel(54, skill: MainObjectSkillType.StarMagnet);
+            var magnet = Playing.Ball.transform.Find("StarMagnet").GetComponent<CircleCollider2D>();
+            Assert.Equal(2f, magnet.radius);
+
+            Physics2D.Contact(magnet, Playing.View<CollectableObjectView>().GetComponent<Collider2D>());
+
+            Assert.Equal(1, game.CurrentStar);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
