@@ -585,5 +585,25 @@ namespace AEX.Tests
             Assert.Equal(1, game.CurrentStar);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void The_resurrect_skill_brings_the_snail_that_falls_out_back_to_its_start_once()
+        {
+            var game = Playing.StartLevel(54, skill: MainObjectSkillType.Resurrect);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.position = new Vector2(3f, -9f);
+            snail.Body.velocity = new Vector2(1f, -6f);
+
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(new Vector2(-7f, 1.5f), snail.Body.position);
+            Assert.Equal(Vector2.zero, snail.Body.velocity);
+
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+            Assert.IsType<Lost>(game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }

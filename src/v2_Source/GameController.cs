@@ -160,6 +160,7 @@ namespace RenleDor.AEX
         private void NewMainObjectSet(GameViewModel game, MainObjectViewModel mainObject)
         {
             mainObject.OutOfWorldEdge
+             .Where(_ => mainObject.is_over)
              .Subscribe(_ => game.LoseGame.OnNext(new LoseGameCommand()))
              .DisposeWith(mainObject);
         }
