@@ -540,5 +540,75 @@ namespace AEX.Tests
             Assert.IsType<HotArea_CD_Ready>(hotArea.CoolDownStatus);
             Assert.Empty(GameWorld.Errors);
         }
+
+        [Fact]
+        public void A_hot_area_tap_of_the_jump_skill_pushes_the_snail_up_by_the_skill_tables_force()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.Jump);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.velocity = new Vector2(2f, 0f);
+
+            Playing.Tap(GameObject.Find("HotAreas_LeftSprite").transform.position);
+
+            Assert.Equal(new Vector2(2f, 5f), snail.Body.velocity);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_hot_area_tap_of_the_drop_skill_pushes_the_snail_down_by_the_skill_tables_force()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.Drop);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.velocity = new Vector2(2f, 0f);
+
+            Playing.Tap(GameObject.Find("HotAreas_RightSprite").transform.position);
+
+            Assert.Equal(new Vector2(2f, -5f), snail.Body.velocity);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void A_hot_area_tap_of_the_half_gravity_skill_halves_the_worlds_gravity()
+        {
+            Playing.StartLevel(54, skill: MainObjectSkillType.HalfGravity);
+
+            Playing.Tap(GameObject.Find("HotAreas_LeftSprite").transform.position);
+
+            Assert.Equal(new Vector2(0f, -4.905f), Physics2D.gravity);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_star_magnet_skill_gives_the_ball_a_magnet_of_the_skill_tables_radius_that_picks_up_the_stars_it_meets()
+        {
+            var game = Playing.StartLevel(54, skill: MainObjectSkillType.StarMagnet);
+            var magnet = Playing.Ball.transform.Find("StarMagnet").GetComponent<CircleCollider2D>();
+            Assert.Equal(2f, magnet.radius);
+
+            Physics2D.Contact(magnet, Playing.View<CollectableObjectView>().GetComponent<Collider2D>());
+
+            Assert.Equal(1, game.CurrentStar);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_resurrect_skill_brings_the_snail_that_falls_out_back_to_its_start_once()
+        {
+            var game = Playing.StartLevel(54, skill: MainObjectSkillType.Resurrect);
+            var snail = Playing.View<MainObjectView>();
+            snail.Body.position = new Vector2(3f, -9f);
+            snail.Body.velocity = new Vector2(1f, -6f);
+
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(new Vector2(-7f, 1.5f), snail.Body.position);
+            Assert.Equal(Vector2.zero, snail.Body.velocity);
+
+            Playing.BallMeets(Playing.View<WorldEdgeView>(), false);
+            GameWorld.Step(5);
+            Assert.IsType<Lost>(game.GameFlowState);
+            Assert.Empty(GameWorld.Errors);
+        }
     }
 }
