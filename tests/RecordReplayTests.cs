@@ -296,31 +296,31 @@ namespace AEX.Tests
             Assert.Equal(0, DynamoRow(Data.UserCommonInfo.PlayFabId, "level_002").user_stat_info_list[0].like);
         }
 
-        // The level's data names its demo (TIIReplaySuff), the record shipped under t3stagereplay: the snail rolls down the
-        // drawn line through the stars to the stone, where the demo waits to be paid for.
+        // Each level's data names its demo (TIIReplaySuff), the record shipped under t3stagereplay: in level 55 the snail rolls
+        // along the drawn line through the stars to the stone, where the demo waits to be paid for.
         [Fact]
         public void The_huds_tutorial_replay_button_plays_the_levels_shipped_demo_frame_by_frame()
         {
-            Playing.StartLevel(0);
+            Playing.StartLevel(54);
 
             Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
             GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PLAY);
 
             var info = RecordPlayService.Instance.ReplayInfo;
             Assert.Equal("PogoTutorial", info.PlayFabId);
-            Assert.Equal("level_001", info.StageId);
+            Assert.Equal("level_055", info.StageId);
             Assert.True(info.IsNonFreeTutorial);
             Assert.True(Hud.RecordHudScreen.IsTutorial);
             Assert.Equal(1, Hud.RecordHudScreen.NeedTicket);
-            Assert.Equal(46, Replay.getMaxPositions());
+            Assert.Equal(50, Replay.getMaxPositions());
             var ball = Replay.marked.Single(m => m.name == "Ball").clone.transform;
-            GameWorld.StepUntil(() => Replay.getCurrentPosition() == 15);
-            Assert.Equal(-0.5f, ball.position.x, 2);
-            Assert.Equal(0.25f, ball.position.y, 2);
+            GameWorld.StepUntil(() => Replay.getCurrentPosition() == 10);
+            Assert.Equal(-4.5f, ball.position.x, 2);
+            Assert.Equal(1.5f, ball.position.y, 2);
             GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PAUSED);
-            Assert.Equal(40, Replay.getCurrentPosition());
-            Assert.Equal(6f, ball.position.x, 2);
-            Assert.Equal(-3f, ball.position.y, 2);
+            Assert.Equal(44, Replay.getCurrentPosition());
+            Assert.Equal(6.5f, ball.position.x, 2);
+            Assert.Equal(-1f, ball.position.y, 2);
             Assert.True(GameWorld.Errors.Count == 0, string.Join("\n", GameWorld.Errors));
         }
 
