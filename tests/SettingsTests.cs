@@ -117,20 +117,15 @@ namespace AEX.Tests
         [Fact]
         public void The_tutorial_button_plays_the_tutorials_demo_and_back_goes_to_the_main_screen()
         {
-            // a player who has played level 1 and gone home: the demo's load reads the last game's level data (R_LoadFromResource)
-            Playing.StartLevel(0);
-            Playing.View<GameHudScreenView>().PauseButton.onClick.Invoke();
-            GameWorld.Step(5);
-            Playing.View<PauseScreenView>().MenuButton.onClick.Invoke();
-            GameWorld.Step(40);
-            Main.ExecuteOpenSettingScreenCmd();
-            GameWorld.Step(5);
+            // a fresh start, no level played: the demo is level 1's, its record (46 positions) loaded by its level data
+            var view = OpenSettings();
 
-            Settings.ExecuteStartTutorialCmd();
+            view.ExecuteStartTutorialCmd();
             GameWorld.Step(10);
             var demo = GameWorld.Resolve<RecordPlayService>().ReplayInfo;
             Assert.Equal("level_001", demo.StageId);
             Assert.True(demo.IsTutorialStage);
+            Assert.Equal(46, EZReplayManager.get.getMaxPositions());
             Assert.True(MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)).IsActive);
             Assert.Empty(GameWorld.Errors);
 

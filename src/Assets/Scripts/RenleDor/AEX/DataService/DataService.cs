@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using PogoTools;
 using sylalia;
 using UniRx;
+using GameDataEditor;
 
 namespace RenleDor.AEX
 {
@@ -2375,6 +2376,10 @@ namespace RenleDor.AEX
             this.Publish(c0);
 
             GameController.GetGame().ExecuteReplayMode(false);
+            // 教程录像是第一关的: 录像名取自第一关的关卡数据 (TIIReplaySuff), 主界面上的当前游戏并无关卡数据
+            GDELevelSceneData sceneData;
+            GDEDataManager.DataDictionary.TryGetCustom("Level_001", out sceneData);
+            GameController.GetGame().mechanismData = sceneData.Mechanism;
 
             var rpPlayFortutorial = new RP_PlayForTutorial();
             rpPlayFortutorial.StageId = "level_001";
