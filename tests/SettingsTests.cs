@@ -100,18 +100,24 @@ namespace AEX.Tests
             LocalizationManager.CurrentLanguage = "English";
         }
 
+        // What the game prints while the button is pressed (the URLs Application.OpenURL opens).
+        static string Printed(UnityEngine.UI.Button button)
+        {
+            var output = new StringWriter();
+            var standard = Console.Out;
+            Console.SetOut(output);
+            try { button.onClick.Invoke(); }
+            finally { Console.SetOut(standard); }
+            return output.ToString();
+        }
+
         [Fact]
         public void The_settings_show_the_version_and_the_mail_button_writes_to_support()
         {
             var view = OpenSettings();
             Assert.Equal(Application.version + " (" + BuildNumberReader.BuildNumber + ")", view.VersionText.text);
 
-            var output = new StringWriter();
-            var standard = Console.Out;
-            Console.SetOut(output);
-            try { view.MailButton.onClick.Invoke(); }
-            finally { Console.SetOut(standard); }
-            Assert.Contains("OpenURL: mailto:", output.ToString());
+            Assert.Contains("OpenURL: mailto:", Printed(view.MailButton));
         }
 
         [Fact]
@@ -150,7 +156,8 @@ namespace AEX.Tests
             GameWorld.Step(5);
             Assert.True(rate.IsActive);
 
-            GameObject.Find("RateScreenPanel/Content/RateButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            // five stars: the game's store page opens
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=renledor.aex", Printed(GameObject.Find("RateScreenPanel/Content/RateButton").GetComponent<UnityEngine.UI.Button>()));
             Assert.False(rate.IsActive);
             Assert.Equal(1, PlayerPrefs.GetInt(RateManager.RatedKey));
         }

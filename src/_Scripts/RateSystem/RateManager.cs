@@ -14,8 +14,8 @@ namespace RenleDor.AEX
         public const int ClearedStagesBeforeAsking = 10;
         public const float StoreStars = 4f;
 
-        // the game's page in the store; this build names none
-        private string StoreUrl = string.Empty;
+        // the game's page in the store, under the game's id (renledor.aex, the id its App Link names)
+        private string StoreUrl = "https://play.google.com/store/apps/details?id=renledor.aex";
 
         private bool shownThisLaunch;
 
