@@ -100,37 +100,38 @@ namespace AEX.Tests
             LocalizationManager.CurrentLanguage = "English";
         }
 
+        // What the game prints while the button is pressed (the URLs Application.OpenURL opens).
+        static string Printed(UnityEngine.UI.Button button)
+        {
+            var output = new StringWriter();
+            var standard = Console.Out;
+            Console.SetOut(output);
+            try { button.onClick.Invoke(); }
+            finally { Console.SetOut(standard); }
+            return output.ToString();
+        }
+
         [Fact]
         public void The_settings_show_the_version_and_the_mail_button_writes_to_support()
         {
             var view = OpenSettings();
             Assert.Equal(Application.version + " (" + BuildNumberReader.BuildNumber + ")", view.VersionText.text);
 
-            var output = new StringWriter();
-            var standard = Console.Out;
-            Console.SetOut(output);
-            try { view.MailButton.onClick.Invoke(); }
-            finally { Console.SetOut(standard); }
-            Assert.Contains("OpenURL: mailto:", output.ToString());
+            Assert.Contains("OpenURL: mailto:", Printed(view.MailButton));
         }
 
         [Fact]
         public void The_tutorial_button_plays_the_tutorials_demo_and_back_goes_to_the_main_screen()
         {
-            // a player who has played level 1 and gone home: the demo's load reads the last game's level data (R_LoadFromResource)
-            Playing.StartLevel(0);
-            Playing.View<GameHudScreenView>().PauseButton.onClick.Invoke();
-            GameWorld.Step(5);
-            Playing.View<PauseScreenView>().MenuButton.onClick.Invoke();
-            GameWorld.Step(40);
-            Main.ExecuteOpenSettingScreenCmd();
-            GameWorld.Step(5);
+            // a fresh start, no level played: the demo is level 1's, its record (46 positions) loaded by its level data
+            var view = OpenSettings();
 
-            Settings.ExecuteStartTutorialCmd();
+            view.ExecuteStartTutorialCmd();
             GameWorld.Step(10);
             var demo = GameWorld.Resolve<RecordPlayService>().ReplayInfo;
             Assert.Equal("level_001", demo.StageId);
             Assert.True(demo.IsTutorialStage);
+            Assert.Equal(46, EZReplayManager.get.getMaxPositions());
             Assert.True(MenuService.Instance.GetMenuScreenViewModel(typeof(RecordHudScreenViewModel)).IsActive);
             Assert.Empty(GameWorld.Errors);
 
@@ -155,7 +156,8 @@ namespace AEX.Tests
             GameWorld.Step(5);
             Assert.True(rate.IsActive);
 
-            GameObject.Find("RateScreenPanel/Content/RateButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            // five stars: the game's store page opens
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=renledor.aex", Printed(GameObject.Find("RateScreenPanel/Content/RateButton").GetComponent<UnityEngine.UI.Button>()));
             Assert.False(rate.IsActive);
             Assert.Equal(1, PlayerPrefs.GetInt(RateManager.RatedKey));
         }
