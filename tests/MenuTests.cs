@@ -99,18 +99,20 @@ namespace AEX.Tests
             data.StageInfoList[1].MaxStar = 1;
             data.StageInfoList[2].StageStatus = 1;
 
-            LevelSelect.ExecuteUpdateAllStage();
-            GameWorld.Step();
-            var entries = LevelSelect.CurrentUseLevelEntryArray.OrderBy(e => e.LevelID).ToList();
-            Assert.Equal(Enumerable.Range(0, 30), entries.Select(e => e.LevelID));
-            Assert.Equal(new[] { 2, 2, 1, 0 }, entries.Take(4).Select(e => e.LevelStatus));
-            Assert.Equal(new[] { 3, 1, 0 }, entries.Take(3).Select(e => e.StarCount));
-
+            // right after the start the player scrolls the map two images on, then back
             var view = View<LevelSelectScreenView>();
+            Assert.True(view.ScreenUIContainer.activeSelf);
             view.MapContainer.anchoredPosition = new Vector2(-LevelSelectScreenView.ImagePosition * 2, 0);
             GameWorld.Step(2);
             Assert.Equal(53, LevelSelect.CurrentMapIndex);
             Assert.Equal(Enumerable.Range(53, 30), LevelSelect.CurrentUseLevelEntryArray.Select(e => e.LevelID).OrderBy(i => i));
+
+            view.MapContainer.anchoredPosition = Vector2.zero;
+            GameWorld.Step(2);
+            var entries = LevelSelect.CurrentUseLevelEntryArray.OrderBy(e => e.LevelID).ToList();
+            Assert.Equal(Enumerable.Range(0, 30), entries.Select(e => e.LevelID));
+            Assert.Equal(new[] { 2, 2, 1, 0 }, entries.Take(4).Select(e => e.LevelStatus));
+            Assert.Equal(new[] { 3, 1, 0 }, entries.Take(3).Select(e => e.StarCount));
             Assert.Empty(GameWorld.Errors);
         }
 

@@ -76,6 +76,7 @@ namespace RenleDor.AEX
             if (this.startup_count_flag == 2)
             {
                 LevelSelectScreenViewModel model = MapService.Instence.GetMapScreenViewModel(typeof(LevelSelectScreenViewModel)) as LevelSelectScreenViewModel;
+                model.IsActive = true;
                 model.ExecuteGetCurrentLevelPosition();
             }
         }
