@@ -88,6 +88,27 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void The_shops_close_button_and_the_back_key_leave_the_shop_for_the_main_screen()
+        {
+            Menu.Start();
+            var gift = Menu.View<MainScreenView>().GiftButton;
+
+            gift.onClick.Invoke();
+            Assert.True(ShopScreen.IsActive);
+            Menu.View<ShopScreenView>().CloseButton.onClick.Invoke();
+            Assert.False(ShopScreen.IsActive);
+            Assert.Equal(typeof(MainScreenViewModel), GameWorld.Resolve<MenuRootViewModel>("MenuRoot").CurrentScreenType);
+
+            gift.onClick.Invoke();
+            GameWorld.Step(60);
+            Input.PressKey(KeyCode.Escape);
+            GameWorld.Step(2);
+            Assert.False(ShopScreen.IsActive);
+            Assert.False(Menu.Screen<EnsureScreenViewModel>().IsActive);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void Each_tab_lists_a_row_of_goods_for_each_row_of_its_price_table_priced_in_yuan()
         {
             Menu.Start();

@@ -15,5 +15,11 @@ namespace RenleDor.AEX
                 tab.ExecuteInitScreenAfterBindCmd();
             }
         }
+
+        public override void QuitScreenCmd(MenuCommonScreenViewModel viewModel)
+        {
+            base.QuitScreenCmd(viewModel);
+            viewModel.ExecuteClose();
+        }
     }
 }

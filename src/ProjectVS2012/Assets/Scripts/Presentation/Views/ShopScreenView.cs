@@ -1,9 +1,12 @@
 using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
+using UnityEngine.UI;
 
 namespace RenleDor.AEX
 {
     public class ShopScreenView : ShopScreenViewBase
     {
+        public Button CloseButton;
 
         protected override void InitializeViewModel(ViewModel model)
         {
@@ -13,6 +16,7 @@ namespace RenleDor.AEX
         public override void Bind()
         {
             base.Bind();
+            this.BindButtonToCommand(CloseButton, ShopScreen.Close);
         }
 
         // the tab asked for is shown, the others hidden
