@@ -124,6 +124,7 @@ namespace AEX.Host
                 {
                     foreach (var center in CenterScreens) SceneObjects.PlaceChild(view, center.Key, center.Key.Name.Replace("View", ""), center.Value);
                     RoleScreenItems(view.GetComponentInChildren<RoleScreenView>());
+                    ((CenterScreenView)view).VideoToggle.isOn = false;   // the scene holds the role tab on, the video tab off
                 }
                 if (screen.Key == typeof(ShopScreenView))
                     foreach (var tab in ShopScreens) SceneObjects.PlaceChild(view, tab, tab.Name.Replace("View", ""));

@@ -361,7 +361,6 @@ namespace AEX.Tests
             Assert.False(video.IsActive);
 
             var view = View<CenterScreenView>();
-            view.VideoToggle.isOn = false;   // as the scene holds it: the video tab off
             view.VideoToggle.isOn = true;
             Assert.True(video.IsActive);
             Assert.False(role.IsActive);
