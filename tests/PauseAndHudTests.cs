@@ -18,10 +18,14 @@ namespace AEX.Tests
             return game;
         }
 
+        // After a tutorial level left for the map, the next level's HUD shows its own kind.
         [Fact]
         public void The_hud_shows_the_levels_kind_and_the_players_lives()
         {
-            var game = Playing.StartLevel(30);
+            PauseLevel(12);
+            Playing.View<PauseScreenView>().MenuButton.onClick.Invoke();
+            GameWorld.Step(40);
+            var game = Playing.StartLevel(40, boot: false);
             var hud = Playing.Screen<GameHudScreenViewModel>();
 
             Assert.True(hud.IsActive);

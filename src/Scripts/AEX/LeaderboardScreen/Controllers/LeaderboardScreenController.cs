@@ -355,6 +355,7 @@ namespace RenleDor.AEX
                 Publish(new RequestMenuScreenCommand { ScreenType = typeof(GameHudScreenViewModel) });
                 Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
                 Publish(new RequestLoadCurrentLevelCommand());
+                (menuService.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel).ExecuteInitFromGameControllerCmd();
             }
         }
 
