@@ -175,7 +175,7 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void Buying_steps_with_diamonds_makes_the_waiting_path_and_leaves_the_rest_as_extra_steps()
+        public void Buying_steps_with_diamonds_makes_the_waiting_path_and_the_next_strokes_draw_with_the_rest()
         {
             var game = Playing.StartLevel(30);
             UseSteps(game, 5);
@@ -192,8 +192,13 @@ namespace AEX.Tests
             Assert.Equal(4, game.RemainExtraStep);
             GameWorld.Step(70);
             Assert.Equal("4", Playing.View<GameHudDataView>().StepInfoText.text);
-            game.RemainExtraStep--;
-            Assert.Equal("3", Playing.View<GameHudDataView>().StepInfoText.text);
+            Playing.DrawLine(new Vector2(2f, 1f), new Vector2(6f, 1f));
+            Playing.DrawLine(new Vector2(2f, 0f), new Vector2(6f, 0f));
+
+            Assert.IsType<Running>(game.GameFlowState);
+            Assert.Equal(8, game.PlayerGenerateds.Count(p => p.State is Live));
+            Assert.Equal(2, game.RemainExtraStep);
+            Assert.Equal("2", Playing.View<GameHudDataView>().StepInfoText.text);
             Assert.Empty(GameWorld.Errors);
         }
 

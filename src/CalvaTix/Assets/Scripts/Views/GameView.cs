@@ -1416,7 +1416,7 @@ namespace RenleDor.AEX
                         Observable.TimerFrame(2, FrameCountType.Update).Subscribe(
                             _ =>
                                 {
-                                    if (Game != null)
+                                    if (Game != null && !(Game.GameFlowState is BuyStep))
                                     {
                                         Game.CreatePathObject.OnNext(new CreatePathObjectCommand());
                                     }
