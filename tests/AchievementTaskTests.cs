@@ -118,6 +118,18 @@ namespace AEX.Tests
             Assert.Equal(new[] { "a014_1" }, reported);
         }
 
+        [Fact]
+        public void A_level_cleared_in_one_draw_counts_towards_the_one_draw_achievement()
+        {
+            Playing.StartLevel(0);
+            Playing.DrawLine(new Vector2(-6f, 1f), new Vector2(4f, -1f));
+
+            Playing.WinLevel();
+
+            Assert.Equal(1, DataService.instance.StageInfoList[0].DrawNumber);
+            Assert.Equal(1, Achievement("a011").DynamicItem.CurrentValue);
+        }
+
         // A player at level 6 whose saved tasks are these, pushed at T0 (a fixed day at 10:00), the clock set to "at".
         static readonly DateTime T0 = new DateTime(2030, 1, 10, 10, 0, 0);
 

@@ -519,6 +519,9 @@ namespace RenleDor.AEX
             stageInfo.IsNew = false;
             stageInfo.cloudSaved = false;
 
+            // 通过本关
+            stageInfo.StageStatus = 2;
+
             //一次画成统计
             if (stageInfo.DrawNumber == 0 || stageInfo.DrawNumber > data.UserStageStatInfo.DrawNumber)
             {
@@ -531,9 +534,6 @@ namespace RenleDor.AEX
                 a011.IsGetMax = true;
                 Publish(a011);
             }
-
-            // 通过本关
-            stageInfo.StageStatus = 2;
 
             // 如果不是通关最后一关则解锁下一关
             if (nextStage_idx <= StageInfoList.Count - 1)
