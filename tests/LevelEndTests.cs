@@ -80,6 +80,17 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void A_win_reports_the_players_stars_to_the_platforms_leaderboard()
+        {
+            Playing.StartLevel(0);
+
+            Playing.WinLevel();
+            GameWorld.Step(5);
+
+            Assert.Equal(3, Social.Scores[PlayFabItemId.TOTAL_STAR]);
+        }
+
+        [Fact]
         public void Next_on_the_win_screen_opens_the_next_levels_start_panel_whose_play_starts_it()
         {
             Playing.StartLevel(0);

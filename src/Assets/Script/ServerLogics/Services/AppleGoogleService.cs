@@ -59,7 +59,7 @@ namespace RenleDor.AEX
             if (string.IsNullOrEmpty(id))
             {
                 id = PlayFabItemId.TOTAL_STAR;
-                score = DataService.instance.UserCommonInfo.TotalStar;
+                score = DataService.instance.GetTotalStars();
             }
             Social.ReportScore(score, id, success => Debug.Log("AppleGoogleService: score " + score + " on " + id + (success ? " reported" : " not reported")));
         }
