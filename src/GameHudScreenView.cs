@@ -458,6 +458,11 @@ public class GameHudScreenView : GameHudScreenViewBase
 		PauseButton.gameObject.SetActive(arg1);
 	}
 
+	public override void IsTutorialLevelChanged(bool arg1)
+	{
+		StepButton.SetActive(!arg1);
+	}
+
 	public void TotalLevelProgress(int LevelProgress)
 	{
 		for (int i = 0; i < GameHudLine.transform.childCount; i++)

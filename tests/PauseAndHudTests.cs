@@ -31,6 +31,7 @@ namespace AEX.Tests
             Assert.True(hud.IsActive);
             Assert.False(hud.IsTutorialLevel);
             Assert.True(hud.ShowPauseButton);
+            Assert.True(Playing.View<GameHudScreenView>().StepButton.activeSelf);
             Assert.Equal(DataService.instance.UserCommonInfo.Physical, hud.HeartCount);
             Assert.Equal((game.RemainStep + game.RemainExtraStep).ToString(), Playing.View<GameHudDataView>().StepInfoText.text);
             Assert.Empty(GameWorld.Errors);
