@@ -2,6 +2,8 @@
 using System;
 using System.Linq;
 using AEX.Host;
+using PlayFab;
+using PlayFab.ClientModels;
 using RenleDor.AEX;
 using UniRx;
 using UnityEngine;
@@ -68,6 +70,21 @@ namespace AEX.Tests
             byte[] text = new byte[0];
             lzma.decompressBuffer(uploaded, ref text, true, 0);
             Assert.Equal("Hello World\n", System.Text.Encoding.ASCII.GetString(text));
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
+        public void The_consoles_lwu_signs_in_as_a_player_with_no_ad_ticket_date_and_the_menu_resets_for_them()
+        {
+            GameWorld.BootToMenu();
+            string other = null;
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "another-device", CreateAccount = true }, r => other = r.PlayFabId, e => { });
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier }, r => { }, e => { });
+
+            RunCode("lwu another-device");
+            GameWorld.StepUntil(() => Data.UserCommonInfo.PlayFabId == other);
+            GameWorld.Step(120);
+            Assert.Equal(string.Empty, Data.UserCommonInfo.LastGetFreeTicketTime);
             Assert.Empty(GameWorld.Errors);
         }
 
@@ -174,7 +191,7 @@ namespace AEX.Tests
             Action<string> click = button => panel.transform.Find("_" + button + "Button").GetComponent<Button>().onClick.Invoke();
             var text = panel.transform.Find("_PlayFabDebugTextInput").GetComponent<Text>();
             string friend = null;
-            PlayFab.PlayFabClientAPI.LoginWithCustomID(new PlayFab.ClientModels.LoginWithCustomIDRequest { CustomId = "a-friend", CreateAccount = true }, r => friend = r.PlayFabId, e => { });
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "a-friend", CreateAccount = true }, r => friend = r.PlayFabId, e => { });
             GameWorld.Step();
             click("TestLoginWithDeviceId");
             GameWorld.Step();

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using DarkTonic.MasterAudio;
+using Facebook.Unity;
 using I2.Loc;
 using PlayFab;
 using PlayFab.ClientModels;
@@ -67,6 +68,25 @@ namespace AEX.Tests
             view.LinkFaceBookButton.onClick.Invoke();
             GameWorld.StepUntil(() => !Settings.SuccessLinkFaceBook);
             Assert.Null(DataService.instance.UserCommonInfo.FacebookId);
+        }
+
+        [Fact]
+        public void Linking_a_facebook_user_that_another_player_owns_switches_to_that_player_and_keeps_its_data()
+        {
+            var view = OpenSettings();
+            // the device's Facebook user plays as another player, who has 55 diamonds; the menu's start has just saved (D_Save waits 1 s)
+            FB.LogInWithReadPermissions(null, r => { });
+            PlayFabClientAPI.LoginWithFacebook(new LoginWithFacebookRequest { AccessToken = AccessToken.CurrentAccessToken.TokenString, CreateAccount = true }, r => { }, e => { });
+            PlayFabClientAPI.AddUserVirtualCurrency(new AddUserVirtualCurrencyRequest { VirtualCurrency = PlayFabItemId.CURRENCY_DIAMOND, Amount = 35 }, r => { }, e => { });
+            PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier }, r => { }, e => { });
+
+            view.LinkFaceBookButton.onClick.Invoke();
+            GameWorld.StepUntil(() => Settings.SuccessLinkFaceBook);
+            GameWorld.Step(120);
+            Assert.Equal(AccessToken.CurrentAccessToken.UserId, DataService.instance.UserCommonInfo.FacebookId);
+            Assert.Equal(55, DataService.instance.UserCommonInfo.Diamond);
+            Assert.Equal(55, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
+            Assert.Empty(GameWorld.Errors);
         }
 
         [Fact]

@@ -168,7 +168,6 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => loaded != null);
             Assert.Equal(second, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(20, Data.UserCommonInfo.Diamond);
-            GameWorld.Step(120);   // what the load saves (bubbles, tasks) is saved for this player before the next switch
 
             loaded = null;
             Data.LoginWithUser(first, s => loaded = s, f => failure = f);

@@ -272,6 +272,8 @@ namespace RenleDor.AEX
             base.D_LoadHandler(data);
 
             AlreadyLoadToGeneralInfoFromLocal = false;
+            // 重新 Load (更换帐号) 前取消尚未执行的 D_Save, 以免把旧帐号的数据存到新登录的帐号上
+            if (DSaveCanceller != null) DSaveCanceller.Dispose();
 
             if (PFSrv.FakePlayFab)
             {
