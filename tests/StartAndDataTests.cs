@@ -117,6 +117,22 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void A_restart_while_the_map_still_moves_to_the_players_last_level_logs_no_error()
+        {
+            // a player who has just won level 100: the next start's map moves to level 101 for two seconds
+            Playing.StartLevel(100);
+            Playing.WinLevel();
+            Playing.View<WinScreenView>().MainMenuButton.onClick.Invoke();
+            GameWorld.Step(300);
+            GameWorld.RestartFullGame();
+            GameWorld.Step(60);
+
+            GameWorld.RestartFullGame();
+            GameWorld.Step(300);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void Restarting_the_whole_game_places_the_kernel_again_and_loads_the_data_again()
         {
             GameWorld.BootToMenu();
@@ -129,6 +145,8 @@ namespace AEX.Tests
             Assert.True(uFrameKernel.IsKernelLoaded);
             Assert.Equal(playFabId, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(120, Data.StageInfoList.Count);
+            GameWorld.Step(120);
+            Assert.Empty(GameWorld.Errors);
         }
 
         [Fact]

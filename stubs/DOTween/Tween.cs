@@ -48,9 +48,10 @@ namespace DG.Tweening
 
         internal virtual void Started(float at) { }
 
-        // True once the tween has landed or been killed.
+        // True once the tween has landed or been killed; one whose target object is destroyed meanwhile is killed quietly too.
         internal virtual bool Tick(float now)
         {
+            if (target is UnityEngine.Object o && o == null) isKilled = true;
             if (!isKilled && !isComplete && now >= endAt) Finish();
             return isKilled || isComplete;
         }

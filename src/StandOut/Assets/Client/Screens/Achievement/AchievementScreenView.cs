@@ -169,7 +169,7 @@ namespace RenleDor.AEX
                 {
                     if(this.AchievementScreen.IsActive)
                          this.ScreenUIContainer.transform.rectTransform().anchoredPosition3D = Vector3.zero;
-                });
+                }).AddTo(this);
             }
             else
             {
@@ -177,7 +177,7 @@ namespace RenleDor.AEX
                 {
                     if (!this.AchievementScreen.IsActive)
                         this.ScreenUIContainer.transform.rectTransform().anchoredPosition3D = new Vector3(0, -719,0);
-                });
+                }).AddTo(this);
             }
 
 
