@@ -83,14 +83,15 @@ namespace AEX.Tests
             GameWorld.BootToMenu();
             Data.UserCommonInfo.Diamond -= 5;
             Data.UserCommonInfo.SnailSkin = 3;
+            SnailSkinUIService.Instance.TryGetNewSnailSkin(5);
 
             GameWorld.Publish(new D_Save());
-            GameWorld.Step(120);
+            GameWorld.RestartFullGame();   // while the save still waits its second
             Assert.Equal(15, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
-
-            GameWorld.RestartFullGame();
             Assert.Equal(15, Data.UserCommonInfo.Diamond);
             Assert.Equal(3, Data.UserCommonInfo.SnailSkin);
+            GameWorld.Step(30);
+            Assert.Equal(1, AchievementService.Instance.GetAchievementItemGroupByID("a013").DynamicItem.CurrentValue);
         }
 
         [Fact]

@@ -256,7 +256,6 @@ namespace AEX.Tests
             BootToMenuWithTii();
             TIIService.instance.SetKeyValue("ts3", true);
             GameWorld.Publish(new TII_UploadData { UploadImmediately = true });
-            GameWorld.Step(120);
 
             TIIService.instance.dynamicData.Clear();
             GameWorld.RestartFullGame();

@@ -2433,7 +2433,11 @@ namespace RenleDor.AEX
                 }
                 );
             };
-            Publish(fLogout);
+            // 先存完尚未执行的 D_Save 再重启, 重新 Load 时才读得到
+            var save = new D_Save();
+            save.SuccessCallback = s => Publish(fLogout);
+            save.FailureCallback = f => Publish(fLogout);
+            Publish(save);
         }
 
         public void Reload()
