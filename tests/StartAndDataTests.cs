@@ -83,14 +83,15 @@ namespace AEX.Tests
             GameWorld.BootToMenu();
             Data.UserCommonInfo.Diamond -= 5;
             Data.UserCommonInfo.SnailSkin = 3;
+            SnailSkinUIService.Instance.TryGetNewSnailSkin(5);
 
             GameWorld.Publish(new D_Save());
-            GameWorld.Step(120);
+            GameWorld.RestartFullGame();   // while the save still waits its second
             Assert.Equal(15, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
-
-            GameWorld.RestartFullGame();
             Assert.Equal(15, Data.UserCommonInfo.Diamond);
             Assert.Equal(3, Data.UserCommonInfo.SnailSkin);
+            GameWorld.Step(30);
+            Assert.Equal(1, AchievementService.Instance.GetAchievementItemGroupByID("a013").DynamicItem.CurrentValue);
         }
 
         [Fact]
@@ -117,6 +118,22 @@ namespace AEX.Tests
         }
 
         [Fact]
+        public void A_restart_while_the_map_still_moves_to_the_players_last_level_logs_no_error()
+        {
+            // a player who has just won level 100: the next start's map moves to level 101 for two seconds
+            Playing.StartLevel(100);
+            Playing.WinLevel();
+            Playing.View<WinScreenView>().MainMenuButton.onClick.Invoke();
+            GameWorld.Step(300);
+            GameWorld.RestartFullGame();
+            GameWorld.Step(60);
+
+            GameWorld.RestartFullGame();
+            GameWorld.Step(300);
+            Assert.Empty(GameWorld.Errors);
+        }
+
+        [Fact]
         public void Restarting_the_whole_game_places_the_kernel_again_and_loads_the_data_again()
         {
             GameWorld.BootToMenu();
@@ -129,6 +146,8 @@ namespace AEX.Tests
             Assert.True(uFrameKernel.IsKernelLoaded);
             Assert.Equal(playFabId, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(120, Data.StageInfoList.Count);
+            GameWorld.Step(120);
+            Assert.Empty(GameWorld.Errors);
         }
 
         [Fact]
@@ -168,7 +187,6 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => loaded != null);
             Assert.Equal(second, Data.UserCommonInfo.PlayFabId);
             Assert.Equal(20, Data.UserCommonInfo.Diamond);
-            GameWorld.Step(120);   // what the load saves (bubbles, tasks) is saved for this player before the next switch
 
             loaded = null;
             Data.LoginWithUser(first, s => loaded = s, f => failure = f);

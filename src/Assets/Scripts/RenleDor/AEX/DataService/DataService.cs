@@ -273,6 +273,8 @@ namespace RenleDor.AEX
             base.D_LoadHandler(data);
 
             AlreadyLoadToGeneralInfoFromLocal = false;
+            // 重新 Load (更换帐号) 前取消尚未执行的 D_Save, 以免把旧帐号的数据存到新登录的帐号上
+            if (DSaveCanceller != null) DSaveCanceller.Dispose();
 
             if (PFSrv.FakePlayFab)
             {
@@ -2436,7 +2438,11 @@ namespace RenleDor.AEX
                 }
                 );
             };
-            Publish(fLogout);
+            // 先存完尚未执行的 D_Save 再重启, 重新 Load 时才读得到
+            var save = new D_Save();
+            save.SuccessCallback = s => Publish(fLogout);
+            save.FailureCallback = f => Publish(fLogout);
+            Publish(save);
         }
 
         public void Reload()
