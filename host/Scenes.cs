@@ -157,7 +157,9 @@ namespace AEX.Host
         static void Tutorial(Transform root)
         {
             SceneObjects.Place<UnityEngine.EventSystems.EventSystem>(root);
-            SceneObjects.Place<Camera>(root, "Main Camera");
+            var camera = SceneObjects.Place<Camera>(root, "Main Camera");
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0f, 0f, -10f);
             var tutorial = SceneObjects.Place<TutorialRootView>(root, "TutorialRoot");
             tutorial.ReplayButton.onClick.AddListener(tutorial.ExecuteResetStage);
         }

@@ -28,21 +28,21 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => State.StartsWith(prefix), 600);
         }
 
-        // The player's part in the current stage, from its hint: starts drawing, draws (cuts, deletes) what the stage
-        // teaches, the snail reaches the stone, and a tap goes on to the next state that waits for the player.
+        // The player's part in the current stage, from its hint: the finger draws a line under the snail (and cuts it
+        // with a quick stroke across, or deletes it, where the stage teaches that), the snail meets the stars and the
+        // stone, and a tap goes on to the next state that waits for the player.
         static void PlayStage()
         {
             GameWorld.Step();
-            GameWorld.Publish(new TS_StartDraw());
-            Assert.StartsWith("TFS_GameStart", State);
-            if (State == "TFS_GameStart_s3" || State == "TFS_GameStart_s4") GameWorld.Publish(new TS_CutSth());
-            else if (State == "TFS_GameStart_s5") Root.Game.PlayerGenerateds.Last().Delete.OnNext(new DeleteCommand());
-            else GameWorld.Publish(new TS_DrawSth());
+            Playing.DrawLine(new Vector2(-5f, -1f), new Vector2(5f, -1f));
+            if (State == "TFS_GameStart_s3" || State == "TFS_GameStart_s4") Playing.Swipe(new Vector2(0f, 0f), new Vector2(0f, -2f));
+            else if (State == "TFS_GameStart_s5") Root.Game.PlayerGenerateds.First().Delete.OnNext(new DeleteCommand());
             Assert.StartsWith("TFS_AfterDrawEnd", State);
-            Object.FindObjectOfType<TargetObjectView>().ExecuteReach();
+            foreach (var star in Object.FindObjectsOfType<CollectableObjectView>()) Playing.BallMeets(star);
+            Playing.BallMeets(Object.FindObjectOfType<TargetObjectView>());
             Assert.StartsWith("TFS_GameEnd", State);
             var next = State == "TFS_GameEnd_s9" ? "TFS_LoginModeChoose" : "TFS_ShowHint";
-            Object.FindObjectOfType<GameView>().HandleOn_TouchUp(new Gesture());
+            Playing.Tap(new Vector2(0f, 3f));
             StepUntilState(next);
         }
 

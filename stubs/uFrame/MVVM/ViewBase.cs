@@ -215,9 +215,10 @@ namespace uFrame.MVVM
             return binding;
         }
 
+        // A view given its model binds then, and not again here, even when the game has marked it unbound since.
         public override void KernelLoaded()
         {
-            if (IsBound) return;
+            if (IsBound || bindings.Count > 0) return;
             if (FetchViewModel() != null) SetupBindings();
         }
 

@@ -864,7 +864,7 @@ namespace RenleDor.AEX
         public override void PathObjectBreakExecuted(PathObjectBreakCommand command)
         {
             base.PathObjectBreakExecuted(command);
-            GameView gv = GameObject.Find("Level_000(Clone)").GetComponent<GameView>();
+            GameView gv = GetComponentInParent<GameView>();
             if ( gv.hitGFXs!=null && gv.hitGFXs.Count>0){
                 
                 GameObject go = gv.hitGFXs.Last();
