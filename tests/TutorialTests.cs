@@ -209,34 +209,32 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void A_tutorial_levels_demo_plays_over_a_mask_its_tip_pops_up_and_its_button_gives_the_drawing_back_until_the_demo_is_cleared()
+        public void A_tutorial_levels_demo_plays_over_a_mask_its_tips_pop_up_and_their_button_gives_the_drawing_back_until_the_demo_is_cleared()
         {
-            GameWorld.BootToMenu();
-            GameWorld.Step(5);
-            // the level being played is a tutorial level with a TII demo (the level's mechanism), as the level system builds it
-            var game = GameController.GetGame();
-            game.mechanismData = new GameDataEditor.GDELevelMechanismData { TIIAnimSuff = "06" };
-            game.GameLimit = uFrame.MVVM.MVVMKernelExtensions.CreateViewModel<GameLimitViewModel>();
+            // level 8, a tutorial level whose data names its demo
+            var game = Playing.StartLevel(7);
             var hud = (GameHudScreenViewModel)Screen(typeof(GameHudScreenViewModel));
             var popup = GameWorld.Resolve<TutorialPopupScreenViewModel>("TutorialPopupScreen");
-
-            GameWorld.Publish(new TII_AddStageAnim { stage_idx = 0 });
             var tiiView = Object.FindObjectOfType<TIIRootView>();
             Assert.True(Tii.TiiStatus is TiiStageStart);
             Assert.True(tiiView.BlackMask.activeSelf);
             var demo = tiiView.DemoContainer.GetChild(0);
             Assert.True(hud.LimitActive);
 
-            demo.GetComponent<AnimationStageEvent>().OnStageEvent();
-            GameWorld.Step(5);
-            Assert.True(popup.IsActive);
-            Assert.Equal("LOC_Tii_Stage06", popup.ShowTip);
-            Assert.True(game.GameLimit.CanNotDrawAnything);
-            var ok = GameObject.Find("TutorialPopupScreen/Content/OKButton").GetComponent<Button>();
-            ok.onClick.Invoke();
-            Assert.True(popup.IsActive);
-            GameWorld.Step(80);
-            ok.onClick.Invoke();
+            foreach (var tip in new[] { "LOC_Tii_Stage08_1", "LOC_Tii_Stage08_2" })
+            {
+                // the demo's animation reaches its next event
+                demo.GetComponent<AnimationStageEvent>().OnStageEvent();
+                GameWorld.Step(5);
+                Assert.True(popup.IsActive);
+                Assert.Equal(tip, popup.ShowTip);
+                Assert.True(game.GameLimit.CanNotDrawAnything);
+                var ok = GameObject.Find("TutorialPopupScreen/Content/OKButton").GetComponent<Button>();
+                ok.onClick.Invoke();
+                Assert.True(popup.IsActive);
+                GameWorld.Step(80);
+                ok.onClick.Invoke();
+            }
 
             Assert.False(popup.IsActive);
             Assert.False(game.GameLimit.CanNotDrawAnything);
