@@ -231,14 +231,20 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void The_open_box_tutorial_opens_the_first_box_gift_by_gift_and_counts_the_tutorial_box_given()
+        public void After_the_pre_tutorial_levels_the_open_box_tutorial_opens_the_tutorials_box_gift_by_gift_and_counts_it_given()
         {
+            // a new player, who has not had the tutorial's box, presses the map's tutorial button and plays the six levels
             Menu.Start(new Dictionary<string, string> { { MiscUserDataManager.key, "{\"TutorialTCAlreadyGet\":0}" } });
-            EarnBoxes(1);
             var popup = GameWorld.Resolve<TutorialPopupScreenViewModel>("TutorialPopupScreen");
             var before = Props();
+            Menu.View<LevelSelectScreenView>().TutorialNode.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            for (int level = 0; level < 6; level++)
+            {
+                GameWorld.Step(120);
+                Playing.BallMeets(Playing.View<TargetObjectView>());
+                GameWorld.Step(60);
+            }
 
-            MenuService.Instance.TryShowOpenBoxTutorial();
             GameWorld.StepUntil(() => OpenBoxScreen.IsActive && popup.IsActive, 600);
             Assert.Equal(Added(before, OpenBoxScreen.GiftArray), Props());
             Assert.Empty(Chests.treasureChestsItems);

@@ -42,7 +42,11 @@ namespace RenleDor.AEX
             OpenBoxScreenViewModel openBoxScreen = OpenBoxScreen;
             MainScreenViewModel mainScreen = MenuService.Instance.GetMenuScreenViewModel(typeof(MainScreenViewModel)) as MainScreenViewModel;
 
-            List<Treasure> gifts = TaskManager.Instance.OpenFirstTreasureChests();
+            // the tutorial's chest, the box the HUD brought in at the pre-tutorial's end, goes to the chest store as a stage's does
+            // (TaskManager.TryAddStageTC) and is opened at once
+            string chestId = Guid.NewGuid().ToString();
+            TaskManager.Instance.data.treasureChestsItems.Add(new TreasureChests { id = chestId, type = TreasureChestsType.FROM_STATE, fromTask = string.Empty, specialId = string.Empty });
+            List<Treasure> gifts = TaskManager.Instance.OpenTreasureChests(chestId);
             if (openBoxScreen == null || gifts == null || gifts.Count == 0)
             {
                 Debug.LogWarning("TutorialOpenBoxController: no box to open in the tutorial.");
