@@ -28,21 +28,21 @@ namespace AEX.Tests
             GameWorld.StepUntil(() => State.StartsWith(prefix), 600);
         }
 
-        // The player's part in the current stage, from its hint: starts drawing, draws (cuts, deletes) what the stage
-        // teaches, the snail reaches the stone, and a tap goes on to the next state that waits for the player.
+        // The player's part in the current stage, from its hint: the finger draws a line under the snail (and cuts it
+        // with a quick stroke across, or deletes it, where the stage teaches that), the snail meets the stars and the
+        // stone, and a tap goes on to the next state that waits for the player.
         static void PlayStage()
         {
             GameWorld.Step();
-            GameWorld.Publish(new TS_StartDraw());
-            Assert.StartsWith("TFS_GameStart", State);
-            if (State == "TFS_GameStart_s3" || State == "TFS_GameStart_s4") GameWorld.Publish(new TS_CutSth());
-            else if (State == "TFS_GameStart_s5") Root.Game.PlayerGenerateds.Last().Delete.OnNext(new DeleteCommand());
-            else GameWorld.Publish(new TS_DrawSth());
+            Playing.DrawLine(new Vector2(-5f, -1f), new Vector2(5f, -1f));
+            if (State == "TFS_GameStart_s3" || State == "TFS_GameStart_s4") Playing.Swipe(new Vector2(0f, 0f), new Vector2(0f, -2f));
+            else if (State == "TFS_GameStart_s5") Root.Game.PlayerGenerateds.First().Delete.OnNext(new DeleteCommand());
             Assert.StartsWith("TFS_AfterDrawEnd", State);
-            Object.FindObjectOfType<TargetObjectView>().ExecuteReach();
+            foreach (var star in Object.FindObjectsOfType<CollectableObjectView>()) Playing.BallMeets(star);
+            Playing.BallMeets(Object.FindObjectOfType<TargetObjectView>());
             Assert.StartsWith("TFS_GameEnd", State);
             var next = State == "TFS_GameEnd_s9" ? "TFS_LoginModeChoose" : "TFS_ShowHint";
-            Object.FindObjectOfType<GameView>().HandleOn_TouchUp(new Gesture());
+            Playing.Tap(new Vector2(0f, 3f));
             StepUntilState(next);
         }
 
@@ -209,34 +209,32 @@ namespace AEX.Tests
         }
 
         [Fact]
-        public void A_tutorial_levels_demo_plays_over_a_mask_its_tip_pops_up_and_its_button_gives_the_drawing_back_until_the_demo_is_cleared()
+        public void A_tutorial_levels_demo_plays_over_a_mask_its_tips_pop_up_and_their_button_gives_the_drawing_back_until_the_demo_is_cleared()
         {
-            GameWorld.BootToMenu();
-            GameWorld.Step(5);
-            // the level being played is a tutorial level with a TII demo (the level's mechanism), as the level system builds it
-            var game = GameController.GetGame();
-            game.mechanismData = new GameDataEditor.GDELevelMechanismData { TIIAnimSuff = "06" };
-            game.GameLimit = uFrame.MVVM.MVVMKernelExtensions.CreateViewModel<GameLimitViewModel>();
+            // level 8, a tutorial level whose data names its demo
+            var game = Playing.StartLevel(7);
             var hud = (GameHudScreenViewModel)Screen(typeof(GameHudScreenViewModel));
             var popup = GameWorld.Resolve<TutorialPopupScreenViewModel>("TutorialPopupScreen");
-
-            GameWorld.Publish(new TII_AddStageAnim { stage_idx = 0 });
             var tiiView = Object.FindObjectOfType<TIIRootView>();
             Assert.True(Tii.TiiStatus is TiiStageStart);
             Assert.True(tiiView.BlackMask.activeSelf);
             var demo = tiiView.DemoContainer.GetChild(0);
             Assert.True(hud.LimitActive);
 
-            demo.GetComponent<AnimationStageEvent>().OnStageEvent();
-            GameWorld.Step(5);
-            Assert.True(popup.IsActive);
-            Assert.Equal("LOC_Tii_Stage06", popup.ShowTip);
-            Assert.True(game.GameLimit.CanNotDrawAnything);
-            var ok = GameObject.Find("TutorialPopupScreen/Content/OKButton").GetComponent<Button>();
-            ok.onClick.Invoke();
-            Assert.True(popup.IsActive);
-            GameWorld.Step(80);
-            ok.onClick.Invoke();
+            foreach (var tip in new[] { "LOC_Tii_Stage08_1", "LOC_Tii_Stage08_2" })
+            {
+                // the demo's animation reaches its next event
+                demo.GetComponent<AnimationStageEvent>().OnStageEvent();
+                GameWorld.Step(5);
+                Assert.True(popup.IsActive);
+                Assert.Equal(tip, popup.ShowTip);
+                Assert.True(game.GameLimit.CanNotDrawAnything);
+                var ok = GameObject.Find("TutorialPopupScreen/Content/OKButton").GetComponent<Button>();
+                ok.onClick.Invoke();
+                Assert.True(popup.IsActive);
+                GameWorld.Step(80);
+                ok.onClick.Invoke();
+            }
 
             Assert.False(popup.IsActive);
             Assert.False(game.GameLimit.CanNotDrawAnything);
