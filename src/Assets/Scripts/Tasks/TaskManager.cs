@@ -338,7 +338,7 @@ namespace RenleDor.AEX
             {
                 refreshCanceller.Dispose();
             }
-            refreshCanceller = Observable.Interval(TimeSpan.FromSeconds(1)).Subscribe(RefreshUpdate);
+            refreshCanceller = Observable.Interval(TimeSpan.FromSeconds(1)).Subscribe(RefreshUpdate).AddTo(this);
 
             RefreshCurrentTime();
 
