@@ -214,11 +214,8 @@ namespace AEX.Tests
         {
             GameWorld.BootToMenu();
             GameWorld.Step(5);
-            // the map's tutorial entry (LevelSelectScreenController.EnterTutorialCmd), the play screen shown first
-            GameWorld.Publish(new RequestMapScreenCommand { ScreenType = typeof(GamePlayScreenViewModel) });
-            GameWorld.Publish(new RequestMenuScreenCommand { ScreenType = typeof(GameHudScreenViewModel) });
-            GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 0, SelectedLevelType = LevelType.Tutorial });
-            GameWorld.Publish(new RequestLoadCurrentLevelCommand());
+            // the map's tutorial button
+            Playing.View<LevelSelectScreenView>().TutorialNode.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
             var root = GameWorld.Resolve<LevelManagerViewModel>("LevelManagerRoot");
             Assert.True(Playing.Game.IsPreTutorialLevel);
 
