@@ -384,7 +384,8 @@ namespace AEX.Tests
         [Fact]
         public void The_black_hole_takes_the_snail_to_a_bonus_stage_whose_rewards_are_given_when_its_time_is_up()
         {
-            var game = Playing.StartLevel(39);
+            // a skill snail stands in for the normal ball (GameView.SwitchMainObjectSkillExecuted)
+            var game = Playing.StartLevel(39, skill: MainObjectSkillType.MoveForward);
             var blackHole = GameObject.Find("WorldObjectsContainer/GizmoBlackHole");
 
             Playing.BallMeets(blackHole.transform);

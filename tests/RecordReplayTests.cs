@@ -301,7 +301,7 @@ namespace AEX.Tests
         [Fact]
         public void The_huds_tutorial_replay_button_plays_the_levels_shipped_demo_frame_by_frame()
         {
-            Playing.StartLevel(54);
+            Playing.StartLevel(54, skill: MainObjectSkillType.MoveForward);
 
             Playing.View<GameHudScreenView>().RecordButton.onClick.Invoke();
             GameWorld.StepUntil(() => Replay.getCurrentAction() == ActionMode.PLAY);

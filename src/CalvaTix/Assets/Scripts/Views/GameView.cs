@@ -628,7 +628,7 @@ namespace RenleDor.AEX
                     gbhlc.ori_level_num = Game.StageInfo.LevelNumber;
                     levelManagerRoot.Execute(gbhlc);
 
-                    Vector3 bp = GameObject.Find("Ball_Normal(Clone)/Ball").transform.position;
+                    Vector3 bp = GetComponentInChildren<MainObjectView>(true).BallTran.position;
                     Camera.main.orthographicSize = 6.4f;
 
                     DOTween.To(()=>map_game_camera.orthographicSize, (v)=>map_game_camera.orthographicSize = v, 6.4f, 0.6f)
@@ -675,7 +675,7 @@ namespace RenleDor.AEX
                             GameObject.Find("_MapSceneRoot/GameWorld/BackgroundContainer").transform;
                         background_container.localScale = bgc_size;
                         stage_background_particle.SetActive(true);
-                        GameObject.Find("Ball_Normal(Clone)/Ball").GetComponent<SpriteRenderer>().color =
+                        GetComponentInChildren<MainObjectView>(true).BallTran.GetComponent<SpriteRenderer>().color =
                         new Color(1, 1, 1, 1);
                         Game.ExecuteRestartGame();
                         Publish(new CloseMaskCommand());
@@ -1501,6 +1501,7 @@ namespace RenleDor.AEX
             newball.gameObject.transform.parent = oldball_go.transform.parent;
             newball.gameObject.transform.position = oldball_go.transform.position;
             Destroy(oldball_go);
+            _MainObject = newball;
             newball.MainObject.EasyTouchEvent.OnNext(new EasyTouchEventCommand() { Argument = true });
             newball.MainObject.ExecuteSpecialInit();
         }
@@ -1712,7 +1713,7 @@ namespace RenleDor.AEX
             transform.FindChild("Trail(Clone)")
                     .gameObject
                     .SetActive(command.Argument);
-            transform.FindChild("Ball_Normal(Clone)")
+            GetComponentInChildren<MainObjectView>(true)
                     .gameObject
                     .SetActive(command.Argument);
         }
