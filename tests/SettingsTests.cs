@@ -74,11 +74,14 @@ namespace AEX.Tests
         public void Linking_a_facebook_user_that_another_player_owns_switches_to_that_player_and_keeps_its_data()
         {
             var view = OpenSettings();
-            // the device's Facebook user plays as another player, who has 55 diamonds; the menu's start has just saved (D_Save waits 1 s)
+            // the device's Facebook user plays as another player, who has 55 diamonds; the menu has saved (D_Save waits 1 s) and the
+            // press comes before the save is sent, so it is due while the switch signs in as the other player
             FB.LogInWithReadPermissions(null, r => { });
             PlayFabClientAPI.LoginWithFacebook(new LoginWithFacebookRequest { AccessToken = AccessToken.CurrentAccessToken.TokenString, CreateAccount = true }, r => { }, e => { });
             PlayFabClientAPI.AddUserVirtualCurrency(new AddUserVirtualCurrencyRequest { VirtualCurrency = PlayFabItemId.CURRENCY_DIAMOND, Amount = 35 }, r => { }, e => { });
             PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier }, r => { }, e => { });
+            GameWorld.Publish(new D_Save());
+            GameWorld.Step(54);
 
             view.LinkFaceBookButton.onClick.Invoke();
             GameWorld.StepUntil(() => Settings.SuccessLinkFaceBook);
@@ -86,6 +89,7 @@ namespace AEX.Tests
             Assert.Equal(AccessToken.CurrentAccessToken.UserId, DataService.instance.UserCommonInfo.FacebookId);
             Assert.Equal(55, DataService.instance.UserCommonInfo.Diamond);
             Assert.Equal(55, Menu.ServerBalance(PlayFabItemId.CURRENCY_DIAMOND));
+            Assert.Equal("55", UnityEngine.Object.FindObjectOfType<MainScreenView>().txt_DiamondCount.text);
             Assert.Empty(GameWorld.Errors);
         }
 

@@ -1278,6 +1278,8 @@ namespace RenleDor.AEX
                         Debug.Log("目标 Facebook 帐号下已经有游戏记录, 准备更换登录帐号!");
                         PlayerPrefs.SetInt(PlayerPrefId.FACEBOOK_LOGIN_PATH_PRIORITY, 1);
                         isRelogin = true;
+                        // 更换帐号前取消尚未执行的 D_Save, 以免它存到目标帐号上
+                        DataService.instance.CancelWaitingSave();
 
                         LoginWithFacebookRequest req_login_fb = new LoginWithFacebookRequest();
                         req_login_fb.AccessToken = FSrv.TokenString;

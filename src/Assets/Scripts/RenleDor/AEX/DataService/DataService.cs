@@ -273,8 +273,7 @@ namespace RenleDor.AEX
             base.D_LoadHandler(data);
 
             AlreadyLoadToGeneralInfoFromLocal = false;
-            // 重新 Load (更换帐号) 前取消尚未执行的 D_Save, 以免把旧帐号的数据存到新登录的帐号上
-            if (DSaveCanceller != null) DSaveCanceller.Dispose();
+            CancelWaitingSave();
 
             if (PFSrv.FakePlayFab)
             {
@@ -443,6 +442,12 @@ namespace RenleDor.AEX
             });
             data.FailureCallback.Invoke("获取关卡数据时失败");
             NotificationService.error_already = true;
+        }
+
+        // 重新 Load (更换帐号) 前取消尚未执行的 D_Save, 以免把旧帐号的数据存到新登录的帐号上
+        public void CancelWaitingSave()
+        {
+            if (DSaveCanceller != null) DSaveCanceller.Dispose();
         }
 
         public override void D_SaveHandler(D_Save data)
