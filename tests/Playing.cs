@@ -81,16 +81,17 @@ namespace AEX.Tests
         // One finger down at the first point, through the others a frame each, and up.
         public static void Draw(params Vector2[] points) { Draw(0.05f, points); }
 
-        // A quick stroke from one world point to another, a finger step each fifth of a unit.
-        public static void Swipe(Vector2 from, Vector2 to)
+        // A quick stroke from one world point to another, a finger step each fifth of a unit (two fingers side by side: touchCount 2).
+        public static void Swipe(Vector2 from, Vector2 to, int fingers = 1)
         {
             int n = Mathf.CeilToInt((to - from).magnitude / 0.2f);
-            Draw(0.01f, Enumerable.Range(0, n + 1).Select(i => Vector2.Lerp(from, to, i / (float)n)).ToArray());
+            Draw(0.01f, Enumerable.Range(0, n + 1).Select(i => Vector2.Lerp(from, to, i / (float)n)).ToArray(), fingers);
         }
 
-        static void Draw(float stepTime, Vector2[] points)
+        static void Draw(float stepTime, Vector2[] points, int fingers = 1)
         {
             var g = Finger(points[0]);
+            g.touchCount = fingers;
             EasyTouch.RaiseTouchStart(g);
             GameWorld.Step();
             foreach (var p in points)

@@ -36,7 +36,15 @@ namespace AEX.Tests
             GameWorld.Step();
             Playing.DrawLine(new Vector2(-5f, -1f), new Vector2(5f, -1f));
             if (State == "TFS_GameStart_s3" || State == "TFS_GameStart_s4") Playing.Swipe(new Vector2(0f, 0f), new Vector2(0f, -2f));
-            else if (State == "TFS_GameStart_s5") Root.Game.PlayerGenerateds.First().Delete.OnNext(new DeleteCommand());
+            else if (State == "TFS_GameStart_s5")
+            {
+                // a tap away from the line deletes only its own empty path: the stage waits for a two-finger quick stroke across the line
+                Playing.Tap(new Vector2(0f, 3f));
+                GameWorld.Step(3);
+                Assert.Equal("TFS_GameStart_s5", State);
+                Playing.Swipe(new Vector2(0f, 0f), new Vector2(0f, -2f), fingers: 2);
+                Assert.DoesNotContain(Root.Game.PlayerGenerateds, p => p.State is Live);
+            }
             Assert.StartsWith("TFS_AfterDrawEnd", State);
             foreach (var star in Object.FindObjectsOfType<CollectableObjectView>()) Playing.BallMeets(star);
             Playing.BallMeets(Object.FindObjectOfType<TargetObjectView>());

@@ -65,8 +65,8 @@ namespace RenleDor.AEX
         public override void Delete(PathObjectViewModel viewModel)
         {
             base.Delete(viewModel);
-            // in the tutorial, a path the player deletes (not the one a cut breaks) moves it on
-            if (TutorialService.StandaloneMode && !viewModel.isBreakDelete && TutorialSrv.TutorialRoot != null)
+            // in the tutorial, a path the player drew and deletes (not the one a cut breaks, nor a tap's empty path) moves it on
+            if (TutorialService.StandaloneMode && !viewModel.isBreakDelete && viewModel.State is Live && TutorialSrv.TutorialRoot != null)
             {
                 TutorialSrv.TutorialRoot.FlowStatusProperty.TFST_DelSth.OnNext(true);
             }
