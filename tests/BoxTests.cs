@@ -246,6 +246,8 @@ namespace AEX.Tests
             }
 
             GameWorld.StepUntil(() => OpenBoxScreen.IsActive && popup.IsActive, 600);
+            // the box the HUD flew in (its clone on the menu canvas) has given way to the open-box screen
+            Assert.Null(UnityEngine.GameObject.Find(Menu.View<GameHudScreenView>().BoxImage.name + "(Clone)"));
             Assert.Equal(Added(before, OpenBoxScreen.GiftArray), Props());
             Assert.Empty(Chests.treasureChestsItems);
             for (int step = 0; step < OpenBoxScreen.GiftArray.Count; step++)

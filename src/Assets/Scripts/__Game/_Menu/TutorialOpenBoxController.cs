@@ -60,6 +60,7 @@ namespace RenleDor.AEX
             }
             openBoxScreen.GiftArray = gifts;
 
+            // the HUD's box ends its flight (GameHudScreenView.FlyBoxAtTutorialCmdExecuted, 1 s) where the open-box screen opens it
             AnimationContinu.GetInstance().AddAction(() =>
             {
                 if (mainScreen != null)
@@ -67,8 +68,9 @@ namespace RenleDor.AEX
                     mainScreen.IsFixed = false;
                     mainScreen.IsActive = false;
                 }
+                (MenuService.Instance.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel).ExecuteDeleteCloneBoxCmd();
                 openBoxScreen.IsActive = true;
-            }, 0.5f, true, AnimQueueId);
+            }, 1f, true, AnimQueueId);
 
             AnimationContinu.GetInstance().AddAction(() =>
             {
