@@ -109,7 +109,7 @@ namespace sylalia
             DOTween.To(() => this.anim_value, x =>
             {
                 this.anim_value = x;
-                this.SetSize(target_pa, target_pb, false);
+                this.SetSize(invert ? target_pb : target_pa, invert ? target_pa : target_pb, false);
             }, 1f, 0.2f);
         }
 
