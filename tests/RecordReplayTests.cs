@@ -251,6 +251,7 @@ namespace AEX.Tests
             GameWorld.Step();
             Data.LoginWithUser("another-device", s => { }, f => { });
             GameWorld.StepUntil(() => Data.UserCommonInfo.PlayFabId != first);
+            Assert.False(File.Exists(RecordService.Instance.GetFullFileName(2)));   // the last player's replays go with the switch
             GameWorld.Publish(new SubmitSelectedLevelID { SelectedLevelID = 1, SelectedLevelType = LevelType.Normal });
             var board = Playing.Screen<LeaderboardScreenViewModel>();
             board.ExecuteUpdateLeaderboardData();

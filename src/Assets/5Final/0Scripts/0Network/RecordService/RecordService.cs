@@ -102,9 +102,9 @@ namespace RenleDor.AEX
 		{
 			if (LocalFileNameList.Count == 0)
 			{
-				if (Directory.Exists(RECORD_DIRECTORY))
+				if (Directory.Exists(GetRecordDictionary()))
 				{
-					Directory.Delete(RECORD_DIRECTORY, true);
+					Directory.Delete(GetRecordDictionary(), true);
 				}
 				CreateARecForder();
 			}
@@ -135,7 +135,7 @@ namespace RenleDor.AEX
 
 		public void DeleteOldFile()
 		{
-			while (LocalFileNameList.Count > LOCAL_FILE_COUNT)
+			while (LOCAL_FILE_COUNT >= 0 && LocalFileNameList.Count > LOCAL_FILE_COUNT)
 			{
 				string str = LocalFileNameList[0];
 				LocalFileNameList.RemoveAt(0);
@@ -165,6 +165,7 @@ namespace RenleDor.AEX
 				{
 					CreateARecForder();
 					File.WriteAllBytes(file_name, RecHotCacheBytes);
+					return true;
 				}
 				catch (System.Exception e)
 				{
@@ -173,10 +174,11 @@ namespace RenleDor.AEX
 					{
 						data.FailureCallback(e.Message);
 					}
+					return false;
 				}
-			}).ObserveOnMainThread().Subscribe(_ =>
+			}).ObserveOnMainThread().Subscribe(ok =>
 			{
-				if (data.SuccessCallback != null)
+				if (ok && data.SuccessCallback != null)
 				{
 					data.SuccessCallback("File Saved");
 				}
@@ -514,10 +516,12 @@ namespace RenleDor.AEX
 				catch (System.Exception e)
 				{
 					data.FailureCallback(e.Message);
+					return null;
 				}
 				return string.Empty;
 			}).ObserveOnMainThread().Subscribe(s =>
 			{
+				if (s == null) return;
 				data.SuccessCallback("#HotCache is ready.");
 			});
 		}
