@@ -625,7 +625,11 @@ namespace RenleDor.AEX
                 Observable.Timer(TimeSpan.FromSeconds(MainScreen.CPWaitTime)).Subscribe(_ => {
                     MasterAudio.PlaySound("DiamondAdded_2");
                     if (txt_HeartCount.text == "99")
+                    {
+                        IntSetCpText(DataService.instance.UserCommonInfo.Physical);
+                        MainScreen.PlayGPTextAnim = false;
                         return;
+                    }
                     int old = int.Parse(txt_HeartCount.text);
                     DOTween.To(v => IntSetCpText((int)v), old, DataService.instance.UserCommonInfo.Physical, 0.6f).OnComplete(() =>
                     {
