@@ -221,6 +221,9 @@ namespace RenleDor.AEX
 					changeGroup.itemCount--;
 				}
 			}
+			if(changeGroup.itemCount == 0) {
+				changeGroup.successCallback.Invoke(changeGroup.resultBalance);
+			}
 		}
 
 
@@ -964,6 +967,7 @@ namespace RenleDor.AEX
 			PlayFabClientAPI.GetAccountInfo(request, (result) => {
 				if(CachedPlayerInfo == null) {
 					CachedPlayerInfo = new GetPlayerCombinedInfoResult();
+					CachedPlayerInfo.InfoResultPayload = new GetPlayerCombinedInfoResultPayload();
 				}
 
 				CachedPlayerInfo.InfoResultPayload.AccountInfo = result.AccountInfo;
@@ -1325,6 +1329,7 @@ namespace RenleDor.AEX
                         Debug.Log("PlayFabClientAPI.LinkFacebookAccount other err: " +
                                 error.Error.ToString() + "\n" +
                                 error.ErrorMessage); 
+                        data.FailureCallback(error.Error.ToString(), (int)error.Error);
                     }
                     
                 });
@@ -1410,6 +1415,10 @@ namespace RenleDor.AEX
                     {
                         data.ErrorCallback(error2);
                     });
+                }
+                else
+                {
+                    data.ErrorCallback(error);
                 }
             });
 
