@@ -63,7 +63,7 @@ namespace RenleDor.AEX
                     break;
                 case 2:
                     {
-						TaskUIManager.Instance.EnableShopScreen (false);
+						TaskUIManager.Instance.EnableShopScreen (true);
 						TaskUIManager.Instance.CancelWaitToQuitState ();
 						AnchorTaskBase.UIFinger.SetActive (false);
                     }
