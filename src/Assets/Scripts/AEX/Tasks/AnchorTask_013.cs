@@ -7,6 +7,7 @@ namespace RenleDor.AEX
 {
     public class AnchorTask_task_013 : AnchorTaskBase
     {
+        private IDisposable _step3Timer;
         public AnchorTask_task_013( string task_id )
         {
             TaskId = task_id;
@@ -51,7 +52,7 @@ namespace RenleDor.AEX
 						TaskUIManager.Instance.GameHudScreen.RecordButton.enabled = true;
 						GameHudScreenViewModel gameScreen = MenuService.Instance.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
 						gameScreen.CanBack = false;
-						Observable.Timer(TimeSpan.FromSeconds(1.5f)).Subscribe (_ => 
+						_step3Timer = Observable.Timer(TimeSpan.FromSeconds(1.5f)).Subscribe (_ => 
                         {
 							SetFingerPosition(TaskUIManager.Instance.GameHudScreen.RecordButton.transform.position,true);
 							TaskUIManager.Instance.RegistWaiteToQuitState (TaskId, CurrentStep);
@@ -88,7 +89,10 @@ namespace RenleDor.AEX
                 case 3:
                     {
 						TaskUIManager.Instance.EnableGameHudScreen (true);
+						if (_step3Timer != null) _step3Timer.Dispose ();
 						TaskUIManager.Instance.CancelWaitToQuitState ();
+						GameHudScreenViewModel gameScreen = MenuService.Instance.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
+						gameScreen.CanBack = true;
 						AnchorTaskBase.UIFinger.SetActive (false);
                     }
                     break;
@@ -102,6 +106,9 @@ namespace RenleDor.AEX
 			TaskUIManager.Instance.EnableLeaderboardScreen (true);
 			LeaderboardScreenViewModel leaderboardScreen = MenuService.Instance.GetMenuScreenViewModel(typeof(LeaderboardScreenViewModel)) as LeaderboardScreenViewModel;
 			leaderboardScreen.CanBack = true;
+			if (_step3Timer != null) _step3Timer.Dispose ();
+			GameHudScreenViewModel gameScreen = MenuService.Instance.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
+			gameScreen.CanBack = true;
 			AnchorTaskBase.UIFinger.SetActive (false);
 		}
     }
