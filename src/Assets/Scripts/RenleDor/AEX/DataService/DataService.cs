@@ -670,9 +670,10 @@ namespace RenleDor.AEX
 
             Debug.Log("Do SyncStageInfo: " + str);
 
-            Observable.Interval(TimeSpan.FromSeconds(1)).Take(stage_info_score_loading_list.Count).Subscribe(i =>
+            List<string> pending_stage_ids = stage_info_score_loading_list.ToList();
+            Observable.Interval(TimeSpan.FromSeconds(1)).Take(pending_stage_ids.Count).Subscribe(i =>
                 {
-                    String stage_id = stage_info_score_loading_list[(int)i];
+                    String stage_id = pending_stage_ids[(int)i];
                     var d_sync = new D_SyncLocalStageInfo();
 
                     d_sync.StageId = stage_id;
