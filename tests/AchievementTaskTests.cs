@@ -222,6 +222,12 @@ namespace AEX.Tests
             GameWorld.Step(130);
             Assert.Single(Tasks.treasureChestsItems);
             Assert.Contains("\"treasureChestsItems\":[{", Menu.ServerData(PlayFabItemId.TASK_DATA));
+
+            // the next day the done task no longer holds back the hourly renewal
+            SetClock(T0.Date.AddDays(1).AddHours(5).AddMinutes(1));
+            Assert.Equal(TaskStatus.IN_PROGRESS, Tasks.status);
+            SetClock(T0.Date.AddDays(1).AddHours(6).AddMinutes(2));
+            Assert.Equal(3, Tasks.totalPushed);
         }
 
         [Fact]

@@ -451,6 +451,7 @@ namespace RenleDor.AEX
                     if (t > batchTimeSpan)
                     {
                         data.todayPushed = 0;
+                        data.todayCompleted = 0;
                         PushNew();
                     }
                 }
@@ -464,6 +465,7 @@ namespace RenleDor.AEX
                     if (t > batchTimeSpan)
                     {
                         data.todayPushed = 0;
+                        data.todayCompleted = 0;
                         PushNew();
                     }
                 }
