@@ -169,6 +169,7 @@ namespace RenleDor.AEX
 	        {
                 MasterAudio.PlaySound("SwitchButton");
 	            MenuService.Instance.GetMenuScreenViewModel(typeof (ShopScreenViewModel)).CanReceiveEvent = false;
+	            IsFoldState = false;
 
 	            StartCoroutine(ScaleItem(true));
 
@@ -181,7 +182,7 @@ namespace RenleDor.AEX
 
 	        this.BindButtonToHandler(foldButton, () =>
 	        {
-                IsFoldState = false;
+                IsFoldState = true;
 	            MasterAudio.PlaySound("SwitchButton");
 	            StartCoroutine(ScaleItem(false));
 	            
