@@ -279,7 +279,7 @@ namespace sylalia {
 
 			for (int i = 0; i < ss.Gizmos.Length; i++) {
 				var g = ss.Gizmos [i];
-				if (g.GizmoType == "GizmoWood") {
+				if (g != null && g.GizmoType == "GizmoWood") {
 					CreateAGizmoWood (g.Json);
 				}
 			}
