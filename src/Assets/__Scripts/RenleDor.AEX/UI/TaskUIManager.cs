@@ -164,12 +164,12 @@ public class TaskUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 中间roleScreen界面的是否可点击
+    /// 游戏HUD界面的是否可点击
     /// </summary>
     /// <param name="enabled"></param>
     public void EnableGameHudScreen(bool enabled)
     {
-        Button[] buttons = CenterScreen.ScreenUIContainer.GetComponentsInChildren<Button>();
+        Button[] buttons = GameHudScreen.ScreenUIContainer.GetComponentsInChildren<Button>();
         foreach (var button in buttons)
         {
             button.enabled = enabled;
