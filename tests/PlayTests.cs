@@ -395,10 +395,16 @@ namespace AEX.Tests
             Assert.True(Playing.View<GamePlayScreenView>().BGPS.gameObject.activeSelf);
             Assert.Equal(2, game.bh_reward_count);
             var rewards = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("Reward_") && t.name.EndsWith("(Clone)")).ToList();
+            var u = Data.UserCommonInfo;
+            int owned = u.Diamond + u.GA3 + u.GB3 + u.GC3 + u.Physical;
             foreach (var reward in rewards) Playing.BallMeets(reward);
             Assert.Equal(2, game.bh_reward_getted.Count);
 
             GameWorld.StepUntil(() => game.GameFlowState is Running, 60 * 10);
+            GameWorld.Step(60 * 3);
+            // the time-up gives the rewards and restarts the level once
+            Assert.Equal(owned + 2, u.Diamond + u.GA3 + u.GB3 + u.GC3 + u.Physical);
+            Assert.IsType<Running>(game.GameFlowState);
             Assert.True(game.IsFromRestart);
             Assert.True(Playing.Screen<GameHudScreenViewModel>().IsActive);
             Assert.False(BlackHoleDataManager.Instance.GetHaveBlackHold(39));

@@ -650,6 +650,11 @@ namespace RenleDor.AEX
                     bhsm.RemainTime = Game.BHRemainTime;
                     if (Game.BHRemainTime == 0)
                     {
+                        if (bhProcess != null)
+                        {
+                            bhProcess.Dispose();
+                            bhProcess = null;
+                        }
                         MenuService.Instance.SwitchGameHudToBlackHole(false);
                         Publish(new OpenMaskCommand());
                         BlackHoleGameOver();
