@@ -60,6 +60,7 @@ public class GameHudScreenView : GameHudScreenViewBase
 	public GameObject[] GrayStars = new GameObject[3];
 
 	private int CurrrentLevelProgress = -1;
+	private IDisposable levelProgressTimer;
 
 	public GameObject HeartButton;
 
@@ -426,6 +427,8 @@ public class GameHudScreenView : GameHudScreenViewBase
         if (CurrrentLevelProgress == arg1) return;
         if (arg1 == 0)
         {
+            DOTween.Kill(this);
+            if (levelProgressTimer != null) levelProgressTimer.Dispose();
             TotalLevelProgress(arg1);
             SetImageProgress(arg1);
             CurrrentLevelProgress = arg1;
@@ -437,11 +440,11 @@ public class GameHudScreenView : GameHudScreenViewBase
              {
                  lastValue = v;
                  SetImageProgress(v);
-             }, arg1, 1f).OnComplete(() =>
+             }, arg1, 1f).SetId(this).OnComplete(() =>
              {
                  CurrrentLevelProgress = arg1;
              });
-            Observable.Timer(TimeSpan.FromSeconds(0.8f)).Subscribe(_ =>
+            levelProgressTimer = Observable.Timer(TimeSpan.FromSeconds(0.8f)).Subscribe(_ =>
             {
                 TotalLevelProgress(arg1);
             });
