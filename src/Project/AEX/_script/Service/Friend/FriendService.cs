@@ -106,22 +106,39 @@ namespace RenleDor.AEX
             FriendData.PlayFabIdsAlreadySendToday.AddRange(data.PlayFabId);
             FriendData.SendTime = TSrv.GetCurrentTime();
             string arid = AddARID();
+            Action sendFailed = () =>
+            {
+                this.FriendData = JsonConvert.DeserializeObject<FriendData>(friend_data_bak);
+                Publish(new GetFriendsCanBeSendCommand()
+                {
+                    SuccessCallback = () => { Publish(new Friend_OnSendLifesFailedCommand()); },
+                    ErrorCallback = (string e) => {
+                        UnityEngine.Debug.LogFormat("GetFriendsCanBeSendCommand: cloud script not found.");
+                        Publish(new Friend_OnSendLifesFailedCommand());
+                    }
+                });
+                RemoveARID(arid);
+            };
             PlayFabClientAPI.ExecuteCloudScript(new ExecuteCloudScriptRequest()
             {
                 FunctionName = "SendHeart",
                 FunctionParameter = sendLifesParams
             }, run_res =>
             {
-                if (HasARID(arid) && RemoveARID(arid))
-                {
-                    Publish(new Friend_OnSendLifesSucceedCommand());
-                }
                 if (run_res.Error != null)
                 {
                     UnityEngine.Debug.Log("ExecuteCloudScript err:" + run_res.Error.Message + "\n" + run_res.Error.StackTrace);
+                    if (HasARID(arid))
+                    {
+                        sendFailed();
+                    }
                 }
                 else
                 {
+                    if (HasARID(arid) && RemoveARID(arid))
+                    {
+                        Publish(new Friend_OnSendLifesSucceedCommand());
+                    }
                     var sendPushHearts = new
                     {
                         message = "send push hearts message",
@@ -148,16 +165,7 @@ namespace RenleDor.AEX
                 if (HasARID(arid))
                 {
                     UnityEngine.Debug.LogFormat("SendHeart err: {0},\n {1},\n {2}", run_err.Error, run_err.ErrorMessage, run_err.ErrorDetails);
-                    this.FriendData = JsonConvert.DeserializeObject<FriendData>(friend_data_bak);
-                    Publish(new GetFriendsCanBeSendCommand()
-                    {
-                        SuccessCallback = () => { Publish(new Friend_OnSendLifesFailedCommand()); },
-                        ErrorCallback = (string e) => {
-                            UnityEngine.Debug.LogFormat("GetFriendsCanBeSendCommand: cloud script not found.");
-                            Publish(new Friend_OnSendLifesFailedCommand());
-                        }
-                    });
-                    RemoveARID(arid);
+                    sendFailed();
                 }
             });
         }
