@@ -59,7 +59,7 @@ namespace RenleDor.AEX
 
             if (ContainerParent != null)
             {
-                Container.SetParent(this.transform);
+                Container.SetParent(ContainerParent);
                 Container.localPosition = Vector3.zero;
 
             }
