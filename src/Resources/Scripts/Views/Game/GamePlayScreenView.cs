@@ -178,14 +178,13 @@ namespace RenleDor.AEX
                 {
                     DrawTip.gameObject.SetActive(false);
                 }
-                TipIsActive = false;
             }
             else if (command.Value == DrawTipMode.Resume)
             {
                 if (TipIsActive)
                 {
                     DrawTip.gameObject.SetActive(true);
-                    TipIsActive = false;
+                    TipIsActive = true;
                 }
             }
             else if (command.Value == DrawTipMode.Disable)
