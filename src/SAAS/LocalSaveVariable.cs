@@ -112,6 +112,7 @@ namespace RenleDor.AEX
             haveShowClickTask = PlayerPrefs.GetString("HaveShowClickTask") == "True";
             haveShowClickAnchor = PlayerPrefs.GetString("HaveShowClickAnchor") == "True";
             haveShowClickComplete = PlayerPrefs.GetString("HaveShowClickComplete") == "True";
+            haveCompleteTaskTutorial = PlayerPrefs.GetString("HaveCompleteTaskTutorial") == "True";
         }
         public int LastEnterLevelID
         {
