@@ -245,7 +245,7 @@ namespace RenleDor.AEX
                 }
                 else
                 {
-                    Observable.Timer(TimeSpan.FromSeconds(0.8)).Subscribe(_ =>
+                    Observable.Timer(TimeSpan.FromSeconds(0.8), Scheduler.MainThreadIgnoreTimeScale).Subscribe(_ =>
                         {
                             HideOrShowScreenWithCanvasGroup(MenuCommonScreen.IsActive);
                         });
