@@ -197,6 +197,7 @@ namespace AEX.Tests
             GameWorld.Step(5);
             Assert.Equal(Enumerable.Range(0, 20), Positions(board));
             Assert.Equal(1000, board.LeaderboardServiceAroundData[0].Score);
+            Assert.Equal(21, board.ServiceRank);   // the player, with no score, after the 20 shown
 
             board.ExecuteUpdateLeaderboardTopDownCmd();
             GameWorld.Step(5);

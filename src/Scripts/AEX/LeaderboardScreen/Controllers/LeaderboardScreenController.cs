@@ -29,6 +29,7 @@ namespace RenleDor.AEX
         private int footService;
         private int GuidCureent;
         private int footTop;
+        private int friendGuid;
 
         private string CurrentPlayFabIdId;
 
@@ -218,6 +219,7 @@ namespace RenleDor.AEX
             var maxResultCount = 20;
             var stageId = info.StageId;
             var SelfGUID = GuidCureent;
+            var SelfFriendGUID = friendGuid;
             var list = new List<LeaderboardEntry>();
             if (viewModel.LeaderBoardFriendDic.ContainsKey(info.StageId))
             {
@@ -232,7 +234,7 @@ namespace RenleDor.AEX
                 StageId = stageId,
                 SuccessCallback = leaderboardEntryList =>
                 {
-                    if (SelfGUID == GuidCureent)
+                    if (SelfGUID == GuidCureent && SelfFriendGUID == friendGuid)
                     {
                         if (int.Parse(stageId.Substring(stageId.Length - 3)) == levelLoaderService.SelectedLevelID + 1)
                         {
@@ -490,7 +492,7 @@ namespace RenleDor.AEX
                 }
                 if (!viewModel.HaveSelfAtTopLeaderboard)
                 {
-                    viewModel.ServiceRank += list.Count;
+                    viewModel.ServiceRank += 1;
                 }
                 viewModel.LeaderboardServiceAroundData.Add(entry);
                 if (i == list.Count - 1)
@@ -914,7 +916,7 @@ namespace RenleDor.AEX
         {
             base.ClearFriendDataCmd(viewModel);
             viewModel.LeaderboardFriendsData.Clear();
-            GuidCureent = Guid.NewGuid().GetHashCode();
+            friendGuid = Guid.NewGuid().GetHashCode();
             if (viewModel.SuccessLinkFacebook)
             {
                 viewModel.FriendState.IsLoading.Value = true;
