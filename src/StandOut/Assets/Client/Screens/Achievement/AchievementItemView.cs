@@ -301,6 +301,16 @@ namespace RenleDor.AEX
         {
             for (int i = 0; i < AwardList.Count; i++)
             {
+                Transform parentTran = AwardList[i].FindChild("GType");
+                if (parentTran != null)
+                {
+                    for (int j = parentTran.childCount - 1; j >= 0; j--)
+                    {
+                        Transform icon = parentTran.GetChild(j);
+                        if (spawnPool.IsSpawned(icon))
+                            spawnPool.Despawn(icon);
+                    }
+                }
                 if (AwardList[i].gameObject.activeSelf)
                     spawnPool.Despawn(AwardList[i]);
             }
