@@ -111,7 +111,7 @@ public class ESManager
         // 此段结束
         if (currentSeqAlreadySetPoint >= simuCount)
         {
-            inEnd = NextSequence();
+            inEnd = !NextSequence();
 
             return new Vector2[]{p0, p1};
         }
