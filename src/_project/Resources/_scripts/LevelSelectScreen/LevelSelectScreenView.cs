@@ -158,6 +158,7 @@ namespace RenleDor.AEX
         public void OpenLevelEntryEffect(float TotalTime)
         {
             EntryIndex = LevelSelectScreen.CurrentLevelId % 30;
+            contentsStage = LevelSelectScreen.CurrentLevelId / 30;
             currentValue = LevelSelectScreen.CurrentLevelId - 1;
             max = 30 * LevelSelectScreen.TotalStageCount - LevelSelectScreen.CurrentLevelId;
             if (max <= 35)
