@@ -407,6 +407,7 @@ namespace RenleDor.AEX
                                             FailureCallback = ue =>
                                             {
                                                 Debug.Log("上传录像失败! " + ue);
+                                                Publish(new RequestCompleteUploadingRecordCommand());
                                                 DataService.instance.FixUpload();
                                             }
                                         };
@@ -415,6 +416,7 @@ namespace RenleDor.AEX
                                     FailureCallback = se =>
                                     {
                                         sylalia.C.print(se, GameController.LogTag);
+                                        Publish(new RequestCompleteUploadingRecordCommand());
                                         Noti_PostNotification noti_fail = new Noti_PostNotification();
                                         noti_fail.Content = I2.Loc.ScriptLocalization.Get("Noti/LOC_Noti_Replay_Save_Failed");
                                         Publish(noti_fail);
@@ -430,6 +432,7 @@ namespace RenleDor.AEX
                         FailureCallback = e =>
                         {
                             sylalia.C.print(e, GameController.LogTag);
+                            Publish(new RequestCompleteUploadingRecordCommand());
                             Noti_PostNotification noti_fail = new Noti_PostNotification();
                             noti_fail.Content = I2.Loc.ScriptLocalization.Get("Noti/LOC_Noti_Replay_Save_Failed");
                             Publish(noti_fail);
