@@ -56,25 +56,25 @@ namespace RenleDor.AEX
 			GameObject result = null;
 			switch (epd.Tag)
 			{
-				case 6:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_GIZMOS:
 					result = CreateGizmoCommon(epd);
 					break;
-				case 3:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_GIZMOROTATE:
 					result = CreateGizmoRotate(epd);
 					break;
-				case 4:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_CONVAYINGBELT:
 					result = CreateGizmoBelt(epd);
 					break;
-				case 8:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_WOOD:
 					result = CreateGizmoWood(epd);
 					break;
-				case 9:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_AXIS:
 					result = CreateGizmoAxis(epd);
 					break;
-				case 10:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_PORTAL:
 					result = CreateGizmoPortal(epd);
 					break;
-				case 11:
+				case (int)GDEToolsExtensions.ItemTagsAdventure.IG_BLOB:
 					result = CreateGizmoBlob(epd);
 					break;
 			}

@@ -215,7 +215,7 @@ namespace RenleDor.AEX
                 transform.localScale = Vector3.one;
                 var re = base.transform.rectTransform();
                 
-                    re.localPosition = Nodes[LevelEntry.StageInfoIndex].transform.localPosition + new Vector3((LevelEntry.StageInfoIndex / 30) * 4350, 0,0);
+                    re.localPosition = Nodes[LevelEntry.StageInfoIndex].transform.localPosition + new Vector3((LevelEntry.StageInfoIndex / 30) * LevelSelectScreenView.ImagePosition, 0,0);
             }
         }
 
