@@ -204,7 +204,7 @@ namespace RenleDor.AEX
         private void CalcScoreAndUpload(GameViewModel viewModel, bool isWin)
         {
             int gameOverTime = viewModel.CurrentTime;
-            int remain_second = DataService.instance.GetRemainSecond(DataService.UserCommonInfo.GCStartUseTime, (int)DataService.GeneralInfo.GamePropsDic["explorer"]["limit_time"].Value<int>());
+            int remain_second = DataService.instance.GetRemainSecond(DataService.UserCommonInfo.GCStartUseTime, DataService.GeneralInfo.GamePropsDic["explorer"]["limit_time"].Value<int>());
 
             if (remain_second > 0 && viewModel.StageInfo.StageStatus == 0)
             {

@@ -57,7 +57,7 @@ namespace PathologicalGames
             }
             if (inst == null)
             {
-                inst = ((GameObject)Object.Instantiate(prefab.gameObject)).transform;
+                inst = Object.Instantiate(prefab.gameObject).transform;
                 prefabOf[inst] = prefab;
             }
             inst.SetParent(parent != null ? parent : transform, false);

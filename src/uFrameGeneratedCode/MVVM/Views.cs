@@ -212,7 +212,7 @@ namespace RenleDor.AEX {
 			go.transform.SetParent(templateWorld);           
 			var component = go.EnsureComponent<GizmoWood>();
             var ss = System.Convert.ToInt32(levelName.Split('_')[1]);
-            var buildingType = (int)Mathf.FloorToInt((ss - 1) / 30);
+            var buildingType = Mathf.FloorToInt((ss - 1) / 30);
             component.SetOverrideSkin(GizmoWoodSkin.WOOD);
             if (buildingType == 0)
             {
@@ -259,7 +259,7 @@ namespace RenleDor.AEX {
             go.transform.SetParent(templateWorld);
             var component = go.EnsureComponent<GizmoAxis>();
             var ss = System.Convert.ToInt32(levelName.Split('_')[1]);
-            var buildingType = (int)Mathf.FloorToInt((ss - 1) / 30);
+            var buildingType = Mathf.FloorToInt((ss - 1) / 30);
             component.SetOverrideSkin(GizmoWoodSkin.WOOD);
             if (buildingType == 0)
             {

@@ -45,7 +45,7 @@ namespace uFrame.MVVM
         // it is set to initialize its model); else at its Start or ViewService.FetchViewModel.
         ViewBase InstantiateView(GameObject prefab, string name, ViewModel model, string identifier)
         {
-            var go = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(name ?? (model == null ? "View" : model.GetType().Name));
+            var go = prefab != null ? UnityEngine.Object.Instantiate(prefab) : new GameObject(name ?? (model == null ? "View" : model.GetType().Name));
             go.transform.SetParent(transform, false);
             var view = go.GetComponent<ViewBase>();
             if (view == null && model != null)

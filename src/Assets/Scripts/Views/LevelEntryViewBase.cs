@@ -220,21 +220,21 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteIniitLevelEntry() {
-            Signal<IniitLevelEntryCommand> signal = LevelEntry.IniitLevelEntry as Signal<IniitLevelEntryCommand>;
+            Signal<IniitLevelEntryCommand> signal = LevelEntry.IniitLevelEntry;
             IniitLevelEntryCommand command = new IniitLevelEntryCommand();
             command.Sender = LevelEntry;
             signal.OnNext(command);
         }
 
         public virtual void ExecuteUpdateLevelEntry() {
-            Signal<UpdateLevelEntryCommand> signal = LevelEntry.UpdateLevelEntry as Signal<UpdateLevelEntryCommand>;
+            Signal<UpdateLevelEntryCommand> signal = LevelEntry.UpdateLevelEntry;
             UpdateLevelEntryCommand command = new UpdateLevelEntryCommand();
             command.Sender = LevelEntry;
             signal.OnNext(command);
         }
 
         public virtual void ExecutePlayEffect() {
-            Signal<PlayEffectCommand> signal = LevelEntry.PlayEffect as Signal<PlayEffectCommand>;
+            Signal<PlayEffectCommand> signal = LevelEntry.PlayEffect;
             PlayEffectCommand command = new PlayEffectCommand();
             command.Sender = LevelEntry;
             signal.OnNext(command);
@@ -261,7 +261,7 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteSelectLevel(StageInfo arg) {
-            Signal<SelectLevelCommand> signal = LevelEntry.SelectLevel as Signal<SelectLevelCommand>;
+            Signal<SelectLevelCommand> signal = LevelEntry.SelectLevel;
             SelectLevelCommand command = new SelectLevelCommand();
             command.Sender = LevelEntry;
             command.Argument = arg;

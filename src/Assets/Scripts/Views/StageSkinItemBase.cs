@@ -94,14 +94,14 @@ namespace RenleDor.AEX {
         }
         
         public virtual void ExecuteUpdateStageSkinItem() {
-            Signal<UpdateStageSkinItemCommand> signal = this.StageSkinItem.UpdateStageSkinItem as Signal<UpdateStageSkinItemCommand>;
+            Signal<UpdateStageSkinItemCommand> signal = this.StageSkinItem.UpdateStageSkinItem;
             UpdateStageSkinItemCommand command = new UpdateStageSkinItemCommand();
             command.Sender = this.StageSkinItem;
             signal.OnNext(command);
         }
         
         public virtual void ExecuteShowGetStageSkinEffect() {
-            Signal<ShowGetStageSkinEffectCommand> signal = this.StageSkinItem.ShowGetStageSkinEffect as Signal<ShowGetStageSkinEffectCommand>;
+            Signal<ShowGetStageSkinEffectCommand> signal = this.StageSkinItem.ShowGetStageSkinEffect;
             ShowGetStageSkinEffectCommand command = new ShowGetStageSkinEffectCommand();
             command.Sender = this.StageSkinItem;
             signal.OnNext(command);

@@ -136,21 +136,21 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteLeftAreaBeClicked() {
-            Signal<LeftAreaBeClickedCommand> signal = HotArea.LeftAreaBeClicked as Signal<LeftAreaBeClickedCommand>;
+            Signal<LeftAreaBeClickedCommand> signal = HotArea.LeftAreaBeClicked;
             LeftAreaBeClickedCommand command = new LeftAreaBeClickedCommand();
             command.Sender = HotArea;
             signal.OnNext(command);
         }
 
         public virtual void ExecuteRightAreaBeClicked() {
-            Signal<RightAreaBeClickedCommand> signal = HotArea.RightAreaBeClicked as Signal<RightAreaBeClickedCommand>;
+            Signal<RightAreaBeClickedCommand> signal = HotArea.RightAreaBeClicked;
             RightAreaBeClickedCommand command = new RightAreaBeClickedCommand();
             command.Sender = HotArea;
             signal.OnNext(command);
         }
 
         public virtual void ExecuteHotArea_StartGame() {
-            Signal<HotArea_StartGameCommand> signal = HotArea.HotArea_StartGame as Signal<HotArea_StartGameCommand>;
+            Signal<HotArea_StartGameCommand> signal = HotArea.HotArea_StartGame;
             HotArea_StartGameCommand command = new HotArea_StartGameCommand();
             command.Sender = HotArea;
             signal.OnNext(command);
@@ -182,7 +182,7 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteTryLeftAreaBeClicked(Action<CoolDownStatus> arg) {
-            Signal<TryLeftAreaBeClickedCommand> signal = HotArea.TryLeftAreaBeClicked as Signal<TryLeftAreaBeClickedCommand>;
+            Signal<TryLeftAreaBeClickedCommand> signal = HotArea.TryLeftAreaBeClicked;
             TryLeftAreaBeClickedCommand command = new TryLeftAreaBeClickedCommand();
             command.Sender = HotArea;
             command.Argument = arg;
@@ -190,7 +190,7 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteTryRightAreaBeClicked(Action<CoolDownStatus> arg) {
-            Signal<TryRightAreaBeClickedCommand> signal = HotArea.TryRightAreaBeClicked as Signal<TryRightAreaBeClickedCommand>;
+            Signal<TryRightAreaBeClickedCommand> signal = HotArea.TryRightAreaBeClicked;
             TryRightAreaBeClickedCommand command = new TryRightAreaBeClickedCommand();
             command.Sender = HotArea;
             command.Argument = arg;

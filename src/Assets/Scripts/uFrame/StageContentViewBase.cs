@@ -75,14 +75,14 @@ namespace RenleDor.AEX {
         }
 
         public virtual void ExecuteLoadStageLevels() {
-            Signal<LoadStageLevelsCommand> signal = StageContent.LoadStageLevels as Signal<LoadStageLevelsCommand>;
+            Signal<LoadStageLevelsCommand> signal = StageContent.LoadStageLevels;
             LoadStageLevelsCommand command = new LoadStageLevelsCommand();
             command.Sender = StageContent;
             signal.OnNext(command);
         }
 
         public virtual void ExecuteUpdateAllEntrys() {
-            Signal<UpdateAllEntrysCommand> signal = StageContent.UpdateAllEntrys as Signal<UpdateAllEntrysCommand>;
+            Signal<UpdateAllEntrysCommand> signal = StageContent.UpdateAllEntrys;
             UpdateAllEntrysCommand command = new UpdateAllEntrysCommand();
             command.Sender = StageContent;
             signal.OnNext(command);

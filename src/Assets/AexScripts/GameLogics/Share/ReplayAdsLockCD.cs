@@ -37,7 +37,7 @@ public class ReplayAdsLockCD : Singleton<ReplayAdsLockCD>
         var level = levelNum - 1;
         var worldNum = level / 30 + 1;
 
-        if (manager.ds.StageInfoList[level].StageStatus == (int) StageStatus.Clear)
+        if (manager.ds.StageInfoList[level].StageStatus == StageStatus.Clear)
             return false;
 
         var CD_time = manager.ds.GeneralInfo.WorldTable[worldNum.ToString()]["ad_cd"].Value<int>();
@@ -142,7 +142,7 @@ public class ReplayAdsLockCD : Singleton<ReplayAdsLockCD>
     public void TicketUsed(int levelNum)
     {
         var level = levelNum - 1;
-        if (manager.ds.StageInfoList[level].StageStatus != (int) StageStatus.Clear)
+        if (manager.ds.StageInfoList[level].StageStatus != StageStatus.Clear)
         {
             manager.data.UsedTicket = true;
 

@@ -24,7 +24,7 @@ namespace RenleDor.AEX
             {
                 if (this._AssetBundleLoaderRoot == null)
                 {
-                    this._AssetBundleLoaderRoot = this.CreateViewModel<AssetBundleLoaderViewModel>("AssetBundleLoaderRoot") as AssetBundleLoaderViewModel;
+                    this._AssetBundleLoaderRoot = this.CreateViewModel<AssetBundleLoaderViewModel>("AssetBundleLoaderRoot");
                 }
                 return _AssetBundleLoaderRoot;
             }

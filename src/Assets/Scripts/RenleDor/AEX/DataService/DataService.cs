@@ -2350,9 +2350,9 @@ namespace RenleDor.AEX
 
         public void LoadToGeneralInfoFromLocal()
         {
-            this.GeneralInfo.SnailSkinTable = (JObject)JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SnailSkinTable", "default").text);
-            this.GeneralInfo.SkinDic = (JObject)JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SkinDic", "default").text);
-            this.GeneralInfo.SnailBubbleTable = (JObject)JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SnailBubbleTable", "default").text);
+            this.GeneralInfo.SnailSkinTable = JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SnailSkinTable", "default").text);
+            this.GeneralInfo.SkinDic = JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SkinDic", "default").text);
+            this.GeneralInfo.SnailBubbleTable = JObject.Parse(AssetBundleManager.GetAssetByType<TextAsset>("titlejsonfiles", "SnailBubbleTable", "default").text);
             AlreadyLoadToGeneralInfoFromLocal = true;
         }
 

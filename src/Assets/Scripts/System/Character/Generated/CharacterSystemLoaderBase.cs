@@ -16,7 +16,7 @@ namespace RenleDor.AEX {
         public virtual SkeletonCharacterViewModel CharacterGUIRoot {
             get {
                 if ((this._CharacterGUIRoot == null)) {
-                    this._CharacterGUIRoot = ((SkeletonCharacterViewModel)(this.CreateViewModel<SkeletonCharacterViewModel>("CharacterGUIRoot")));
+                    this._CharacterGUIRoot = this.CreateViewModel<SkeletonCharacterViewModel>("CharacterGUIRoot");
                 }
                 return this._CharacterGUIRoot;
             }

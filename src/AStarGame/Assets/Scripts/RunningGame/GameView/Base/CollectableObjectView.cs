@@ -63,7 +63,7 @@ namespace RenleDor.AEX
         }
         public Vector3 GetTargetPosition()
         {
-            int current_star = (int)GameObject.Find("GameWorld").Child("LevelContainer").GetComponentInChildren<GameView>().GetViewModel<GameViewModel>().CurrentStar;
+            int current_star = GameObject.Find("GameWorld").Child("LevelContainer").GetComponentInChildren<GameView>().GetViewModel<GameViewModel>().CurrentStar;
             
             Vector3 target_pos = Vector3.zero;
 

@@ -1110,7 +1110,7 @@ namespace RenleDor.AEX
 
                     if(pathObjView.PathObject.PathObjectType == PathObjectType.Solid)
                     {
-                        pathObjView.RegenerateInfilling(((PathObjectView)pathObject.GetComponent<PathObjectView>()).EZR_CurrentPath.Select(a => (Vector2)a).ToList());
+                        pathObjView.RegenerateInfilling(pathObject.GetComponent<PathObjectView>().EZR_CurrentPath.Select(a => (Vector2)a).ToList());
                     }
                 }
             }

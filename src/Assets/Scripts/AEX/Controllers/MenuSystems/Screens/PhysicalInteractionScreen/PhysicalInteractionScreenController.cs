@@ -420,7 +420,7 @@ namespace RenleDor.AEX
                 }
             }
 
-            int count = (int)ids.Count;
+            int count = ids.Count;
             if (count > 0)
             {
                 this.AddCpAtPhysicalScreen(viewModel, count);
