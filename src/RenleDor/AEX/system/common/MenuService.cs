@@ -118,15 +118,15 @@ namespace RenleDor.AEX
                 dataChange();
             }
             this.EnterWaitingLinkFaceBookState(true);
-            D_Save pVReferenceCData = new D_Save();
-            pVReferenceCData.SuccessCallback = delegate (string str) {
+            D_Save save = new D_Save();
+            save.SuccessCallback = delegate (string str) {
                 if (SuccessCallback != null)
                 {
                     SuccessCallback();
                 }
                 this.EnterWaitingLinkFaceBookState(false);
             };
-            pVReferenceCData.FailureCallback = delegate (string str) {
+            save.FailureCallback = delegate (string str) {
                 if (FailureCallback != null)
                 {
                     FailureCallback();
@@ -134,7 +134,7 @@ namespace RenleDor.AEX
                 DataService.instance.LoadToUserCommonInfo();
                 this.EnterWaitingLinkFaceBookState(false);
             };
-            this.Publish(pVReferenceCData);
+            this.Publish(save);
         }
 
         public void AddOpenedScreen(MenuCommonScreenViewModel vm)
@@ -730,9 +730,9 @@ namespace RenleDor.AEX
             IEnumerable<ShopSubScreenViewModel> shopScreens = screen.ShopScreens;
             ShopSubScreenViewModel model = shopScreens.FirstOrDefault<ShopSubScreenViewModel>(s => (s.GetType() == data.ScreenType));
             model.OpenType = 1;
-            RequestMenuScreenCommand pVReferenceCData = new RequestMenuScreenCommand();
-            pVReferenceCData.ScreenType = typeof(ShopScreenViewModel);
-            this.Publish(pVReferenceCData);
+            RequestMenuScreenCommand request = new RequestMenuScreenCommand();
+            request.ScreenType = typeof(ShopScreenViewModel);
+            this.Publish(request);
             screen.CurrentType = data.ScreenType;
         }
 
@@ -755,9 +755,9 @@ namespace RenleDor.AEX
         public override void RequestCpCountChangeCommandHandler(RequestCpCountChangeCommand data)
         {
             base.RequestCpCountChangeCommandHandler(data);
-            D_AddOrSubtractCP pVReferenceCData = new D_AddOrSubtractCP();
-            pVReferenceCData.Count = data.Count;
-            this.Publish(pVReferenceCData);
+            D_AddOrSubtractCP change = new D_AddOrSubtractCP();
+            change.Count = data.Count;
+            this.Publish(change);
             UIDataManager.Instance.ChangedPhysical();
         }
 
@@ -835,9 +835,9 @@ namespace RenleDor.AEX
                     }
                     if (cpCount > 0)
                     {
-                        RequestCpCountChangeCommand pVReferenceCData = new RequestCpCountChangeCommand();
-                        pVReferenceCData.Count = cpCount;
-                        this.Publish(pVReferenceCData);
+                        RequestCpCountChangeCommand request = new RequestCpCountChangeCommand();
+                        request.Count = cpCount;
+                        this.Publish(request);
                     }
                     this.RefreshScreenCp(remianTime, cpCount > 0);
                 }
@@ -936,9 +936,9 @@ namespace RenleDor.AEX
         public override void RequestResetMenuCommandHandler(RequestResetMenuCommand data)
         {
             base.RequestResetMenuCommandHandler(data);
-            RequestMenuScreenCommand pVReferenceCData = new RequestMenuScreenCommand();
-            pVReferenceCData.ScreenType = typeof(MainScreenViewModel);
-            this.Publish(pVReferenceCData);
+            RequestMenuScreenCommand request = new RequestMenuScreenCommand();
+            request.ScreenType = typeof(MainScreenViewModel);
+            this.Publish(request);
             this.ChangePlayerEvent();
             this.ResetAchievementScreen();
             MainScreenViewModel vm = this.GetMenuScreenViewModel(typeof(MainScreenViewModel)) as MainScreenViewModel;
@@ -975,27 +975,27 @@ namespace RenleDor.AEX
             base.SetTiiTextHandler(data);
             GameHudScreenViewModel menuScreenViewModel = this.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
             menuScreenViewModel.TiiDescribe = data.Argument;
-            ShowTiiTextCommand pVReferenceCData = new ShowTiiTextCommand();
-            pVReferenceCData.Argument = true;
-            menuScreenViewModel.ShowTiiText.OnNext(pVReferenceCData);
+            ShowTiiTextCommand command = new ShowTiiTextCommand();
+            command.Argument = true;
+            menuScreenViewModel.ShowTiiText.OnNext(command);
         }
 
         public override void ShowReplayButtonHandler(ShowReplayButtonCommand data)
         {
             base.ShowReplayButtonHandler(data);
             GameHudScreenViewModel menuScreenViewModel = this.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
-            ShowReplayButtonCommand pVReferenceCData = new ShowReplayButtonCommand();
-            pVReferenceCData.Argument = data.Argument;
-            menuScreenViewModel.ShowReplayButton.OnNext(pVReferenceCData);
+            ShowReplayButtonCommand command = new ShowReplayButtonCommand();
+            command.Argument = data.Argument;
+            menuScreenViewModel.ShowReplayButton.OnNext(command);
         }
 
         public override void ShowTiiTextHandler(ShowTiiTextCommand data)
         {
             base.ShowTiiTextHandler(data);
             GameHudScreenViewModel menuScreenViewModel = this.GetMenuScreenViewModel(typeof(GameHudScreenViewModel)) as GameHudScreenViewModel;
-            ShowTiiTextCommand pVReferenceCData = new ShowTiiTextCommand();
-            pVReferenceCData.Argument = data.Argument;
-            menuScreenViewModel.ShowTiiText.OnNext(pVReferenceCData);
+            ShowTiiTextCommand command = new ShowTiiTextCommand();
+            command.Argument = data.Argument;
+            menuScreenViewModel.ShowTiiText.OnNext(command);
         }
 
         public override void TestButtonToggleCommandHandler(TestButtonToggleCommand data)
@@ -1647,8 +1647,8 @@ namespace RenleDor.AEX
                 BeforeRefreshDataCount = this.friendService.FriendData.FriendsForReceive == null ? 0 : this.friendService.FriendData.FriendsForReceive.Count;
                 Debug.Log("<color=yellow>ReceivePhysicalCount</color>" + "BeforeRefreshDataCount=" + BeforeRefreshDataCount);
                 Publish(new OpenFriendSystemCommand());
-                GetFriendsLifeGotFromCommand pVReferenceCData = new GetFriendsLifeGotFromCommand();
-                pVReferenceCData.SuccessCallback = new Action(() =>
+                GetFriendsLifeGotFromCommand request = new GetFriendsLifeGotFromCommand();
+                request.SuccessCallback = new Action(() =>
                 {
                     int currentCount = this.friendService.FriendData.FriendsForReceive == null ? 0 : this.friendService.FriendData.FriendsForReceive.Count;
                     Debug.Log("<color=yellow>ReceivePhysicalCount</color>" + "currentCount=" + currentCount);
@@ -1660,7 +1660,7 @@ namespace RenleDor.AEX
                     }
                     BeforeRefreshDataCount = this.friendService.FriendData.FriendsForReceive == null ? 0 : this.friendService.FriendData.FriendsForReceive.Count;
                 });
-                Publish(pVReferenceCData);
+                Publish(request);
             }
         }
 
