@@ -374,8 +374,8 @@ namespace RenleDor.AEX
             if (Physics.Raycast(ray, out rayhit, float.MaxValue,
                                 LayerNameToIntMask(playerLayerName)))
             {
-                Collider2D hhh = Physics2D.OverlapCircle(rayhit.point, lineHalfWidth - 0.15f);
-                StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hhh);
+                Collider2D hitCollider = Physics2D.OverlapCircle(rayhit.point, lineHalfWidth - 0.15f);
+                StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hitCollider);
                 if (mstageElement != null)
                 {
                     if (mstageElement.CanBlockCreation || mstageElement.CanCheckOuterEdge)
@@ -408,8 +408,8 @@ namespace RenleDor.AEX
                             if (Physics.Raycast(ray_end, out rayhit_end, float.MaxValue,
                                             LayerNameToIntMask(playerLayerName)))
                             {
-                                Collider2D mmm = Physics2D.OverlapCircle(rayhit_end.point, lineHalfWidth - 0.15f);
-                                StageElementViewModel mmstageElement = StageElementHelper.GetStageElement(mmm);
+                                Collider2D endCollider = Physics2D.OverlapCircle(rayhit_end.point, lineHalfWidth - 0.15f);
+                                StageElementViewModel mmstageElement = StageElementHelper.GetStageElement(endCollider);
                                 if (mmstageElement != null)
                                 {
                                     if (mmstageElement.CanBlockCreation || mmstageElement.CanCheckOuterEdge)
@@ -479,8 +479,8 @@ namespace RenleDor.AEX
                                     LayerNameToIntMask(playerLayerName)))
                 {
 
-                    Collider2D hhh = Physics2D.OverlapCircle(rayhit.point, lineHalfWidth - 0.15f);
-                    StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hhh);
+                    Collider2D hitCollider = Physics2D.OverlapCircle(rayhit.point, lineHalfWidth - 0.15f);
+                    StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hitCollider);
                     if (mstageElement != null)
                     {
                         if (mstageElement.CanBlockCreation || mstageElement.CanCheckOuterEdge)
@@ -642,8 +642,8 @@ namespace RenleDor.AEX
                             float len = trailReference.spline.Length();
                             float startLength = (len < maxLength) ? 0 : len - maxLength;
                             float totalLength = len;
-                            float redefgt = totalLength - startLength;
-                            exceed = redefgt < 0.5f;
+                            float drawnLength = totalLength - startLength;
+                            exceed = drawnLength < 0.5f;
                         }
 
                         if (exceed){
@@ -844,8 +844,8 @@ namespace RenleDor.AEX
                 if (Physics.Raycast(ray, out hitt, float.MaxValue,
                                     LayerNameToIntMask(playerLayerName)))
                 {
-                    Collider2D hhh = Physics2D.OverlapCircle(hitt.point, lineHalfWidth - 0.15f);
-                    StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hhh);
+                    Collider2D hitCollider = Physics2D.OverlapCircle(hitt.point, lineHalfWidth - 0.15f);
+                    StageElementViewModel mstageElement = StageElementHelper.GetStageElement(hitCollider);
                     if (mstageElement != null)
                     {
                         if (mstageElement.CanBlockCreation || mstageElement.CanCheckOuterEdge)
@@ -1402,13 +1402,13 @@ namespace RenleDor.AEX
             float endLength = trailReference.spline.Length();
             float startLength = (endLength < maxLength) ? 0 : endLength - maxLength;
             float totalLength = endLength;
-            float redefgt = totalLength - startLength;
+            float drawnLength = totalLength - startLength;
 
             this.startLength = startLength;
             this.totalLength = totalLength;
             this.segmentLength = segmentLength;
 
-            if (redefgt < 1)
+            if (drawnLength < 1)
             {
                 return false;
             }
@@ -1417,12 +1417,12 @@ namespace RenleDor.AEX
             Vector3 queryA = trailReference.spline.FindPositionFromDistance(startLength);
             Vector3 queryB = trailReference.spline.FindPositionFromDistance(endLength);
             float dis = Vector3.Distance(queryA, queryB);
-            bool forcei = false;
+            bool closedShape = false;
             if (dis < 0.5f)
             {
-                forcei = true;
+                closedShape = true;
             }
-            return forcei;
+            return closedShape;
         }
         /// <summary>
         /// Gen Physics
@@ -1453,19 +1453,19 @@ namespace RenleDor.AEX
             float endLength = trailReference.spline.Length();
             float startLength = (endLength < maxLength) ? 0 : endLength - maxLength;
             float totalLength = endLength;
-            float redefgt = totalLength - startLength;
+            float drawnLength = totalLength - startLength;
 
             this.startLength = startLength;
             this.totalLength = totalLength;
             this.segmentLength = segmentLength;
             
-            if (!PathObject.AutoGenerate && redefgt < 0.5f)
+            if (!PathObject.AutoGenerate && drawnLength < 0.5f)
             {
                 return false;
             }
             gameObject.name = "PathObject";
 
-            int pointCountPre = (int)Math.Floor(redefgt / segmentLength);
+            int pointCountPre = (int)Math.Floor(drawnLength / segmentLength);
             int pointCountstarter = startLength == 0 ? 0 : 1;
             int pointCount = pointCountPre + pointCountstarter + 1;
             int si = (int)Math.Floor(startLength / segmentLength);
@@ -1474,20 +1474,20 @@ namespace RenleDor.AEX
             Vector3 queryB = trailReference.spline.FindPositionFromDistance(endLength);
             float dis = Vector3.Distance(queryA, queryB);
             trail2headvector = trailReference.endPoint - trailReference.startPoint;
-            bool forcei = false;
+            bool closedShape = false;
             if (dis < 0.5f)
             {
-                forcei = true;
+                closedShape = true;
             }
             if (GameController.GetGame().GameLimit.CanNotCreateObject)
             {
-                forcei = false;
+                closedShape = false;
             }
             bool WhetherCrossed = false;
             List<Vector2> centerList;
             if (PathObject.ForceType == PathObjectType.Solid)
             {
-                forcei = true;
+                closedShape = true;
                 List<Vector2> s2 = new List<Vector2>();
                 var current2DPath = GetCurrentPath();
                 s2 = current2DPath.Select(a => new Vector2(a.x, a.y)).ToList();
@@ -1501,7 +1501,7 @@ namespace RenleDor.AEX
                 {
                     centerList.Add(trailReference.spline.FindPositionFromDistance(segmentLength * i));
                 }
-                if (forcei)
+                if (closedShape)
                 {
                     List<List<Vector2>> checkPassBlockPoint = ToolsBreakPolygon.GetChildSimplifyPolygon(centerList);
                     var cc1 = 0;
@@ -1549,7 +1549,7 @@ namespace RenleDor.AEX
             bool is_force_circle = false;
             bool BeCut = false;
             bool replace3p = false;
-            if (forcei && !WhetherCrossed || PathObject.ForceCircle){
+            if (closedShape && !WhetherCrossed || PathObject.ForceCircle){
                 if (PathObject.IsAutoGenerateAtStart){
 
                 }
@@ -1703,10 +1703,10 @@ namespace RenleDor.AEX
                         return false;
                     }
                     // check
-                    GameObject waw = GameObject.Find("WorldObjectsContainer");
-                    for (int i = 0; i < waw.transform.childCount; i++)
+                    GameObject worldObjectsContainer = GameObject.Find("WorldObjectsContainer");
+                    for (int i = 0; i < worldObjectsContainer.transform.childCount; i++)
                     {
-                        GameObject child = waw.transform.GetChild(i).gameObject;
+                        GameObject child = worldObjectsContainer.transform.GetChild(i).gameObject;
                         if (child.name == "GizmoWood")
                         {
                             Transform vtf = child.transform.FindChild("VertexGroup");
@@ -1911,19 +1911,19 @@ namespace RenleDor.AEX
             float endLength = trailReference.spline.Length();
             float startLength = (endLength < maxLength) ? 0 : endLength - maxLength;
             float totalLength = endLength;
-            float redefgt = totalLength - startLength;
+            float drawnLength = totalLength - startLength;
 
             this.startLength = startLength;
             this.totalLength = totalLength;
             this.segmentLength = segmentLength;
             
-            if ( !PathObject.AutoGenerate && redefgt < 0.5f)
+            if ( !PathObject.AutoGenerate && drawnLength < 0.5f)
             {
                 return false;
             }
             gameObject.name = "PathObject";
 
-            int pointCountPre = (int)Math.Floor(redefgt / segmentLength);
+            int pointCountPre = (int)Math.Floor(drawnLength / segmentLength);
             int pointCountstarter = startLength == 0 ? 0 : 1;
             int pointCount = pointCountPre + pointCountstarter;
             int si = (int)Math.Floor(startLength / segmentLength);
@@ -1931,15 +1931,15 @@ namespace RenleDor.AEX
             Vector3 queryA = trailReference.spline.FindPositionFromDistance(startLength);
             Vector3 queryB = trailReference.spline.FindPositionFromDistance(endLength);
             float dis = Vector3.Distance(queryA, queryB);
-            bool forcei = false;
+            bool closedShape = false;
             if (dis < 0.5f || PathObject.ForceCircle)
             {
-                forcei = true;
+                closedShape = true;
             }
             bool WhetherCrossed = false;
             List<Vector2> centerList;
             if (PathObject.ForceType == PathObjectType.Solid){
-                forcei = true;
+                closedShape = true;
                 List<Vector2> s2 = new List<Vector2>();
                 var current2DPath = GetCurrentPath();
                 s2 = current2DPath.Select(a => new Vector2(a.x, a.y)).ToList();
@@ -1952,7 +1952,7 @@ namespace RenleDor.AEX
                 for (int i = si; i < si + pointCount; i++){
                     centerList.Add(trailReference.spline.FindPositionFromDistance(segmentLength * (i + 0.75F)));
                 }
-                if (forcei){
+                if (closedShape){
                     List<List<Vector2>> checkPassBlockPoint = ToolsBreakPolygon.GetChildSimplifyPolygon(centerList);
                     var cc1 = 0;
                     for (int i = 0; i < checkPassBlockPoint.Count; i++)
@@ -1999,7 +1999,7 @@ namespace RenleDor.AEX
             Debug.Log("AngleSum: " + angleSum);
 
             Vector3 PathEffectDirection = new Vector3(0, 0, angleSum > 0 ? 1 : -1);
-            if (forcei && !WhetherCrossed){
+            if (closedShape && !WhetherCrossed){
                 RollBackToFixSolidSeam();
 
                 MathMatchCircleResult r = new MathMatchCircleResult();
@@ -2144,20 +2144,20 @@ namespace RenleDor.AEX
             float endLength = trailReference.spline.Length();
             float startLength = (endLength < maxLength) ? 0 : endLength - maxLength;
             float totalLength = endLength;
-            float redefgt = totalLength - startLength;
+            float drawnLength = totalLength - startLength;
 
             this.startLength = startLength;
             this.totalLength = totalLength;
             this.segmentLength = segmentLength;
 
-            if (redefgt < 1){
+            if (drawnLength < 1){
                 return;
             }
             
             gameObject.name = "PathObject";
 
 
-            int pointCountPre = (int)Math.Floor(redefgt / segmentLength);
+            int pointCountPre = (int)Math.Floor(drawnLength / segmentLength);
             int pointCountstarter = startLength == 0 ? 0 : 1;
             int pointCount = pointCountPre + pointCountstarter;
             int si = (int)Math.Floor(startLength / segmentLength);
@@ -2165,14 +2165,14 @@ namespace RenleDor.AEX
             Vector3 queryA = trailReference.spline.FindPositionFromDistance(startLength);
             Vector3 queryB = trailReference.spline.FindPositionFromDistance(endLength);
             float dis = Vector3.Distance(queryA, queryB);
-            bool forcei = false;
+            bool closedShape = false;
             if (dis < 0.5f)
             {
-                forcei = true;
+                closedShape = true;
             }
             float k = 2;
             bool WhetherCrossed = false;
-            if (redefgt > 5){
+            if (drawnLength > 5){
                 for (float checkDistanceIndex = startLength; !WhetherCrossed && checkDistanceIndex < endLength - k; checkDistanceIndex += segmentLength)
                 {
                     Vector3 A = trailReference.spline.FindPositionFromDistance(checkDistanceIndex);
@@ -2216,7 +2216,7 @@ namespace RenleDor.AEX
             }
             bool isSimplePoly = Math.Abs((Math.Abs(angleSum) - 360)) < 1;
             Vector3 PathEffectDirection = new Vector3(0, 0, angleSum > 0 ? 1 : -1);
-            if (forcei && !WhetherCrossed)
+            if (closedShape && !WhetherCrossed)
             {
                 if (isSimplePoly)
                 {
@@ -2335,13 +2335,13 @@ namespace RenleDor.AEX
                             }
                         }
                     }
-                    float redefgt = trailReference.spline.Length();
+                    float drawnLength = trailReference.spline.Length();
                     //操作过程中变成了双指操作
                     if (gesture != null && gesture.touchCount > 1){
                         noCreate = true;
                     }
 
-                    if (redefgt > 0.2f)
+                    if (drawnLength > 0.2f)
                     {
                         MeshRenderer meshr  = trailReference.GetComponent<MeshRenderer>();
                         if (meshr)
