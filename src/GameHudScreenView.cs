@@ -78,7 +78,7 @@ public class GameHudScreenView : GameHudScreenViewBase
 
 	private GameObject ClickTutorialBtn;
 
-	public void LogisticeProp(Transform FromTran, Transform flyProp, Transform TotRran,Transform ScreenProp)
+	public void LogisticeProp(Transform FromTran, Transform flyProp, Transform ToTran,Transform ScreenProp)
 	{
 		flyProp.gameObject.SetActive(true);
 		flyProp.localScale = Vector3.one * 1.5f;
@@ -88,7 +88,7 @@ public class GameHudScreenView : GameHudScreenViewBase
 		flyProp.position = FromTran.position;
 		FromTran.gameObject.SetActive(false);
 		ScreenProp.gameObject.SetActive(false);
-		var tw = flyProp.DOMove(TotRran.transform.position, 0.7f, false);
+		var tw = flyProp.DOMove(ToTran.transform.position, 0.7f, false);
 		tw.OnComplete(delegate 
 		{
 			ScreenProp.gameObject.SetActive(true);

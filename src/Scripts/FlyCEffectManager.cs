@@ -125,9 +125,9 @@ public class FlyCEffectManager : MonoBehaviour
 		
 		item.position = parent.position;
 		item.localScale = Vector3.one;
-		RectTransform iteEm = item.GetComponent<RectTransform> ();
+		RectTransform itemRect = item.GetComponent<RectTransform> ();
 
-		iteEm.DOAnchorPos (new Vector2 (rm.Next ((int)iteEm.anchoredPosition.x - 50, (int)iteEm.anchoredPosition.x + 50), rm.Next ((int)iteEm.anchoredPosition.y - 50, (int)iteEm.anchoredPosition.y + 50)), FlyTime1)
+		itemRect.DOAnchorPos (new Vector2 (rm.Next ((int)itemRect.anchoredPosition.x - 50, (int)itemRect.anchoredPosition.x + 50), rm.Next ((int)itemRect.anchoredPosition.y - 50, (int)itemRect.anchoredPosition.y + 50)), FlyTime1)
 			.SetEase (Ease.OutSine)
 			.OnComplete (() => {
 			FlyG (item, flyObjectType);

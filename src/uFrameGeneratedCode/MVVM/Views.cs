@@ -211,8 +211,8 @@ namespace RenleDor.AEX {
             go.name = "GizmoWood";
 			go.transform.SetParent(templateWorld);           
 			var component = go.EnsureComponent<GizmoWood>();
-            var ss = System.Convert.ToInt32(levelName.Split('_')[1]);
-            var buildingType = Mathf.FloorToInt((ss - 1) / 30);
+            var levelNumber = System.Convert.ToInt32(levelName.Split('_')[1]);
+            var buildingType = Mathf.FloorToInt((levelNumber - 1) / 30);
             component.SetOverrideSkin(GizmoWoodSkin.WOOD);
             if (buildingType == 0)
             {
@@ -258,8 +258,8 @@ namespace RenleDor.AEX {
             go.name = "GizmoAxis";
             go.transform.SetParent(templateWorld);
             var component = go.EnsureComponent<GizmoAxis>();
-            var ss = System.Convert.ToInt32(levelName.Split('_')[1]);
-            var buildingType = Mathf.FloorToInt((ss - 1) / 30);
+            var levelNumber = System.Convert.ToInt32(levelName.Split('_')[1]);
+            var buildingType = Mathf.FloorToInt((levelNumber - 1) / 30);
             component.SetOverrideSkin(GizmoWoodSkin.WOOD);
             if (buildingType == 0)
             {
@@ -566,12 +566,9 @@ namespace RenleDor.AEX {
                 blackHolePos = null;
                 for (int elementIdx = 0; elementIdx < sceneData.Elements.Count; elementIdx++)
                 {
-                    GDEElementPropertyData uid = sceneData.Elements.ElementAt(elementIdx);
+                    GDEElementPropertyData epd = sceneData.Elements.ElementAt(elementIdx);
 
-                    var epd = uid;
-                    var _Type = uid.Tag;
-
-                    switch (_Type)
+                    switch (epd.Tag)
                     {
                         case (int)GDEToolsExtensions.ItemTagsAdventure.IG_BiLL:
                             {
@@ -583,7 +580,7 @@ namespace RenleDor.AEX {
                                 ballObj.transform.parent = level.gameObject.transform;
                                 level._MainObject = ViewExtensions.GetView(ballObj);
                                 var _mainobject = level._MainObject as MainObjectView;
-                                _mainobject.SetBundleName(uid.PrefabName);
+                                _mainobject.SetBundleName(epd.PrefabName);
                             }
                             break;
                         case (int)GDEToolsExtensions.ItemTagsAdventure.IG_STONE:
@@ -876,11 +873,9 @@ namespace RenleDor.AEX {
             GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out sceneData);
             for (int i2 = 0; i2 < sceneData.Elements.Count; i2++)
             {
-                GameDataEditor.GDEElementPropertyData uid2 = sceneData.Elements.ElementAt(i2);
+                GameDataEditor.GDEElementPropertyData epd2 = sceneData.Elements.ElementAt(i2);
 
-                var epd2 = uid2;
-                var _GEM2 = uid2.Tag;
-                switch (_GEM2)
+                switch (epd2.Tag)
                 {
                     case (int)GDEToolsExtensions.ItemTagsAdventure.IG_BiLL:
                         break;
@@ -1059,17 +1054,17 @@ namespace RenleDor.AEX {
             
             level._MainObject = ViewExtensions.GetView(ballObj);
 
-            GameObject golob1 = GameObject.Instantiate(Resources.Load("GizmoCommon")) as GameObject;
-            golob1.transform.SetParent(worldObjectContainer);
-            golob1.transform.position = new Vector3(-5.65f, -1.2f, 0f);
-            golob1.transform.Rotate(new Vector3(0f, 0f, 0f));
-            golob1.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject commonGizmo = GameObject.Instantiate(Resources.Load("GizmoCommon")) as GameObject;
+            commonGizmo.transform.SetParent(worldObjectContainer);
+            commonGizmo.transform.position = new Vector3(-5.65f, -1.2f, 0f);
+            commonGizmo.transform.Rotate(new Vector3(0f, 0f, 0f));
+            commonGizmo.transform.localScale = new Vector3(1f, 1f, 1f);
             GameObject structureGO3 = GameObject.Instantiate(Resources.Load("Structure001")) as GameObject;
             structureGO3.transform.position = new Vector3(-5.65f, -1.2f, 0f);
-            structureGO3.transform.SetParent(golob1.transform);
+            structureGO3.transform.SetParent(commonGizmo.transform);
             structureGO3.AddComponent<GizmoPartView>();
             structureGO3.GetComponent<GizmoPartView>().OverrideViewModel = true;
-            structureGO3.GetComponent<GizmoPartView>()._ParentGizmo = golob1.GetView<CommonGizmoView>();
+            structureGO3.GetComponent<GizmoPartView>()._ParentGizmo = commonGizmo.GetView<CommonGizmoView>();
             
 
             GameObject gizmoView = GameObject.Instantiate(Resources.Load("GizmoConvyingBelt")) as GameObject;
@@ -1079,17 +1074,17 @@ namespace RenleDor.AEX {
             gizmoView.transform.SetParent(worldObjectContainer);
 
 
-            GameObject golob3 = GameObject.Instantiate(Resources.Load("GizmoRotate")) as GameObject;
-            golob3.transform.position = new Vector3(3.89f, -0.26f, 0f);
-            golob3.transform.Rotate(new Vector3(0f, 0f, 0f));
-            golob3.transform.localScale = new Vector3(1f, 1f, 1f);
-            golob3.transform.SetParent(worldObjectContainer);
+            GameObject rotateGizmo = GameObject.Instantiate(Resources.Load("GizmoRotate")) as GameObject;
+            rotateGizmo.transform.position = new Vector3(3.89f, -0.26f, 0f);
+            rotateGizmo.transform.Rotate(new Vector3(0f, 0f, 0f));
+            rotateGizmo.transform.localScale = new Vector3(1f, 1f, 1f);
+            rotateGizmo.transform.SetParent(worldObjectContainer);
             GameObject structureGOInside = GameObject.Instantiate(Resources.Load("RotateStructure")) as GameObject;
             structureGOInside.transform.position = new Vector3(3.89f, -0.26f, 0f);
-            structureGOInside.transform.SetParent(golob3.transform.FindChild("Center").transform);
+            structureGOInside.transform.SetParent(rotateGizmo.transform.FindChild("Center").transform);
             structureGOInside.AddComponent<GizmoPartView>();
             structureGOInside.GetComponent<GizmoPartView>().OverrideViewModel = true;
-            structureGOInside.GetComponent<GizmoPartView>()._ParentGizmo = golob3.GetView<RotateGizmoView>();
+            structureGOInside.GetComponent<GizmoPartView>()._ParentGizmo = rotateGizmo.GetView<RotateGizmoView>();
 
             GameObject pzv = GameObject.Instantiate(Resources.Load("ProhibitedZone")) as GameObject;
             pzv.transform.position = new Vector3(-2, -2, 0);

@@ -188,13 +188,13 @@ namespace sylalia {
 
 		public void CreateAGizmoWood(string json){
 			var go = AssetBundleManager.GetAssetByType<GameObject> ("structureprefab", "GizmoWood_Clone", "GameDesign");
-			var gogo = GameObject.Instantiate (go);
-			gogo.name = "GizmoWood";
+			var gizmoWood = GameObject.Instantiate (go);
+			gizmoWood.name = "GizmoWood";
 
-			gogo.transform.SetParent (GizmoContainer);
+			gizmoWood.transform.SetParent (GizmoContainer);
 
 			if (!string.IsNullOrEmpty (json)) {
-				var gw = gogo.EnsureComponent<GizmoWood> ();
+				var gw = gizmoWood.EnsureComponent<GizmoWood> ();
 				gw.SetOverrideSkin (currentSkin);
 				gw.Apply (json);
 

@@ -101,7 +101,7 @@ namespace RenleDor.AEX
         {
             int count = 10;
             Vector3 startPos = transform.position;
-            GameObject hono = GameObject.Find("Ball(Clone)");
+            GameObject ball = GameObject.Find("Ball(Clone)");
             for (int i = 0; i < count; i++)
             {
                 var gameView = GameObject.Find("LevelContainer").GetComponentInChildren<GameView>();
@@ -122,7 +122,7 @@ namespace RenleDor.AEX
                 rewardRigid2D.AddForce(force2D, ForceMode2D.Impulse);
                 rewardRigid2D.AddTorque(5.0f * (UnityEngine.Random.value - 0.5f));
                 var rewardObj = rewardGameObject.GetComponentInChildren<CollectingGameObject>();
-                rewardObj.TargetTransform = hono.transform;
+                rewardObj.TargetTransform = ball.transform;
             }
         }
     }
