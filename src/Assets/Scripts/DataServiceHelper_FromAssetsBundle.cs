@@ -12,8 +12,7 @@ namespace RenleDor.AEX{
 
 		public List<StageInfo> MakeStageInfoFromAsset ()
 		{
-			List<StageInfo> list = new List<StageInfo> ();
-			return list;
+			return new List<StageInfo> ();
 		}
 			
 	}

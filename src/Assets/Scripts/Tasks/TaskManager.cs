@@ -370,8 +370,7 @@ namespace RenleDor.AEX
 
         public TimeSpan GetBatchRemainTime()
         {
-            TimeSpan t = GetBatchEndTime() - fixedCurrentTime;
-            return t;
+            return GetBatchEndTime() - fixedCurrentTime;
         }
 
         public DateTime GetNextBatchTime()
@@ -1235,8 +1234,7 @@ namespace RenleDor.AEX
 
         public bool IsAnchorTask(string taskInd)
         {
-            var ret = DataService.instance.GeneralInfo.TaskElementList[taskInd]["anchor"].Value<bool>();
-            return ret;
+            return DataService.instance.GeneralInfo.TaskElementList[taskInd]["anchor"].Value<bool>();
         }
 
         public AnchorTaskBase GetAnchorTask(string task_id)

@@ -26,8 +26,7 @@ namespace RenleDor.AEX
         public override ViewBase PathObjectContaienrCreateView(ViewModel viewModel)
         {
             var prefab = Resources.Load("PathObject4") as GameObject;
-            var view = InstantiateView(prefab, viewModel);
-            return view;
+            return InstantiateView(prefab, viewModel);
         }
 
         /// <summary>

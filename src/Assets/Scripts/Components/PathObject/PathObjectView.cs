@@ -905,8 +905,7 @@ namespace RenleDor.AEX
             float i = startLength + segmentLength + segmentLength;
             Vector3 VLocal = trailReference.spline.FindPositionFromDistance(i);
             Vector3 VRotated = CurrentPathContainer.transform.rotation * VLocal;
-            Vector3 V = VRotated + CurrentPathContainer.transform.position;
-            return V;
+            return VRotated + CurrentPathContainer.transform.position;
         }
         public List<Vector3> GetBreakPath()
         {

@@ -204,8 +204,7 @@ namespace RenleDor.AEX
 
         public void SetOpenBoxIsOpening(int index, bool value)
         {
-            int num = index;
-            switch (num)
+            switch (index)
             {
                 case 0:
                     this.dataService.UserCommonInfo.GBoxIsOpening1 = value;
@@ -224,8 +223,7 @@ namespace RenleDor.AEX
         public void SetOpenBoxStartTime(int index, OpenBoxStartTimeType type)
         {
             string str = "0";
-            OpenBoxStartTimeType type2 = type;
-            switch (type2)
+            switch (type)
             {
                 case OpenBoxStartTimeType.Now:
                     str = this.timeService.GetCurrentTime().ToFileTime().ToString();
@@ -280,8 +278,7 @@ namespace RenleDor.AEX
 
         public int GetOpenBoxNeedDiamond(int index)
         {
-            int num = index;
-            switch (num)
+            switch (index)
             {
                 case 0:
                     return this.GetNeedDiamond(this.GetOpenBoxRemainTime(0));
@@ -498,8 +495,7 @@ namespace RenleDor.AEX
                     if (vm.GetType() == typeof(CenterScreenViewModel))
                     {
                         CenterScreenViewModel model = vm as CenterScreenViewModel;
-                        IEnumerable<CenterCommonScreenViewModel> centerScreens = model.CenterScreens;
-                        foreach (CenterCommonScreenViewModel vm2 in centerScreens)
+                        foreach (CenterCommonScreenViewModel vm2 in model.CenterScreens)
                         {
                             if (vm2.IsActive)
                             {
@@ -727,8 +723,7 @@ namespace RenleDor.AEX
         {
             base.RequestShopScreenCommandHandler(data);
             ShopScreenViewModel screen = this.GetMenuScreenViewModel(typeof(ShopScreenViewModel)) as ShopScreenViewModel;
-            IEnumerable<ShopSubScreenViewModel> shopScreens = screen.ShopScreens;
-            ShopSubScreenViewModel model = shopScreens.FirstOrDefault<ShopSubScreenViewModel>(s => (s.GetType() == data.ScreenType));
+            ShopSubScreenViewModel model = screen.ShopScreens.FirstOrDefault<ShopSubScreenViewModel>(s => (s.GetType() == data.ScreenType));
             model.OpenType = 1;
             RequestMenuScreenCommand request = new RequestMenuScreenCommand();
             request.ScreenType = typeof(ShopScreenViewModel);
@@ -788,8 +783,7 @@ namespace RenleDor.AEX
                 {
                     if (long.TryParse(dataService.UserCommonInfo.CPCreateStartTime, out timer))
                     {
-                        DateTime maxValue = DateTime.MaxValue;
-                        if (maxValue.ToFileTime() == timer)
+                        if (DateTime.MaxValue.ToFileTime() == timer)
                         {
                             dataService.UserCommonInfo.CPCreateStartTime = timeService.GetCurrentTime().ToFileTime().ToString();
                             Publish(new D_Save());

@@ -2889,8 +2889,7 @@ namespace RenleDor.AEX
 
             DateTime currentTime = this.TSrv.GetCurrentTime();
             int actualTime = (int)startTime.Subtract(currentTime).TotalSeconds;
-            int time = actualTime <= 0 ? 0 : actualTime;
-            return time;
+            return actualTime <= 0 ? 0 : actualTime;
             
         }
          
