@@ -35,7 +35,7 @@ namespace RenleDor.AEX{
 			GDEDataManager.GetAllDataBySchema ("LevelScene", out Dic); 
 
 
-			for (int i = 0; i < 120; i++) {
+			for (int i = 0; i < MenuService.TotalLeveCount; i++) {
 
 				GDELevelSceneData LevelSceneData;
 

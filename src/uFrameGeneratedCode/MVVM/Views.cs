@@ -537,7 +537,7 @@ namespace RenleDor.AEX {
 
             int levelIndex = arg1.Id + 1;
 
-            levelIndex += DataService.instance.part * 120;
+            levelIndex += DataService.instance.part * MenuService.TotalLeveCount;
             structureLevelJsonName = "Level_" + levelIndex.ToString("D3");
             if (arg1.IsTutorial == true)
             {

@@ -158,7 +158,7 @@ namespace RenleDor.AEX
             {
                 if ( b )
                 {
-                    if ((UnityEngine.Object)LoadingPanel == (UnityEngine.Object)null)
+                    if (LoadingPanel == null)
                     {
                         LoadingPanel = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(LoadingPanelPrefab);
                         LoadingPanel.transform.SetParent(Menucanvace.transform);
@@ -174,7 +174,7 @@ namespace RenleDor.AEX
                 }
                 else
                 {
-                    if ((UnityEngine.Object)LoadingPanel != (UnityEngine.Object)null)
+                    if (LoadingPanel != null)
                     {
                         LoadingPanel.SetActive(false);
                     }
