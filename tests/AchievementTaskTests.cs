@@ -100,6 +100,22 @@ namespace AEX.Tests
             Assert.False(view.GetAwardButton.interactable);
             Assert.False(Main.HaveNewAchievementComlplete);
             Assert.Equal(10, item.TotalCount);
+
+            // A second level's diamonds claimed while the server refuses the save are given once, and the claim is taken.
+            var saved = new[] { new AchievementDynamicItem { AchievementID = "a001", CurrentValue = 120, CurrentLevel = 2, AwardLevel = 1 } };
+            Menu.Start(new Dictionary<string, string> { { PlayFabItemId.ACHIEVEMENT_DYNAMIC_INFO, JsonConvert.SerializeObject(saved) } });
+            Menu.View<MainScreenView>().AchievementButton.onClick.Invoke();
+            GameWorld.Step(5);
+            item = Menu.Screen<AchievementScreenViewModel>().AchievementCollection.Single(i => i.CanGetAward);
+            view = Menu.View<AchievementItemView>(v => v.AchievementItem == item);
+            int diamonds = Menu.Player.Diamond;
+            PlayFab.PlayFabServer.Reset();
+            view.GetAwardButton.onClick.Invoke();
+            GameWorld.Step(130);
+            if (view.GetAwardButton.interactable) view.GetAwardButton.onClick.Invoke();
+            GameWorld.Step(130);
+            Assert.Equal(diamonds + 10, Menu.Player.Diamond);
+            Assert.False(view.GetAwardButton.interactable);
         }
 
         [Fact]

@@ -61,11 +61,11 @@ namespace  RenleDor.AEX
         public override void GetAward(AchievementItemViewModel viewModel)
         {
             base.GetAward(viewModel);
-            UserGetWard(viewModel);
             menuService.EnterWaitingLinkFaceBookState(true);
             var dsave = new D_Save();
             dsave.SuccessCallback = (str) =>
            {
+               UserGetWard(viewModel);
                var arg = new Achievement_GetRewardCommand();
                arg.AchievementID = AchievementService.GetAchievementItemGroupBySortNumber(viewModel.SortNum).ComputeItem.AchievementID;
                arg.DoUpload = true;
