@@ -1,5 +1,6 @@
 // The end of a played level: falling out of the world, the lose and win screens' choices, the next level.
 using RenleDor.AEX;
+using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -154,6 +155,14 @@ namespace AEX.Tests
             Assert.Equal(3, Data.UserCommonInfo.LineLevel);
             Assert.Equal(10, Data.UserCommonInfo.TotalExp);
             Assert.Contains(1, Data.UserCommonInfo.OwnSkillIdArray);
+
+            // At the top grade, experience enough for its threshold sets no new level.
+            var levelsSet = 0;
+            uFrame.Kernel.uFrameKernel.EventAggregator.GetEvent<PlayerSetLevelCommand>().Subscribe(_ => levelsSet++);
+            Data.UserCommonInfo.LineLevel = 10;
+            GameWorld.Publish(new AddExperience { Xp = 1000 });
+            Assert.Equal(10, Data.UserCommonInfo.LineLevel);
+            Assert.Equal(0, levelsSet);
         }
 
         [Fact]

@@ -26,12 +26,12 @@ namespace RenleDor.AEX {
             while (CurrentExp >= gradeInfo.NeedExp) {
                 CurrentExp -= gradeInfo.NeedExp;
                 CurrentGrade++;
-                upgraded = true;
                 if (CurrentGrade > maxGrade) {
                     CurrentGrade = maxGrade;
                     CurrentExp = gradeInfo.NeedExp;
                     break;
                 }
+                upgraded = true;
                 gradeInfo = GradeInfos[CurrentGrade];
             }
             Grade = CurrentGrade;
