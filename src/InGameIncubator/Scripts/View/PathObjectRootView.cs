@@ -50,7 +50,7 @@ namespace RenleDor.AEX
         public override void PathObjectContaienrRemoved(ViewBase view)
         {
             var pathObj = view as PathObjectView;
-            pathObj.PathObjectEasyTouchComponent.EasyTouchSubscribeEvent();
+            pathObj.PathObjectEasyTouchComponent.EasyTouchUnsubscribeEvent();
             GameObject.Destroy(view.gameObject);
         }
     }
