@@ -953,7 +953,7 @@ namespace RenleDor.AEX
             {
                 menuScreenViewModel.FromScreenType = data.FromScreenType;
             }
-            MenuCommonScreenViewModel model = this.GetMenuScreenViewModel(data.FromScreenType);
+            MenuCommonScreenViewModel model = this.GetMenuScreenViewModel(menuScreenViewModel.FromScreenType);
             model.CanReceiveEvent = false;
         }
 
